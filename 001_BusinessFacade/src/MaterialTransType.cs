@@ -1,0 +1,56 @@
+using System.Collections;
+using System.Data;
+
+
+namespace Evmero.Syvitor.BusinessFacade
+{
+	/// <summary>
+	/// MaterialTransType 的摘要说明。
+	/// </summary>
+	public class MaterialTransType	{
+		public const string RECEIVETICKET="RT";
+		public const string INSTRUCIONTTICKET="ST";
+		public const string RETURNTICKET="RE";
+		public const string OVERTAKE="OT";
+		public static Hashtable ht;
+
+		private MaterialTransType() {}
+
+		public static string GetTypeName(string code) {
+			if(ht==null) {
+				ht=new Hashtable();
+				ht.Add(RECEIVETICKET,"物料入库");
+				ht.Add(INSTRUCIONTTICKET,"生产领料");
+				ht.Add(RETURNTICKET,"材料退库");
+				ht.Add(OVERTAKE,"生产超领");
+			}
+			return ht[code].ToString();
+		}
+
+		public static DataTable GetMaterialTransType() {
+			DataTable dt=new DataTable();
+			DataColumn dc0=new DataColumn("Code",typeof(string));
+			DataColumn dc=new DataColumn("Name",typeof(string));
+			dt.Columns.Add(dc0);
+			dt.Columns.Add(dc);
+
+			DataRow dr=dt.NewRow();
+			dr[0]=RECEIVETICKET;
+			dr[1]="物料入库";
+			dt.Rows.Add(dr);
+			dr=dt.NewRow();
+			dr[0]=INSTRUCIONTTICKET;
+			dr[1]="生产领料";
+			dt.Rows.Add(dr);
+			dr=dt.NewRow();
+			dr[0]=OVERTAKE;
+			dr[1]="生产超领";
+			dt.Rows.Add(dr);
+			dr=dt.NewRow();
+			dr[0]=RETURNTICKET;
+			dr[1]="材料退库";
+			dt.Rows.Add(dr);
+			return dt;
+		}
+	}
+}

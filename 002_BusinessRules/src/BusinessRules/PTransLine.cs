@@ -1,0 +1,41 @@
+namespace Evmero.Syvitor.BusinessRules
+{
+    public partial class PTransLine : PersistenceLayer.EntityObject
+    {
+        public PTransLine()
+        {
+        }
+        #region 表字段对应属性
+        //Id 
+        public string Id
+        {
+            get { return m_Id; }
+            set { m_Id = value; }
+        }
+        //TransHeadId 
+        public string TransHeadId
+        {
+            get { return m_TransHeadId; }
+            set { m_TransHeadId = value; }
+        }
+        //Line 
+        public int Line
+        {
+            get { return m_Line; }
+            set { m_Line = value; }
+        }
+        //Product 
+        public string Product
+        {
+            get { return m_Product; }
+            set { m_Product = value; }
+        }
+        //Quantity 
+        public int Quantity
+        {
+            get { return m_Quantity; }
+            set { m_Quantity = value; }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,168 @@
+namespace Evmero.Syvitor.Web
+{
+	using System;
+	using System.Data;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+    using Evmero.Syvitor.Framework;
+    using Evmero.Syvitor.BusinessRules;
+    using Evmero.Syvitor.BusinessFacade;
+
+	/// <summary>
+	///		MaterielLocationWeb 的摘要说明。
+	/// </summary>
+	public class MaterielLocationWeb : BasePage
+	{
+        protected System.Web.UI.WebControls.Label lblTitle;
+		protected System.Web.UI.WebControls.DropDownList ddlMaterielCatalog;
+		protected System.Web.UI.WebControls.TextBox txtCode;
+		protected System.Web.UI.WebControls.Button btnSearch;
+		protected System.Web.UI.WebControls.Label lblMessage;
+		protected System.Web.UI.WebControls.DataGrid grid;
+
+        private void Page_Load(object sender, System.EventArgs e)
+        {
+            Principal principal = CurrentUser();
+            this.CheckPermissionPage(principal.Id, "", "104");
+
+            this.ReponseWriteDeleteScript();
+
+            this.lblMessage.Visible = false;
+            if (!Page.IsPostBack)
+            {
+                this.grid.PageSize = int.Parse(this.Application["PageSize"].ToString());
+                DataTable dtMaterielCatalog = MaterielSystem.AllMaterielCatalog("Y");
+                Common.BindDrop(this.ddlMaterielCatalog, dtMaterielCatalog, "Name", "Id", "所有", "");
+                this.BindGrid();
+            }
+        }
+
+        /// <summary>
+        /// 绑定表格
+        /// </summary>
+        private void BindGrid()
+        {
+            string catalogId = "";
+            if(this.ddlMaterielCatalog.Items.Count > 0)
+            {
+                catalogId = this.ddlMaterielCatalog.SelectedItem.Value;
+            }
+            string code = this.txtCode.Text.Trim();
+            DataView dv = MaterielSystem.AllMateriel(catalogId, code, "").DefaultView;
+            Common.ReSet(this.grid, dv);
+            this.grid.DataSource = dv;
+            this.grid.DataBind();
+        }
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+            this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
+            this.grid.PageIndexChanged += new DataGridPageChangedEventHandler(this.grid_PageIndexChanged);
+            this.grid.EditCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.grid_EditCommand);
+            this.grid.SortCommand += new DataGridSortCommandEventHandler(this.grid_SortCommand);
+            this.grid.ItemDataBound += new DataGridItemEventHandler(this.grid_ItemDataBound);
+            this.Load += new System.EventHandler(this.Page_Load);
+
+        }
+		#endregion
+
+        #region 界面事件
+
+        private void grid_SortCommand(object source, DataGridSortCommandEventArgs e)
+        {
+            this.grid.SelectedIndex = -1;
+
+            Common.SortGrid(grid, e.SortExpression.ToString());
+            this.BindGrid();
+        }
+
+        private void grid_PageIndexChanged(object source, DataGridPageChangedEventArgs e)
+        {
+            this.grid.CurrentPageIndex = e.NewPageIndex;
+            this.BindGrid();
+        }
+
+        private void grid_EditCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
+        {
+            this.grid.SelectedIndex = e.Item.ItemIndex;
+
+            string id = this.grid.DataKeys[e.Item.ItemIndex].ToString();
+            if (id != "")
+            {
+                this.Response.Redirect("MaterielLocationMod.aspx?id=" + id);
+                this.Response.End();
+            }
+        }
+
+
+        private void btnSearch_Click(object sender, EventArgs e)
+        {
+            this.BindGrid();   
+        }
+
+        private void grid_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
+        {
+            if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
+            {
+                e.Item.Cells[1].Text = MaterielSystem.GetMaterielCatName(e.Item.Cells[1].Text.Trim());
+                e.Item.Cells[4].Text = UnitSystem.GetUnitCode(e.Item.Cells[4].Text.Trim());
+
+                string id = this.grid.DataKeys[e.Item.ItemIndex].ToString();
+                e.Item.Cells[6].Text = Common.GetHtmlCode(MaterielSystem.GetMaterielLocations(id));
+            }
+        }
+
+        /// <summary>
+        /// 增加记录，调到维护记录页面
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void btnAdd_Click(object sender, System.EventArgs e)
+        {
+            this.Response.Redirect("MaterielModWeb.aspx");
+            this.Response.End();
+        }
+
+        /// <summary>
+        /// 删除表格中的所有记录
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void btnDelAll_Click(object sender, System.EventArgs e)
+        {
+            int count = this.grid.Items.Count;
+            string[] ids = new string[count];
+            for (int i = 0; i < count; i++)
+            {
+                ids[i] = this.grid.DataKeys[i].ToString();
+            }
+
+            if (MaterielSystem.DeleteAllMateriel(ids))
+            {
+                this.lblMessage.Text = "成功：本页所有记录删除成功";
+                this.lblMessage.Visible = true;
+            }
+            else
+            {
+                this.lblMessage.Text = "失败：本页批量删除失败";
+                this.lblMessage.Visible = true;
+            }
+        }
+        #endregion
+	}
+}
