@@ -5,6 +5,14 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class BOM : EntityObject
     {
+        private string m_Id;
+        private string m_Code;
+        private string m_Name;
+        private double m_JGCost;
+        private double m_JGPrice;
+        private string m_Remark;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
         public BOM()
         {
         }

@@ -4,6 +4,15 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class BOMLine : EntityObject
     {
+        private string m_Id;
+        private string m_BOMId;
+        private int m_Line;
+        private string m_MaterielId;
+        private double m_Quantity;
+        private string m_Percent;
+        private string m_UnitId;
+        private string m_Flag;
+        private string m_DefaultUse;
         public BOMLine()
         {
         }

@@ -5,6 +5,34 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class CheckTicket : EntityObject
     {
+        private string m_Id;
+        private string m_Code;
+        private string m_LineId;
+        private string m_BOMCode;
+        private int m_Quantity;
+        private string m_InstructionId;
+        private string m_Period;
+        private DateTime m_CheckDate;
+        private string m_CheckValue1;
+        private string m_CheckOperater1;
+        private string m_CheckValue2;
+        private string m_CheckOperater2;
+        private string m_CheckValue3;
+        private string m_CheckOperater3;
+        private int m_Boxs;
+        private int m_BoxUnit;
+        private int m_Other;
+        private string m_TodayOut;
+        private DateTime m_InDate;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
+        private string m_Flag;
+        private string m_Remark;
+        private string m_OrderHeadId;
+        private DateTime m_CheckDate1;
+        private DateTime m_CheckDate2;
+        private DateTime m_CheckDate3;
+        private double m_InPrice;
         #region 表字段对应属性
         //Id 
         public string Id

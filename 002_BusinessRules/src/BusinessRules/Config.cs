@@ -4,6 +4,12 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class Config : EntityObject
     {
+        private string m_Id;
+        private string m_CompanyName;
+        private string m_UserDate;
+        private string m_Author;
+        private string m_IsFirst;
+        private int m_PrintCount;
         #region 构造函数
         /// <summary>
         /// 构造函数

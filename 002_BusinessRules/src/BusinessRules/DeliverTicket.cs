@@ -5,6 +5,14 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class DeliverTicket : EntityObject
     {
+        private string m_Id;
+        private string m_Code;
+        private string m_CustomId;
+        private DateTime m_DeliverDate;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
+        private string m_Flag;
+        private string m_Remark;
         public DeliverTicket()
         {
         }

@@ -4,6 +4,15 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class DeliverTicketLine : EntityObject
     {
+        private string m_Id;
+        private string m_DeliverTicketId;
+        private int m_Line;
+        private string m_OrderHeadId;
+        private string m_BOMCode;
+        private string m_BOMName;
+        private int m_Boxs;
+        private string m_UnitId;
+        private int m_Quantity;
         public DeliverTicketLine()
         {
         }

@@ -5,6 +5,9 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class IdGenerate : EntityObject
     {
+        private string m_TableName;
+        private int m_BeginId;
+        private DateTime m_IdDate;
         #region 构造函数
         /// <summary>
         /// 构造函数

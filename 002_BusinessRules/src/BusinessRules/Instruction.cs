@@ -5,6 +5,19 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class Instruction : EntityObject
     {
+        private string m_Id;
+        private string m_SerialNO;
+        private int m_Line;
+        private string m_LineId;
+        private string m_GongDanNO;
+        private DateTime m_FromDate;
+        private DateTime m_EndDate;
+        private string m_InsertOperater;
+        private DateTime m_InsertDate;
+        private string m_Remark;
+        private string m_Flag;
+        private DateTime m_CompleteDate;
+        private string m_OrderHeadId;
         public Instruction()
         {
          

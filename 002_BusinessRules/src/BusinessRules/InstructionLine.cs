@@ -4,6 +4,16 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class InstructionLine : EntityObject
     {
+        private string m_Id;
+        private string m_OrderId;
+        private string m_InstructionId;
+        private int m_Line;
+        private int m_Quantity;
+        private double m_JGCost;
+        private double m_JGPrice;
+        private string m_UnitId;
+        private string m_BOMCode;
+        private string m_OrderHeadId;
         public InstructionLine()
         {
         }

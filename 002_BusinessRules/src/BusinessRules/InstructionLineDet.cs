@@ -4,6 +4,16 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class InstructionLineDet : EntityObject
     {
+        private string m_Id;
+        private string m_InstructionLineId;
+        private int m_Line;
+        private string m_MaterielId;
+        private double m_UnitQuantity;
+        private string m_UnitId;
+        private double m_Quantity;
+        private double m_ActualQuantity;
+        private double m_OverTake;
+        private double m_ReturnQuantity;
         #region 构造函数
         /// <summary>
         /// 构造函数

@@ -4,6 +4,12 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class Inventory : EntityObject
     {
+        private string m_Id;
+        private string m_LocationId;
+        private string m_WarehouseId;
+        private string m_MaterielId;
+        private double m_Quantity;
+        private double m_UnitCost;
         #region 构造函数
         /// <summary>
         /// 构造函数

@@ -5,6 +5,17 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class Materiel : EntityObject
     {
+        private string m_Id;
+        private string m_Description;
+        private string m_CatalogId;
+        private string m_Code;
+        private string m_Spec;
+        private string m_Unit;
+        private double m_Cost;
+        private string m_LocationId;
+        private string m_Flag;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
         #region 构造函数
         /// <summary>
         /// 构造函数

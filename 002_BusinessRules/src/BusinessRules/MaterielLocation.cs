@@ -4,6 +4,10 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class MaterielLocation : EntityObject
     {
+        private string m_Id;
+        private string m_MaterielId;
+        private string m_LocationId;
+        private int m_Order;
         #region 构造函数
         /// <summary>
         /// 构造函数

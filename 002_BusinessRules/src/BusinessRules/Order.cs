@@ -5,6 +5,24 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class Order : EntityObject
     {
+        private string m_Id;
+        private string m_OrderHeadId;
+        private string m_BOMId;
+        private string m_BOMCode;
+        private string m_BOMName;
+        private double m_JGCost;
+        private double m_JGPrice;
+        private DateTime m_DeliDate;
+        private DateTime m_ShipDate;
+        private string m_UnitId;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
+        private string m_Remark;
+        private int m_Quantity;
+        private string m_Flag;
+        private int m_CompleteQuantity;
+        private double m_UnitJGCost;
+        private double m_UnitJGPrice;
         #region 构造函数
         /// <summary>
         /// 构造函数

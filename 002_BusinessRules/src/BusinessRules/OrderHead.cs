@@ -6,6 +6,13 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class OrderHead : EntityObject
     {
+        private string m_Id;
+        private string m_Code;
+        private string m_CustomId;
+        private string m_Remark;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
+        private string m_Flag;
         #region 构造函数
         /// <summary>
         /// 构造函数

@@ -5,6 +5,13 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class OrderLine : EntityObject
     {
+        private string m_Id;
+        private string m_OrderId;
+        private int m_Line;
+        private string m_MaterielID;
+        private double m_Quantity;
+        private double m_UnitQuantity;
+        private string m_UnitId;
         #region 构造函数
         /// <summary>
         /// 构造函数

@@ -5,6 +5,14 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class OverTake : EntityObject
     {
+        private string m_Id;
+        private string m_CustomId;
+        private string m_LineId;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
+        private string m_Flag;
+        private string m_Code;
+        private string m_Remark;
         public OverTake()
         {
         }

@@ -4,6 +4,19 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class OverTakeLine : EntityObject
     {
+        private string m_Id;
+        private string m_OverTakeId;
+        private int m_Line;
+        private string m_MaterielId;
+        private string m_UnitId;
+        private double m_OverTakeQuantity;
+        private double m_OverTakePercent;
+        private string m_StructionId;
+        private double m_ReceiveTicketQuantity;
+        private double m_ReceiveTicketAmount;
+        private string m_Flag;
+        private string m_InstructionLineDetId;
+        private double m_InstructionLineDetQuantity;
         #region 构造函数
         /// <summary>
         /// 构造函数

@@ -4,6 +4,12 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class PTransHead : PersistenceLayer.EntityObject
     {
+        private string m_Id;
+        private string m_TransType;
+        private string m_Reference;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
+        private string m_CustomId;
         public PTransHead()
         {
         }

@@ -2,6 +2,11 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class PTransLine : PersistenceLayer.EntityObject
     {
+        private string m_Id;
+        private string m_TransHeadId;
+        private int m_Line;
+        private string m_Product;
+        private int m_Quantity;
         public PTransLine()
         {
         }

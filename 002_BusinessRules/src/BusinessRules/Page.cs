@@ -4,6 +4,12 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class Page : EntityObject
     {
+        private string m_Name;
+        private string m_Code;
+        private string m_CatalogId;
+        private int m_Oerder;
+        private string m_Flag;
+        private string m_URL;
         #region 构造函数
         /// <summary>
         /// 构造函数

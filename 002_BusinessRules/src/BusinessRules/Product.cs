@@ -2,6 +2,9 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class Product : PersistenceLayer.EntityObject
     {
+        private string m_Id;
+        private string m_ProductCode;
+        private int m_Quantity;
         public Product()
         {
         }

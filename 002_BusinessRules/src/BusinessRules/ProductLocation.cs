@@ -4,6 +4,10 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class ProductLocation : EntityObject
     {
+        private string m_Id;
+        private string m_ProductId;
+        private string m_LocationId;
+        private int m_Order;
         #region 构造函数
         /// <summary>
         /// 构造函数

@@ -5,6 +5,14 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class ReceiveTicket : EntityObject
     {
+        private string m_Id;
+        private string m_Code;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
+        private string m_CustomId;
+        private string m_Flag;
+        private string m_OrderHeadId;
+        private string m_Remark;
         #region 构造函数
         /// <summary>
         /// 构造函数

@@ -4,6 +4,14 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class ReceiveTicketLine : EntityObject
     {
+        private string m_Id;
+        private string m_ReceiveTicketId;
+        private int m_Line;
+        private string m_MaterielId;
+        private double m_ReferenceQuantity;
+        private string m_UnitId;
+        private double m_ActualQuantity;
+        private double m_UnitCost;
         #region 构造函数
         /// <summary>
         /// 构造函数

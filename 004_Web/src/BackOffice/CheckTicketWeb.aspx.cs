@@ -202,7 +202,7 @@ namespace Evmero.Syvitor.Web
             }
             catch (LeaseException e)
             {
-                if (e.ErrorType == LeaseExceptionType.RecordNotFound)
+                if (e.ErrorType == LeaseExceptionType.CompareException)
                 {
                     lblMessage.Text = "失败：删除记录遇到错误,记录已经不存在";
                     lblMessage.Visible = true;

@@ -115,9 +115,9 @@ namespace Evmero.Syvitor.Web
 			{
 				myOrderHead.Save();
 			}
-			catch(LeaseException e)
+			catch(LeaseException ex)
 			{
-				if(e.ErrorType == LeaseExceptionType.PrimarykeyOverlap)//主键约束
+				if(ex.ErrorType == LeaseExceptionType.PrimaryConflictException)//主键约束
 				{
 					lblMessage.Text = "失败：新增记录时,主关键字冲突";
 					lblMessage.Visible = true;
@@ -125,7 +125,7 @@ namespace Evmero.Syvitor.Web
 				}
 				else
 				{
-					throw e;
+					throw ex;
 				}
 			}
             lblMessage.Text = "成功：新增记录成功";

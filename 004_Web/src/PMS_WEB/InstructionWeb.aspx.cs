@@ -175,7 +175,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch (LeaseException lex)
 			{
-				if(lex.ErrorType == LeaseExceptionType.ModifiedNewVersionExist)
+				if(lex.ErrorType == LeaseExceptionType.CompareException)
 				{
 					lblMessage.Text ="失败：删除记录遇到错误,记录已经不存在";
 					lblMessage.Visible = true;

@@ -122,7 +122,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch( LeaseException exc )
 			{
-				if ( exc.ErrorType == LeaseExceptionType.InsertDupKey ) 
+				if ( exc.ErrorType == LeaseExceptionType.PrimaryConflictException ) 
 				{
 					this.lblMessage.Text = "失败：新增记录时,主关键字冲突";
 					this.lblMessage.Visible = true;
@@ -211,7 +211,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch( LeaseException exc )
 			{
-				if ( exc.ErrorType == LeaseExceptionType.Delete ) 
+				if ( exc.ErrorType == LeaseExceptionType.RestrictException ) 
 				{
 					this.lblMessage.Text = "失败：删除记录遇到错误,记录已经不存在";
 					this.lblMessage.Visible = true;

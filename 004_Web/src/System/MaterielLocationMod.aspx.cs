@@ -147,7 +147,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch( LeaseException exc )
 			{
-				if ( exc.ErrorType == LeaseExceptionType.Delete ) 
+				if ( exc.ErrorType == LeaseExceptionType.RestrictException ) 
 				{
 					this.lblMessage.Text = "失败：删除记录遇到错误,记录已经不存在";
 					this.lblMessage.Visible = true;

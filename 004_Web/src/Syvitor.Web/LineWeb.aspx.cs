@@ -149,7 +149,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(LeaseException ex)
 			{
-				if(ex.ErrorType== LeaseExceptionType.Insert )
+				if(ex.ErrorType== LeaseExceptionType.PrimaryConflictException )
 				{
 					this.lblMessage.Text="失败：新增记录时,主关键字冲突";
 					this.lblMessage.Visible=true;
@@ -241,7 +241,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(LeaseException ex)
 			{
-				if(ex.ErrorType== LeaseExceptionType.Delete )
+				if(ex.ErrorType== LeaseExceptionType.RestrictException )
 				{
 					this.lblMessage.Text="失败：删除记录遇到错误,记录已经不存在";
 					this.lblMessage.Visible=true;

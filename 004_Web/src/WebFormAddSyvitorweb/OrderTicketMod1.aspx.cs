@@ -138,7 +138,7 @@ using System.Data;
 			}
 			catch(LeaseException lex)
 			{
-				if(lex.ErrorType==LeaseExceptionType.PrimaryKeysInvalidate)
+				if(lex.ErrorType==LeaseExceptionType.PrimaryConflictException)
 				{
 					this.lblMessage.Text="失败：修改记录时,主关键字冲突" ;
 					this.lblMessage.Visible=true ;

@@ -251,7 +251,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch (LeaseException be)
 			{
-				if (be.ErrorType == LeaseExceptionType.PrimaryKeyConflict)
+				if (be.ErrorType == LeaseExceptionType.PrimaryConflictException)
 				{
 					//若关键字（主键）冲突
 					lblMessage.Text="失败：新增记录时,主关键字冲突";
@@ -321,7 +321,7 @@ namespace Evmero.Syvitor.Web
 			catch (LeaseException be)
 			{
 				//删除遇到错误
-				if (be.ErrorType == LeaseExceptionType.ObjectNotFound)
+				if (be.ErrorType == LeaseExceptionType.CompareException)
 					//若错误类型为对象不存在
 				{
 					//提示文件删除出错

@@ -132,7 +132,7 @@ namespace Evmero.Syvitor.Web
 			catch (LeaseException be)
 			{
 				//删除遇到错误
-				if (be.ErrorType == LeaseExceptionType.ObjectNotFound)
+				if (be.ErrorType == LeaseExceptionType.CompareException)
 					//若错误类型为对象不存在
 				{
 					//提示文件删除出错

@@ -191,7 +191,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(LeaseException lx)
 			{
-				if(lx.ErrorType ==LeaseExceptionType.DuplicatePrimaryKey)
+				if(lx.ErrorType ==LeaseExceptionType.PrimaryConflictException)
 				{
 					lblMessage.Text = "失败：修改记录时,主关键字冲突";
 					lblMessage.Visible = true;

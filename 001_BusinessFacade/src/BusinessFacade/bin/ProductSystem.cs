@@ -339,6 +339,24 @@ namespace Evmero.Syvitor.BusinessFacade
             }
         }
 
+        public static void DeleteDeliverTicket(string id)
+        {
+            DeliverTicket dt = new DeliverTicket();
+            dt.Id = id;
+            dt.Retrieve();
+            Transaction tran = new Transaction();
+            if (dt.IsPersistent) {
+                tran.AddDeleteObject(dt);
+                RetrieveCriteria rp = new RetrieveCriteria(typeof(DeliverTicketLine));
+                rp.GetNewCondition().AddEqualTo("DeliverTicketId",id);
+                ObjectCursor cp = rp.AsCursor();
+                while (cp.HasObject()) {
+                    tran.AddDeleteObject((DeliverTicketLine)cp.NextObject());
+                }
+            }
+            tran.Process();
+        }
+
         public static DataTable ProductInventory(string pCode, string pName)
         {
             Query query = new Query(typeof(Product) );

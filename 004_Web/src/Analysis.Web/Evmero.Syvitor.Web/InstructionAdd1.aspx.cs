@@ -130,7 +130,7 @@ namespace Evmero.Syvitor.Web
             }
             catch(LeaseException ee)
             {
-                if(ee.ErrorType==LeaseExceptionType.PRIMARY_KEY_BE_OCCUPIED)
+                if(ee.ErrorType==LeaseExceptionType.PrimaryConflictException)
                 {
                     this.lblMessage.Text   =   "失败：新增记录时,主关键字冲突";
                     this.lblMessage.Visible=   true;                    

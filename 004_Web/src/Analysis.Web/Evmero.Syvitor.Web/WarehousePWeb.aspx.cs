@@ -150,7 +150,7 @@ namespace Evmero.Syvitor.Web
             }
             catch(LeaseException ee)
             {
-                if(ee.ErrorType==LeaseExceptionType.PRIMARY_KEY_BE_OCCUPIED)
+                if(ee.ErrorType==LeaseExceptionType.PrimaryConflictException)
                 {
                     lblMessage.Text    =   "失败：新增记录时,主关键字冲突";
                     lblMessage.Visible =   true;           
@@ -247,7 +247,7 @@ namespace Evmero.Syvitor.Web
             }
             catch(LeaseException ee)
             {
-                if(ee.ErrorType==LeaseExceptionType.ERROR_IN_DELETE)
+                if(ee.ErrorType==LeaseExceptionType.RestrictException)
                 {
                     lblMessage.Text    =   "失败：删除记录遇到错误,记录已经不存在";
                     lblMessage.Visible =   true;           

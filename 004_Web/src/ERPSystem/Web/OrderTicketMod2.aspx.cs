@@ -9,7 +9,7 @@ namespace Evmero.Syvitor.Web
 	using PersistenceLayer;
 	using Evmero.Syvitor.BusinessRules;
 	using Evmero.Syvitor.BusinessFacade;
-	public class OrderTicketMod2 : Framework.BasePage
+	public class OrderTicketMod2 : BasePage
 	{
 		//控件
 		protected System.Web.UI.WebControls.Label lblTitle;

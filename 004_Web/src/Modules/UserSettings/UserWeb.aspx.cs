@@ -160,7 +160,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(LeaseException lex)
 			{
-				if(lex.ErrorType==LeaseExceptionType.RecordNotFound)
+				if(lex.ErrorType==LeaseExceptionType.CompareException)
 				{
 					this.lblMessage.Text="失败：删除记录遇到错误,记录已经不存在";
 					this.lblMessage.Visible=true;	

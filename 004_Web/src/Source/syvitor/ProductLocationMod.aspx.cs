@@ -122,7 +122,7 @@ namespace Evmero.Syvitor.Web
             }
             catch (LeaseException lea)
             {
-                if (lea.ErrorType == LeaseExceptionType.NoExistingData)
+                if (lea.ErrorType == LeaseExceptionType.CompareException)
                 {
                     this.lblMessage.Text = "失败：删除记录遇到错误,记录已经不存在";
                     this.lblMessage.Visible = true;

@@ -8,7 +8,7 @@ namespace Evmero.Syvitor.Web.Controls
 	using Evmero.Syvitor.Framework;
 	using Evmero.Syvitor.BusinessRules;
 	using Evmero.Syvitor.BusinessFacade;
-	using CustomValidator=Evmero.Syvitor.Framework.CustomValidator;
+	using CustomValidator=System.Web.UI.WebControls.CustomValidator;
 
 	/// <summary>
 	///		InstructionLineDetail_C 的摘要说明。

@@ -143,7 +143,7 @@ namespace Evmero.Syvitor.Web
 				string theOrderTicketID=grid.DataKeys[e.Item.ItemIndex].ToString();
 				if(theOrderTicketID!="")
 				{
-					OrderTicketSystem.GetProductQuantity(theOrderTicketID,ref theRowNum,ref theStockNum);
+					OrderTicketSystem.GetProductQuantity(theOrderTicketID,out theRowNum,out theStockNum);
 				}
 				e.Item.Cells[4].Text=theRowNum.ToString();
 				e.Item.Cells[5].Text=theStockNum.ToString();

@@ -183,7 +183,7 @@ namespace Evmero.Syvitor.Web
 			} 
 			catch(LeaseException ex) 
 			{
-				if(ex.ErrorType==LeaseExceptionType.RecordDeleted)
+				if(ex.ErrorType==LeaseExceptionType.CompareException)
 				{
 					this.lblMessage.Text="失败：删除记录遇到错误,记录已经不存在";
 					lblMessage.Visible=true;

@@ -230,7 +230,7 @@ namespace Evmero.Syvitor.Web
             }
             catch (LeaseException Ex)
             {
-                if (Ex.ErrorType == LeaseExceptionType.ConstraintVioliationException)
+                if (Ex.ErrorType == LeaseExceptionType.RestrictException)
                 {
                     this.lblMessage.Text = "失败：新增记录时,主关键字冲突";
                     this.lblMessage.Visible = true;
@@ -295,7 +295,7 @@ namespace Evmero.Syvitor.Web
             }
             catch (LeaseException Ex)
             {
-                if (Ex.ErrorType == LeaseExceptionType.ConcurrencyException)
+                if (Ex.ErrorType == LeaseExceptionType.CompareException)
                 {
                     this.lblMessage.Text = "失败：删除记录遇到错误,记录已经不存在";
                     this.lblMessage.Visible = true;

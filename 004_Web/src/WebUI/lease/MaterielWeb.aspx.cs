@@ -151,7 +151,7 @@ namespace Evmero.Syvitor.Web
             }
             catch (LeaseException Ex)
             {
-                if (Ex.ErrorType == LeaseExceptionType.ConcurrencyException)
+                if (Ex.ErrorType == LeaseExceptionType.CompareException)
                 {
                     this.lblMessage.Text = "失败：删除记录遇到错误,记录已经不存在";
                     this.lblMessage.Visible = true;

@@ -122,7 +122,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(LeaseException le)
 			{
-				if (le.ErrorType == LeaseExceptionType.AddKeyDuplicate) //关键字冲突
+				if (le.ErrorType == LeaseExceptionType.PrimaryConflictException) //关键字冲突
 				{
 					lblMessage.Text="失败：新增记录时,主关键字冲突";
 					lblMessage.Visible=true;

@@ -123,7 +123,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(LeaseException ex)
 			{
-                 if(ex.ErrorType==LeaseExceptionType.MainKeyConflict)
+                 if(ex.ErrorType==LeaseExceptionType.PrimaryConflictException)
 				 {
 					 lblMessage.Text="失败：新增记录时,主关键字冲突";
 					 lblMessage.Visible=true;

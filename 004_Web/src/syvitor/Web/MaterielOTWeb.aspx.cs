@@ -180,7 +180,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch (LeaseException e)
 			{
-				if (e.ErrorType == LeaseExceptionType.NotFound)
+				if (e.ErrorType == LeaseExceptionType.CompareException)
 				{
 					lblMessage.Text="失败：删除记录遇到错误,记录已经不存在";
 					lblMessage.Visible=true;

@@ -17,6 +17,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using Evmero.Syvitor.Framework;
+using Evmero.Syvitor.BusinessRules;
 
 using PersistenceLayer;
 
@@ -249,7 +250,7 @@ namespace Evmero.Syvitor.Web
 				//绑定当前成本数量
 				double curc = 0;
 				double curq = 0;
-				InventorySystem.GetInventoryByM(m.Id,ref curc,ref curq);
+				InventorySystem.GetInventoryByM(m.Id,out curc,out curq);
 				txtCurQuantity.Text = curq.ToString();
 				txtCurCost.Text = curc.ToString();
 			}

@@ -191,7 +191,7 @@ namespace Evmero.Syvitor.Web
 			  }
 			  catch (LeaseException evx)
 			  {
-				  if(evx.ErrorType == LeaseExceptionType.RecordIsNotExist)
+				  if(evx.ErrorType == LeaseExceptionType.CompareException)
 				  {
 					  lblMessage.Text = "失败："+"删除记录遇到错误,记录已经不存在";
 					  lblMessage.Visible = true;	
@@ -222,7 +222,7 @@ namespace Evmero.Syvitor.Web
 					//绑定客户名称
 					e.Item.Cells[4].Text = CustomSystem.GetCustomCodeName(e.Item.Cells[4].Text.Trim());
 				
-					InventorySystem.GetRTQuantity(grid.DataKeys[e.Item.ItemIndex].ToString(),ref inqty,ref actqty);
+					InventorySystem.GetRTQuantity(grid.DataKeys[e.Item.ItemIndex].ToString(),out inqty,out actqty);
 					e.Item.Cells[6].Text = inqty;
 					e.Item.Cells[7].Text = actqty;
 					if(double.Parse(actqty)>=double.Parse(inqty))

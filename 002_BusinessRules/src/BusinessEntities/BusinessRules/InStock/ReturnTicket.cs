@@ -5,6 +5,14 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class ReturnTicket : EntityObject
     {
+        private string m_Id;
+        private string m_LineId;
+        private string m_Code;
+        private DateTime m_ReturnDate;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
+        private string m_Remark;
+        private string m_Flag;
         public ReturnTicket()
         { }
         public string Id

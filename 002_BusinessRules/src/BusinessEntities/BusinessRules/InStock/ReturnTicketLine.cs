@@ -4,6 +4,16 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class ReturnTicketLine : EntityObject
     {
+        private string m_Id;
+        private string m_INSLINEDET;
+        private string m_ReturnTicketId;
+        private int m_Line;
+        private string m_MaterielId;
+        private string m_UnitId;
+        private string m_StructionId;
+        private double m_Quantity;
+        private double m_ReturnTicketQuantity;
+        private string m_REMARK;
         public ReturnTicketLine()
         { }
         public string Id

@@ -5,6 +5,13 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class TransHead : EntityObject
     {
+        private string m_Id;
+        private string m_LineId;
+        private string m_TransType;
+        private string m_Reference;
+        private string m_CustomId;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
         public TransHead()
         { }
         public string Id

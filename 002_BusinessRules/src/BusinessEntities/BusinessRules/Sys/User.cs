@@ -5,6 +5,14 @@ namespace Evmero.Syvitor.BusinessRules
 {
     public partial class User:EntityObject
     {
+        private string m_Id;
+        private string m_Password;
+        private string m_Flag;
+        private string m_Telephone;
+        private string m_IsSuper;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
+        private string m_Name;
         public User()
         { }
         public string Id

@@ -8,6 +8,15 @@ namespace Evmero.Syvitor.BusinessRules
     /// </summary>
     public partial class Warehouse : EntityObject
     {
+        private string m_Id;
+        private string m_Name;
+        private string m_Code;
+        private string m_Master;
+        private string m_Remark;
+        private string m_Flag;
+        private DateTime m_InsertDate;
+        private string m_InsertOperater;
+        private string m_IsFinishProduct;
         public Warehouse()
         { }
         public string Id

@@ -33,7 +33,7 @@ namespace Evmero.Syvitor.Web
 				string line="";
 				if(Request.QueryString["Id"]!=null && Request.QueryString["Id"].ToString()!="")
 				{
-					ValueStat valueStat = new ValueStat();
+					Evmero.Syvitor.BusinessRules.ValueStat valueStat = new Evmero.Syvitor.BusinessRules.ValueStat();
 					valueStat.Id = Request.QueryString["Id"].ToString();
 					valueStat.Retrieve();
 					from = valueStat.FromDate.ToShortDateString();

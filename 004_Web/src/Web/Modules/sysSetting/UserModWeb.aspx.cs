@@ -228,7 +228,7 @@ namespace Evmero.Syvitor.Web
 				}
 				catch(Evmero.Syvitor.Framework.LeaseException er)
 				{
-					if(er.ErrorType==LeaseExceptionType.KeyDuplicationException)
+					if(er.ErrorType==LeaseExceptionType.PrimaryConflictException)
 					{
 						lblMessage.Text = "失败：新增记录时,主关键字冲突";
 						lblMessage.Visible = true;
@@ -287,7 +287,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(Evmero.Syvitor.Framework.LeaseException er)
 			{
-				if(er.ErrorType==LeaseExceptionType.NotFoundException)
+				if(er.ErrorType==LeaseExceptionType.CompareException)
 				{
 					lblMessage.Text = "失败：删除记录遇到错误,记录已经不存在";
 					lblMessage.Visible = true;

@@ -195,7 +195,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(Evmero.Syvitor.Framework.LeaseException RecordException)
 			{
-				if(RecordException.ErrorType==LeaseExceptionType.PrimaryDuplicated)
+				if(RecordException.ErrorType==LeaseExceptionType.PrimaryConflictException)
 				{
 					this.lblMessage.Text="失败：新增记录时,主关键字冲突";
 					this.lblMessage.Visible=true;

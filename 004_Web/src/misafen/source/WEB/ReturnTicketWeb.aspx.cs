@@ -29,7 +29,7 @@ namespace Evmero.Syvitor.Web
 		protected System.Web.UI.WebControls.Button btnAdd;
 		protected System.Web.UI.WebControls.Button btnDelAll;
 		protected System.Web.UI.WebControls.DataGrid grid;
-		protected Evmero.Syvitor.Web.Controls.DateBegToEnd DateBegToEnd1;
+		protected Evmero.Syvitor.Web.DateBegToEnd DateBegToEnd1;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -177,7 +177,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(Evmero.Syvitor.Framework.LeaseException RecordException)
 			{
-				if(RecordException.ErrorType==LeaseExceptionType.RecordNotFoundException)
+				if(RecordException.ErrorType==LeaseExceptionType.CompareException)
 				{
 					this.lblMessage.Text="失败：删除记录遇到错误,记录已经不存在";
 					this.lblMessage.Visible=true;

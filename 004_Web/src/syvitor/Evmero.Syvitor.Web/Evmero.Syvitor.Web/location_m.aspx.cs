@@ -149,7 +149,7 @@ namespace Evmero.Syvitor.Web
 			} 
 			catch(LeaseException le) 
 			{ 
-				if(le.ErrorType==LeaseExceptionType.PrimaryKeyExisted) 
+				if(le.ErrorType==LeaseExceptionType.PrimaryConflictException) 
 				{ 
 					this.lblMessage.Text="失败：新增记录时,主关键字冲突"; 
 					lblMessage.Visible = true;
@@ -242,7 +242,7 @@ namespace Evmero.Syvitor.Web
 			} 
 			catch(LeaseException le) 
 			{ 
-				if(le.ErrorType==LeaseExceptionType.ObjectIsNotExists) 
+				if(le.ErrorType==LeaseExceptionType.CompareException) 
 				{ 
 					this.lblMessage.Text="失败：删除记录遇到错误,记录已经不存在"; 
 					this.lblMessage.Visible=true; 

@@ -80,7 +80,7 @@ namespace Evmero.Syvitor.Web
 					//2.如果是单次送检，看该单的检验是否合格
 					string checkvalue="";
 					string checkOperater=null;
-					Evmero.Syvitor.BusinessFacade.ProductSystem.GetCheckTicketCheckValue(ct.Id,ref checkvalue,ref checkOperater);
+					Evmero.Syvitor.BusinessFacade.ProductSystem.GetCheckTicketCheckValue(ct.Id,out checkvalue,out checkOperater);
 					if(checkvalue=="")
 					{
 						this.btnPass.Attributes.Add("onClick","javascript:return confirm('当前成品还未经过检验\\n要强行入库吗？');");

@@ -216,7 +216,7 @@ namespace Evmero.Syvitor.Web
 			catch(LeaseException le)
 			{
 				//捕获主关键字发生冲突的错误
-				if(le.ErrorType == LeaseExceptionType.PrimaryKeyConflicts)
+				if(le.ErrorType == LeaseExceptionType.PrimaryConflictException)
 				{
 					this.lblMessage.Text = "失败：修改记录时,主关键字冲突";
 					this.lblMessage.Visible = true;

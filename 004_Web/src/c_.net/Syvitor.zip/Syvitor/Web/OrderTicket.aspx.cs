@@ -165,7 +165,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(Evmero.Syvitor.Framework.LeaseException th)
 			{
-				if (th.ErrorType == Evmero.Syvitor.Framework.LeaseExceptionType.NoRecord )
+				if (th.ErrorType == Evmero.Syvitor.Framework.LeaseExceptionType.CompareException )
 				{
 					lblMessage.Text = "失败：删除记录遇到错误,记录已经不存在";
 					lblMessage.Visible = true;
@@ -192,7 +192,7 @@ namespace Evmero.Syvitor.Web
 				string Code = grid.DataKeys[e.Item.ItemIndex].ToString();					
 				if (Code !="")
 				{
-					Evmero.Syvitor.BusinessFacade.OrderTicketSystem.GetProductQuantity(Code,ref TotalQuantity,ref UnSendQuantity);
+					Evmero.Syvitor.BusinessFacade.OrderTicketSystem.GetProductQuantity(Code,out TotalQuantity,out UnSendQuantity);
 				}
 				e.Item.Cells[5].Text = TotalQuantity.ToString();
 				e.Item.Cells[6].Text = UnSendQuantity.ToString();

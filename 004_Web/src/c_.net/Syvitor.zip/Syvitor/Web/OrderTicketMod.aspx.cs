@@ -229,7 +229,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(Evmero.Syvitor.Framework.LeaseException th)
 			{
-				if (th.ErrorType == Evmero.Syvitor.Framework.LeaseExceptionType.InsertPrimaryKey)
+				if (th.ErrorType == Evmero.Syvitor.Framework.LeaseExceptionType.PrimaryConflictException)
 				{
 					lblMessage.Text = "失败：新增记录时,主关键字冲突";
 					lblMessage.Visible = true;
@@ -272,7 +272,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(Evmero.Syvitor.Framework.LeaseException th)
 			{
-				if (th.ErrorType == Evmero.Syvitor.Framework.LeaseExceptionType.NoRecord )
+				if (th.ErrorType == Evmero.Syvitor.Framework.LeaseExceptionType.CompareException )
 				{
 					lblMessage.Text = "失败：删除记录遇到错误,记录已经不存在";
 					lblMessage.Visible = true;

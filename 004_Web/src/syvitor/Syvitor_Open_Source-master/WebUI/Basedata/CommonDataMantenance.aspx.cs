@@ -139,7 +139,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(LeaseException ex )
 			{
-				if(ex.ErrorType == LeaseExceptionType.KEY_IS_REPEAT )
+				if(ex.ErrorType == LeaseExceptionType.PrimaryConflictException )
 				{
 					lblMessage.Text = "失败：新增记录时,主关键字冲突";
 					lblMessage.Visible=true;
@@ -221,7 +221,7 @@ namespace Evmero.Syvitor.Web
 			}
 			catch(LeaseException ex)
 			{
-				if(ex.ErrorType == LeaseExceptionType.KEY_IS_NONE)
+				if(ex.ErrorType == LeaseExceptionType.CompareException)
 				{
 					lblMessage.Text = "失败：删除记录遇到错误,记录已经不存在";
 					lblMessage.Visible=true;
