@@ -57,6 +57,27 @@ namespace Evmero.Syvitor.Tests
 		}
 
 		[Fact]
+		public void GetConfigReturnsWhatTheTrialAndTheSettingsPageSaved()
+		{
+			Config c = new Config();
+			c.Id = "1";
+			c.Delete();
+			Assert.Null(ConfigSystem.GetConfig());
+			c.IsFirst = "Y";
+			c.PrintCount = 20;
+			c.Save();
+			c = ConfigSystem.GetConfig();
+			Assert.Equal("Y", c.IsFirst);
+			c.CompanyName = "测试工厂";
+			c.PrintCount = 5;
+			c.IsFirst = "N";
+			c.Save();
+			c = ConfigSystem.GetConfig();
+			Assert.Equal("测试工厂", c.CompanyName);
+			Assert.Equal(5, c.PrintCount);
+		}
+
+		[Fact]
 		public void DecryptGivesBackWhatEncryptHid()
 		{
 			string key = Enc.EncKey("00640C69A8014A2E");
