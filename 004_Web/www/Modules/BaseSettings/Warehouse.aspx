@@ -9,10 +9,10 @@
 <tr>
 <td><asp:Label id="lblCode" runat="server" Text="仓库编号" /></td>
 <td><asp:TextBox id="txtCode" runat="server" />
-<asp:RequiredFieldValidator id="reqId" runat="server" ControlToValidate="txtCode" ErrorMessage="请输入仓库编号" Display="Dynamic">*</asp:RequiredFieldValidator></td>
+<asp:RequiredFieldValidator id="reqId" runat="server" ValidationGroup="Save" ControlToValidate="txtCode" ErrorMessage="请输入仓库编号" Display="Dynamic">*</asp:RequiredFieldValidator></td>
 <td><asp:Label id="lblName" runat="server" Text="仓库名称" /></td>
 <td><asp:TextBox id="txtName" runat="server" />
-<asp:RequiredFieldValidator id="Requiredfieldvalidator1" runat="server" ControlToValidate="txtName" ErrorMessage="请输入仓库名称" Display="Dynamic">*</asp:RequiredFieldValidator></td>
+<asp:RequiredFieldValidator id="Requiredfieldvalidator1" runat="server" ValidationGroup="Save" ControlToValidate="txtName" ErrorMessage="请输入仓库名称" Display="Dynamic">*</asp:RequiredFieldValidator></td>
 </tr>
 <tr>
 <td><asp:Label id="Label1" runat="server" Text="负责人" /></td>
@@ -31,14 +31,14 @@
 <td><asp:Label id="lblInsertDate" runat="server" /></td>
 </tr>
 <tr><td colspan="4">
-<asp:Button id="btnAdd" runat="server" Text="新增" />
-<asp:Button id="btnUpdate" runat="server" Text="更新" />
+<asp:Button id="btnAdd" runat="server" ValidationGroup="Save" Text="新增" />
+<asp:Button id="btnUpdate" runat="server" ValidationGroup="Save" Text="更新" />
 <asp:Button id="btnDelete" runat="server" Text="删除" CausesValidation="False" />
 <asp:Button id="btnContinue" runat="server" Text="继续新增" CausesValidation="False" />
 </td></tr>
 </table>
 <asp:Label id="lblMessage" runat="server" CssClass="Alert" />
-<asp:ValidationSummary id="ErrorSummary" runat="server" />
+<asp:ValidationSummary id="ErrorSummary" runat="server" ValidationGroup="Save" />
 <asp:DataGrid id="grid" runat="server" CssClass="Grid" AutoGenerateColumns="False" DataKeyField="Id" AllowPaging="True" AllowSorting="True">
 <HeaderStyle CssClass="GridHeader" />
 <PagerStyle Mode="NumericPages" />
