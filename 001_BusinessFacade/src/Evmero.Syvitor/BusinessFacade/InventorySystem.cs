@@ -684,6 +684,7 @@ namespace Evmero.Syvitor.BusinessFacade
 				con.AddLessThan("InsertDate",DateTime.Parse(end).AddDays(1));
 			}
 			con.AddNotEqualTo("Flag","N");
+			q.GroupBy("LineId");
 			return q.Execute();
 		}
 
@@ -692,12 +693,20 @@ namespace Evmero.Syvitor.BusinessFacade
 			Query q = new Query(typeof(OverTakeLine));
 			q.AddAttribute("MaterielId");
 			q.SelectSum("ReceiveTicketQuantity","AllQ");
-			q.SelectSum("ReceiveTicketQuantity","AllA");
+			q.SelectSum("ReceiveTicketAmount","AllA");
 
 			Query q2 = new Query(typeof(OverTake));
 			q2.AddAttribute("LineId");
 
 			q2.GetQueryCondition().AddEqualTo("LineId",line);
+			if(from != "")
+			{
+				q2.GetQueryCondition().AddGreaterThanOrEqualTo("InsertDate",from);
+			}
+			if(end  != "")
+			{
+				q2.GetQueryCondition().AddLessThan("InsertDate",DateTime.Parse(end).AddDays(1));
+			}
 
 			q2.GroupBy("LineId");
 			q.GroupBy("MaterielId");

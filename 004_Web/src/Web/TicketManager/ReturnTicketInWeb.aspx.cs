@@ -146,7 +146,7 @@ namespace Evmero.Syvitor.Web
 			string id=grid.DataKeys[e.Item.ItemIndex].ToString();
 			if(id!="")
 			{
-				Response.Redirect("MaterielRTMod.aspx?rtid="+id);
+				Response.Redirect("ReturnTicketIn.aspx?ID="+id);
 				Response.End();
 			}
 			

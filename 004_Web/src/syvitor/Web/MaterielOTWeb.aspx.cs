@@ -143,7 +143,7 @@ namespace Evmero.Syvitor.Web
 			string thecode= grid.DataKeys[e.Item.ItemIndex].ToString();						
 			if (thecode != "")
 			{							
-				Response.Redirect("MaterielRTMod.aspx?rtid="+thecode);				
+				Response.Redirect("OverTakeAdd2.aspx?OTID="+thecode);				
 				Response.End() ;				
 			}
 		}

@@ -140,7 +140,7 @@ namespace Evmero.Syvitor.Web
 
 			if(id!="")
 			{
-				Response.Redirect("MaterielRTMod.aspx?rtid="+id);
+				Response.Redirect("ReturnTicketAdd2.aspx?RTID="+id);
 				Response.End();
 			}
 		}
