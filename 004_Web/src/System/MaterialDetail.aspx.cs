@@ -156,7 +156,7 @@ namespace Evmero.Syvitor.Web
 					break;
 			}
 			
-			System.Data.DataTable dt = InventorySystem.AllTransLine("","",beg,end,"","",this.ViewState["Code"].ToString(),"");
+			System.Data.DataTable dt = InventorySystem.AllTransLine("","",beg,end,"",this.ViewState["Code"].ToString(),"","");
 
 			Framework.Common.ReSet( this.grid, dt.DefaultView );
 			this.grid.DataSource = dt;
