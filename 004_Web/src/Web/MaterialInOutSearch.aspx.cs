@@ -220,9 +220,9 @@ namespace Evmero.Syvitor.Web
 			if( e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem )
 			{
 				//出入库类别
-				e.Item.Cells[0].Text = this.ddlTransType.Items.FindByValue(e.Item.Cells[0].Text.Trim()).Text;
-                e.Item.Cells[2].Text = Evmero.Syvitor.BusinessFacade.CustomSystem.GetCustomCodeName(e.Item.Cells[2].Text.Trim());
-                e.Item.Cells[3].Text = Evmero.Syvitor.BusinessFacade.LineSystem.GetLineCode(e.Item.Cells[3].Text.Trim());
+				e.Item.Cells[3].Text = this.ddlTransType.Items.FindByValue(e.Item.Cells[3].Text.Trim()).Text;
+                e.Item.Cells[1].Text = Evmero.Syvitor.BusinessFacade.CustomSystem.GetCustomCodeName(e.Item.Cells[1].Text.Trim());
+                e.Item.Cells[2].Text = Evmero.Syvitor.BusinessFacade.LineSystem.GetLineCode(e.Item.Cells[2].Text.Trim());
 			}
 		}
 

@@ -96,7 +96,7 @@ namespace Evmero.Syvitor.Web
 					this.lblNowLocation.Text = MaterielSystem.GetMaterielLocations(Id);
 
 					//加载材料交易
-					DataTable dataTable = InventorySystem.AllTransLine("", "", "", "", "", Id, "", "");
+					DataTable dataTable = InventorySystem.AllTransLine("", "", "", "", "", theMateriel.Code, "", "");
 					Common.ReSet(this.grid, dataTable.DefaultView);
 					this.grid.DataSource = dataTable;
 					this.grid.DataBind();
