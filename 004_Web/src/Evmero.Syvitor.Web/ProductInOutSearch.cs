@@ -71,11 +71,11 @@ namespace Evmero.Syvitor.Web
 			{
 				case "DT":
 					lblReference.Text = "送货单号：";
-					grid.Columns[0].HeaderText = "送货单号";
+					grid.Columns[1].HeaderText = "送货单号";
 					break;
 				case "CT":
 					lblReference.Text = "送检单号：";
-					grid.Columns[0].HeaderText = "送检单号";
+					grid.Columns[1].HeaderText = "送检单号";
 					break;
 			}
 		}

@@ -206,9 +206,9 @@ namespace Evmero.Syvitor.BusinessFacade
                     check = baseEntity.CheckValue2;
                     checkoper = baseEntity.CheckOperater2;
                 }
-                if (baseEntity.CheckValue2 != null && baseEntity.CheckValue2 != "") {
-                    check = baseEntity.CheckValue2;
-                    checkoper = baseEntity.CheckOperater2;
+                if (baseEntity.CheckValue3 != null && baseEntity.CheckValue3 != "") {
+                    check = baseEntity.CheckValue3;
+                    checkoper = baseEntity.CheckOperater3;
                 }
             } else {
                 check = "";

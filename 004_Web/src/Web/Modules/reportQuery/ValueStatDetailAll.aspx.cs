@@ -39,6 +39,7 @@ namespace Evmero.Syvitor.Web
 					from = valueStat.FromDate.ToShortDateString();
 					end = valueStat.EndDate.ToShortDateString();
 					no = valueStat.Name;
+					line = valueStat.LineId;
 				}
 				else
 				{
