@@ -176,6 +176,7 @@ namespace Evmero.Syvitor.Web
 			DataTable dtBomLine = OrderTicketSystem.AllOrderLine(orderId);
 			Common.ReSet(gridOrderLine,dtBomLine.DefaultView);
 			gridOrderLine.DataSource = dtBomLine;
+			ViewState["Over"]="N";
 			gridOrderLine.DataBind();
 		}
 		/// <summary>
@@ -272,7 +273,6 @@ namespace Evmero.Syvitor.Web
 		/// <param name="e"></param>
 		private void gridOrderLine_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
 		{
-			ViewState["Over"]="N";
 			int quantity;
 			if(txtQuantity.Text.Trim()=="")
 			{

@@ -70,7 +70,7 @@ namespace Evmero.Syvitor.BusinessFacade
 
         public static bool OrderTicketHasInstruction(string oid)
         {
-            RetrieveCriteria criteria = new RetrieveCriteria(typeof(Instruction));
+            RetrieveCriteria criteria = new RetrieveCriteria(typeof(InstructionLine));
             Condition condition = criteria.GetNewCondition();
             condition.AddEqualTo("OrderHeadId", oid);
             ObjectCursor cursor = criteria.AsCursor();

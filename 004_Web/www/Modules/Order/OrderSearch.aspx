@@ -1,0 +1,52 @@
+<%@ Page Language="c#" AutoEventWireup="false" Inherits="Evmero.Syvitor.Web.OrderSearch" %>
+<%@ Register TagPrefix="uc1" TagName="DateBegToEnd" Src="~/Controls/DateBegToEnd.ascx" %>
+<html>
+<head><title>定单查询</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+<asp:Label id="lblTitle" runat="server" Text="定单查询" Font-Bold="True" />
+<table class="Table_General">
+<tr>
+<td><asp:Label id="Label1" runat="server" Text="定单号" /></td>
+<td><asp:TextBox id="txtCode" runat="server" /></td>
+<td>成品编号</td>
+<td><asp:TextBox id="txtBOMId" runat="server" /></td>
+</tr>
+<tr>
+<td>录入时间</td>
+<td><asp:DropDownList id="txtLastUpdate" runat="server" AutoPostBack="True">
+<asp:ListItem Value="" Text="所有" />
+<asp:ListItem Value="T" Text="今天" />
+<asp:ListItem Value="W" Text="最近一周" />
+<asp:ListItem Value="M" Text="最近一月" />
+<asp:ListItem Value="Y" Text="最近一年" />
+<asp:ListItem Value="L" Text="指定时间" />
+</asp:DropDownList></td>
+<td>状态</td>
+<td><asp:DropDownList id="ddlOrderTicketFlag" runat="server">
+<asp:ListItem Value="" Text="所有" />
+<asp:ListItem Value="N" Text="未完成" />
+<asp:ListItem Value="Y" Text="已完成" />
+</asp:DropDownList>
+<asp:Button id="btnSearch" runat="server" Text="查询" /></td>
+</tr>
+<tr><td colspan="4"><uc1:DateBegToEnd id="DateBegToEnd1" runat="server" Visible="False" /></td></tr>
+</table>
+<asp:Label id="lblMessage" runat="server" CssClass="Alert" />
+<asp:DataGrid id="grid" runat="server" CssClass="Grid" AutoGenerateColumns="False" DataKeyField="Id" AllowPaging="True" AllowSorting="True">
+<HeaderStyle CssClass="GridHeader" />
+<PagerStyle Mode="NumericPages" />
+<Columns>
+<asp:HyperLinkColumn DataTextField="Code" HeaderText="定单号" SortExpression="Code" DataNavigateUrlField="Id" DataNavigateUrlFormatString="OrderDetail.aspx?Id={0}" Target="_blank" />
+<asp:BoundColumn DataField="CustomId" HeaderText="客户" SortExpression="CustomId" />
+<asp:BoundColumn DataField="InsertDate" HeaderText="录入时间" SortExpression="InsertDate" />
+<asp:BoundColumn DataField="Flag" HeaderText="状态" SortExpression="Flag" />
+<asp:BoundColumn HeaderText="成品总数" />
+<asp:BoundColumn HeaderText="已下指令数" />
+<asp:BoundColumn HeaderText="成品种数" />
+<asp:BoundColumn DataField="InsertOperater" HeaderText="录入人" SortExpression="InsertOperater" />
+</Columns>
+</asp:DataGrid>
+</form>
+</body>
+</html>

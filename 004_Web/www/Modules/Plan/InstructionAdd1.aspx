@@ -1,0 +1,42 @@
+<%@ Page Language="c#" AutoEventWireup="false" Inherits="Evmero.Syvitor.Web.InstructionAdd1" %>
+<html>
+<head><title>新增生产指令</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+<asp:Label id="lblTitle" runat="server" Text="新增生产指令" Font-Bold="True" />
+<table id="tableMod" class="Table_General" runat="server">
+<tr><td colspan="4"><asp:Label id="Label3" runat="server" Text="第一步：录入指令基本信息" /></td></tr>
+<tr>
+<td><asp:Label id="lblCode" runat="server" Text="指令单号" /></td>
+<td><asp:TextBox id="txtSerialNO" runat="server" />
+<asp:RequiredFieldValidator id="reqId" runat="server" ControlToValidate="txtSerialNO" ErrorMessage="请输入指令单号" Display="Dynamic">*</asp:RequiredFieldValidator></td>
+<td><asp:Label id="Label1" runat="server" Text="生产线" /></td>
+<td><asp:DropDownList id="ddlLine" runat="server" />
+<asp:RequiredFieldValidator id="ReqPWD" runat="server" ControlToValidate="ddlLine" ErrorMessage="请选择生产线" Display="Dynamic">*</asp:RequiredFieldValidator></td>
+</tr>
+<tr>
+<td><asp:Label id="Label2" runat="server" Text="开始日期" /></td>
+<td><asp:DropDownList id="drpYear" runat="server" AutoPostBack="True" />年<asp:DropDownList id="drpMonth" runat="server" AutoPostBack="True" />月<asp:DropDownList id="drpDay" runat="server" />日</td>
+<td><asp:Label id="Label6" runat="server" Text="结束日期" /></td>
+<td><asp:DropDownList id="drpEYear" runat="server" AutoPostBack="True" />年<asp:DropDownList id="drpEMonth" runat="server" AutoPostBack="True" />月<asp:DropDownList id="drpEDay" runat="server" />日</td>
+</tr>
+<tr>
+<td><asp:Label id="Label9" runat="server" Text="备注" /></td>
+<td colspan="3"><asp:TextBox id="txtRemark" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td>
+</tr>
+<tr>
+<td><asp:Label id="Label4" runat="server" Text="录入人" /></td>
+<td><asp:Label id="lblInsertOperater" runat="server" /></td>
+<td><asp:Label id="Label5" runat="server" Text="录入时间" /></td>
+<td><asp:Label id="lblInsertDate" runat="server" /></td>
+</tr>
+<tr><td colspan="4">
+<asp:Button id="btnAdd" runat="server" Text="下一步" />
+<asp:Button id="btnGoBack" runat="server" Text="返回" CausesValidation="False" />
+</td></tr>
+</table>
+<asp:Label id="lblMessage" runat="server" CssClass="Alert" />
+<asp:ValidationSummary id="ErrorSummary" runat="server" />
+</form>
+</body>
+</html>
