@@ -9,19 +9,19 @@
 <tr>
 <td><asp:Label id="lblName" runat="server" Text="目录名称" /></td>
 <td><asp:TextBox id="txtName" runat="server" />
-<asp:RequiredFieldValidator id="Requiredfieldvalidator1" runat="server" ControlToValidate="txtName" ErrorMessage="请输入目录名称" Display="Dynamic">*</asp:RequiredFieldValidator></td>
+<asp:RequiredFieldValidator id="Requiredfieldvalidator1" runat="server" ValidationGroup="Save" ControlToValidate="txtName" ErrorMessage="请输入目录名称" Display="Dynamic">*</asp:RequiredFieldValidator></td>
 <td><asp:Label id="Label3" runat="server" Text="是否有效" /></td>
 <td><asp:CheckBox id="chkFlag" runat="server" Text="有效" /></td>
 </tr>
 <tr><td colspan="4">
-<asp:Button id="btnAdd" runat="server" Text="新增" />
-<asp:Button id="btnUpdate" runat="server" Text="更新" />
+<asp:Button id="btnAdd" runat="server" ValidationGroup="Save" Text="新增" />
+<asp:Button id="btnUpdate" runat="server" ValidationGroup="Save" Text="更新" />
 <asp:Button id="btnDelete" runat="server" Text="删除" CausesValidation="False" />
 <asp:Button id="btnContinue" runat="server" Text="继续新增" CausesValidation="False" />
 </td></tr>
 </table>
 <asp:Label id="lblMessage" runat="server" CssClass="Alert" />
-<asp:ValidationSummary id="ErrorSummary" runat="server" />
+<asp:ValidationSummary id="ErrorSummary" runat="server" ValidationGroup="Save" />
 <asp:DataGrid id="grid" runat="server" CssClass="Grid" AutoGenerateColumns="False" DataKeyField="Id" AllowPaging="True" AllowSorting="True">
 <HeaderStyle CssClass="GridHeader" />
 <PagerStyle Mode="NumericPages" />

@@ -18,6 +18,8 @@
 <td><asp:Label id="Label3" runat="server" Text="状态" /></td>
 <td colspan="3"><asp:CheckBox id="chkFlag" runat="server" Text="已完成" /></td>
 </tr>
+</table>
+<table class="Table_General">
 <tr>
 <td><asp:Label id="Label9" runat="server" Text="备注" /></td>
 <td colspan="3"><asp:TextBox id="txtRemark" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td>

@@ -37,6 +37,8 @@
 <asp:ListItem Value="N" Text="取消作废" />
 </asp:DropDownList></td>
 </tr>
+</table>
+<table class="Table_General">
 <tr>
 <td><asp:Label id="Label12" runat="server" Text="备注" /></td>
 <td colspan="3"><asp:TextBox id="txtOrderRemark" runat="server" TextMode="MultiLine" Rows="2" Columns="60" /></td>

@@ -20,6 +20,8 @@
 <td><asp:Label id="Label6" runat="server" Text="结束日期" /></td>
 <td><asp:DropDownList id="drpEYear" runat="server" AutoPostBack="True" />年<asp:DropDownList id="drpEMonth" runat="server" AutoPostBack="True" />月<asp:DropDownList id="drpEDay" runat="server" />日</td>
 </tr>
+</table>
+<table class="Table_General">
 <tr>
 <td><asp:Label id="Label9" runat="server" Text="备注" /></td>
 <td colspan="3"><asp:TextBox id="txtRemark" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td>

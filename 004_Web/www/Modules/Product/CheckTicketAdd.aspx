@@ -45,6 +45,8 @@
 <td><asp:Label id="Label11" runat="server" Text="当日出货" /></td>
 <td colspan="3"><asp:CheckBox id="chkTodayOut" runat="server" Text="是" /></td>
 </tr>
+</table>
+<table class="Table_General">
 <tr>
 <td><asp:Label id="Label9" runat="server" Text="备注" /></td>
 <td colspan="3"><asp:TextBox id="txtRemark" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td>

@@ -54,6 +54,8 @@
 <asp:ListItem Value="C" Text="已入库" />
 </asp:DropDownList></td>
 </tr>
+</table>
+<table class="Table_General">
 <tr>
 <td><asp:Label id="Label9" runat="server" Text="备注" /></td>
 <td colspan="3"><asp:TextBox id="txtRemark" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td>

@@ -13,6 +13,8 @@
 <td><asp:DropDownList id="ddlCustom" runat="server" />
 <asp:RequiredFieldValidator id="Requiredfieldvalidator1" runat="server" ControlToValidate="ddlCustom" ErrorMessage="请选择客户" Display="Dynamic">*</asp:RequiredFieldValidator></td>
 </tr>
+</table>
+<table class="Table_General">
 <tr>
 <td><asp:Label id="Label9" runat="server" Text="备注" /></td>
 <td colspan="3"><asp:TextBox id="txtRemark" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td>

@@ -19,6 +19,8 @@
 <td colspan="3"><asp:DropDownList id="ddlOrderHead" runat="server" AutoPostBack="True" />
 <asp:TextBox id="txtOrderId" runat="server" ReadOnly="True" /></td>
 </tr>
+</table>
+<table class="Table_General">
 <tr>
 <td><asp:Label id="Label9" runat="server" Text="备注" /></td>
 <td colspan="3"><asp:TextBox id="txtRemark" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td>

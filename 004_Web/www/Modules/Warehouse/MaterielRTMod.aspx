@@ -22,6 +22,8 @@
 <td><asp:Label id="Label2" runat="server" Text="订单" /></td>
 <td colspan="3"><asp:DropDownList id="ddlOrderHead" runat="server" /></td>
 </tr>
+</table>
+<table class="Table_General">
 <tr>
 <td><asp:Label id="Label9" runat="server" Text="备注" /></td>
 <td colspan="3"><asp:TextBox id="txtRemark" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td>

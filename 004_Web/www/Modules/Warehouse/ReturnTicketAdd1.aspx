@@ -15,6 +15,8 @@
 <td><asp:DropDownList id="ddlLine" runat="server" />
 <asp:RequiredFieldValidator id="ReqPWD" runat="server" ControlToValidate="ddlLine" ErrorMessage="请选择生产线" Display="Dynamic">*</asp:RequiredFieldValidator></td>
 </tr>
+</table>
+<table class="Table_General">
 <tr>
 <td><asp:Label id="Label9" runat="server" Text="备注" /></td>
 <td><asp:TextBox id="txtRemark" runat="server" TextMode="MultiLine" Rows="3" Columns="60" />
