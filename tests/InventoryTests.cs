@@ -69,12 +69,13 @@ namespace Evmero.Syvitor.Tests
 		}
 
 		[Fact]
-		public void SaveRTWithLineReplacesTheLinesAndGetRTQuantitySumsThem()
+		public void SaveRTWithLineReplacesTheLinesKeepingWhatWasReceivedAndGetRTQuantitySumsThem()
 		{
 			ReceiveTicket rt = NewReceiveTicket("1", "RT1", "11", "1", 10.0, 4.0, "12", "2", 5.0, 1.0);
 			rt.Code = "RT1A";
 			DataTable dt = InventorySystem.AllMaterielRTLine("1");
 			dt.Rows[0]["ReferenceQuantity"] = 12.0;
+			dt.Rows[0]["ActualQuantity"] = 4.0;
 			dt.Rows[1].Delete();
 			dt.AcceptChanges();
 			InventorySystem.SaveRTWithLine(rt, dt);
@@ -85,7 +86,7 @@ namespace Evmero.Syvitor.Tests
 			string q, aq;
 			InventorySystem.GetRTQuantity("1", out q, out aq);
 			Assert.Equal("12", q);
-			Assert.Equal("0", aq);
+			Assert.Equal("4", aq);
 		}
 
 		[Fact]

@@ -20,7 +20,7 @@ namespace Evmero.Syvitor.Tests
 			b.Name = "控制板";
 			b.JGCost = 5;
 			b.JGPrice = 8;
-			DataTable lines = PersistenceTests.MaterielLinesTable();
+			DataTable lines = MaterielTests.MaterielLinesTable();
 			lines.Rows.Add("11", "M1", "4", "100", "Y", "U1");
 			lines.Rows.Add("12", "M2", "2", "100", "Y", "U1");
 			lines.Rows.Add("13", "M3", "6", "100", "N", "U1");
@@ -30,7 +30,7 @@ namespace Evmero.Syvitor.Tests
 			b.Code = "P002";
 			b.JGCost = 3;
 			b.JGPrice = 6;
-			lines = PersistenceTests.MaterielLinesTable();
+			lines = MaterielTests.MaterielLinesTable();
 			lines.Rows.Add("21", "M1", "2", "100", "Y", "U1");
 			BOMSystem.SaveBOM(b, lines);
 		}
@@ -164,6 +164,8 @@ namespace Evmero.Syvitor.Tests
 
 			Assert.True(OrderTicketSystem.OrderTicketHasInstruction("1"));
 			Assert.False(OrderTicketSystem.OrderTicketHasInstruction("2"));
+			Assert.True(OrderTicketSystem.OrderHasInstruction("5"));
+			Assert.False(OrderTicketSystem.OrderHasInstruction("1"));
 
 			InstructionSystem.DeleteInstruction("1");
 			Assert.False(OrderTicketSystem.OrderTicketHasInstruction("1"));

@@ -50,11 +50,13 @@ namespace Evmero.Syvitor.Tests
 		}
 
 		[Fact]
-		public void DeleteAllUserKeepsAdmin()
+		public void DeleteAllUserKeepsAdminAndRemovesThePermissionsOfTheOthers()
 		{
 			LoginTests.NewUser("us5", "N");
 			LoginTests.NewUser("us6", "Y");
+			LoginSystem.SavePermission("us5", new ArrayList(new string[] { "101" }));
 			Assert.True(LoginSystem.DeleteAllUser(new string[] { "us5", "admin", "us6" }));
+			Assert.False(LoginSystem.CheckPermission("us5", "", ""));
 			Assert.Empty(LoginSystem.AllUser("us5", "", "", "").Rows);
 			Assert.Empty(LoginSystem.AllUser("us6", "", "", "").Rows);
 			Assert.Single(LoginSystem.AllUser("admin", "", "", "").Rows);

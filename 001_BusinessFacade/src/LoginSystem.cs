@@ -153,7 +153,7 @@ namespace Evmero.Syvitor.BusinessFacade
 			u.Id=ids[i].ToString();
 			u.Retrieve();
 			if(u.Id.ToLower()!="admin") {
-				t.AddDeleteObject(u);
+				AddDeleteUser(t,u);
 			}
 		}
 		try
@@ -213,6 +213,11 @@ namespace Evmero.Syvitor.BusinessFacade
 
 	public static void DeleteUser(User u) {
 		Transaction t=new Transaction();
+		AddDeleteUser(t,u);
+		t.Process();
+	}
+
+	private static void AddDeleteUser(Transaction t,User u) {
 		t.AddDeleteObject(u);
 		RetrieveCriteria RC=new RetrieveCriteria(typeof(Permission));
 		RC.GetNewCondition().AddEqualTo("UserId",u.Id);
@@ -220,7 +225,6 @@ namespace Evmero.Syvitor.BusinessFacade
 		while(oc.HasObject()) {
 			t.AddDeleteObject((Permission)oc.NextObject());
 		}
-		t.Process();
 	}
 
 	}

@@ -75,7 +75,7 @@ namespace Evmero.Syvitor.Web
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
 			//退出系统
-			Session["User"]="";
+			Session["User"]=null;
 			Response.Write("<script>parent.location='"+Request.ApplicationPath+"/Default.aspx'</script>");
 		}
 

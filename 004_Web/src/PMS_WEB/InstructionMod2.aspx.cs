@@ -147,12 +147,14 @@ namespace Evmero.Syvitor.Web
 				o.Id = il.OrderId;
 				o.Retrieve ();
 				
+				o.CompleteQuantity += int.Parse (txtQuantity.Text.Trim ()) - il.Quantity;
 				il.Quantity = int.Parse (txtQuantity.Text.Trim ());
                 il.JGCost = il.Quantity * o.UnitJGCost;
                 il.JGPrice = il.Quantity * o.UnitJGPrice;
 				try
 				{
 					InstructionSystem.UpdateILQuantity (il);
+					o.Save ();
 				}
 				catch 
 				{

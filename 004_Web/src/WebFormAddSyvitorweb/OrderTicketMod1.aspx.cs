@@ -174,7 +174,7 @@ using System.Data;
 			string oId=this.grid.DataKeys[e.Item.ItemIndex].ToString() ;
 			if(oId!="")
 			{
-				if(OrderTicketSystem.OrderTicketHasInstruction(oId))
+				if(OrderTicketSystem.OrderHasInstruction(oId))
 				{
 					this.lblMessage.Text="失败：此成品已经下发指令,请先删除相关指令" ;
 					this.lblMessage.Visible=true ;

@@ -81,6 +81,14 @@ namespace Evmero.Syvitor.BusinessFacade
             return false;
         }
 
+        public static bool OrderHasInstruction(string oid)
+        {
+            RetrieveCriteria criteria = new RetrieveCriteria(typeof(InstructionLine));
+            Condition condition = criteria.GetNewCondition();
+            condition.AddEqualTo("OrderId", oid);
+            return criteria.AsCursor().HasObject();
+        }
+
         public static void DeleteOrderTicket(string orderHeadId)
         {
             Transaction t = new Transaction();

@@ -301,7 +301,7 @@ namespace Evmero.Syvitor.BusinessFacade
 				DataRow dr = rtLines.Rows[i];
 				
 				rtl.Id = dr["Id"].ToString();
-				rtl.ActualQuantity = 0.00;
+				rtl.ActualQuantity = dr["ActualQuantity"].ToString()==""?0.00:double.Parse(dr["ActualQuantity"].ToString());
 				rtl.Line = i;
 				rtl.MaterielId = dr["MaterielId"].ToString();
 				rtl.ReceiveTicketId = rt.Id;

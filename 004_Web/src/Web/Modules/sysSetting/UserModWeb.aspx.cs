@@ -283,7 +283,7 @@ namespace Evmero.Syvitor.Web
 			}
 			try
 			{
-				u.Delete();
+				LoginSystem.DeleteUser(u);
 			}
 			catch(Evmero.Syvitor.Framework.LeaseException er)
 			{

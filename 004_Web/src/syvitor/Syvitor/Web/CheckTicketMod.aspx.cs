@@ -140,7 +140,7 @@ namespace Evmero.Syvitor.Web
 				LineId = this.ddlLineId.SelectedItem.Value;
 			}
 
-			DataTable dt = InstructionSystem.AllInstruction("","",LineId,"","","O");
+			DataTable dt = InstructionSystem.AllInstruction("","",LineId,"","","*");
 			Common.BindDrop(this.ddlInstructionId,dt,"SerialNO","Id");
 		}
 
