@@ -21,6 +21,17 @@ namespace Evmero.Syvitor.Tests
 			return w;
 		}
 
+		public static Location NewLocation(string id, string code, string warehouseId)
+		{
+			Location l = new Location();
+			l.Id = id;
+			l.Code = code;
+			l.WarehouseId = warehouseId;
+			l.Flag = "Y";
+			l.Save();
+			return l;
+		}
+
 		static string Codes(DataTable dt)
 		{
 			string s = "";
@@ -57,7 +68,7 @@ namespace Evmero.Syvitor.Tests
 		{
 			NewWarehouse("1", "WM01", "N", "Y");
 			NewWarehouse("2", "WM02", "N", "Y");
-			Location l = PersistenceTests.NewLocation("1", "A-01", "1");
+			Location l = NewLocation("1", "A-01", "1");
 			Assert.True(WarehouseSystem.WarehouseHasLocation("1"));
 			Assert.False(WarehouseSystem.WarehouseHasLocation("2"));
 			l.Delete();
@@ -69,9 +80,9 @@ namespace Evmero.Syvitor.Tests
 		{
 			NewWarehouse("1", "WM01", "N", "Y");
 			NewWarehouse("2", "WP01", "Y", "Y");
-			PersistenceTests.NewLocation("1", "A-01", "1");
-			PersistenceTests.NewLocation("2", "A-02", "1");
-			PersistenceTests.NewLocation("3", "P-01", "2");
+			NewLocation("1", "A-01", "1");
+			NewLocation("2", "A-02", "1");
+			NewLocation("3", "P-01", "2");
 			DataTable dt = WarehouseSystem.AllLocation("1", "");
 			Assert.Equal("A-01 A-02", Codes(dt));
 			Assert.Equal("WM01[仓库1]", WarehouseSystem.GetWarehouseCodeName(dt.Rows[0]["WarehouseId"].ToString()));
@@ -81,7 +92,7 @@ namespace Evmero.Syvitor.Tests
 		[Fact]
 		public void LocationCodeIsUniqueOverAllWarehouses()
 		{
-			PersistenceTests.NewLocation("1", "A-01", "1");
+			NewLocation("1", "A-01", "1");
 			Location l = new Location();
 			l.Code = "A-01";
 			l.WarehouseId = "2";
@@ -93,8 +104,8 @@ namespace Evmero.Syvitor.Tests
 		[Fact]
 		public void LocationHoldingInventoryHasMateriel()
 		{
-			PersistenceTests.NewLocation("1", "A-01", "1");
-			PersistenceTests.NewLocation("2", "A-02", "1");
+			NewLocation("1", "A-01", "1");
+			NewLocation("2", "A-02", "1");
 			Inventory i = new Inventory();
 			i.Id = "1";
 			i.LocationId = "1";

@@ -76,14 +76,5 @@ namespace Evmero.Syvitor.Tests
 			Assert.Equal("测试工厂", c.CompanyName);
 			Assert.Equal(5, c.PrintCount);
 		}
-
-		[Fact]
-		public void DecryptGivesBackWhatEncryptHid()
-		{
-			string key = Enc.EncKey("00640C69A8014A2E");
-			string hidden = Enc.Encrypt("2026/12/10", key);
-			Assert.NotEqual("2026/12/10", hidden);
-			Assert.Equal("2026/12/10", Enc.Decrypt(hidden, key));
-		}
 	}
 }

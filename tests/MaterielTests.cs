@@ -30,7 +30,7 @@ namespace Evmero.Syvitor.Tests
 			w.Code = code;
 			w.Save();
 			for (int i = 0; i < locations.Length; i++)
-				PersistenceTests.NewLocation(warehouseId + i, locations[i], warehouseId);
+				BaseDataTests.NewLocation(warehouseId + i, locations[i], warehouseId);
 		}
 
 		// MaterielCatWeb: add, edit, list, and delete only a catalog without materiels.
@@ -195,6 +195,14 @@ namespace Evmero.Syvitor.Tests
 			Assert.Equal("90", lines.Rows[0]["Percent"]);
 		}
 
+		public static DataTable MaterielLinesTable()
+		{
+			DataTable dt = new DataTable();
+			foreach (string c in new string[] { "Id", "MaterielId", "Quantity", "Percent", "DefaultUse", "UnitId" })
+				dt.Columns.Add(c);
+			return dt;
+		}
+
 		static DataTable ThroughViewState(DataTable dt)
 		{
 			LosFormatter f = new LosFormatter();
@@ -210,7 +218,7 @@ namespace Evmero.Syvitor.Tests
 			BOM b = new BOM();
 			b.Id = "1";
 			b.Code = "P001";
-			DataTable lines = PersistenceTests.MaterielLinesTable();
+			DataTable lines = MaterielLinesTable();
 			lines.Rows.Add("11", "7", "4", "100", "Y", "1");
 			BOMSystem.SaveBOM(b, lines);
 

@@ -9,9 +9,24 @@ namespace Evmero.Syvitor.Tests
 	/// Check tickets, delivery tickets and value statistics, through ProductSystem as the Product pages call it.
 	public class ProductTests : Database
 	{
+		static CheckTicket NewCheckTicket(string id, string line, string bom, int quantity, double price, DateTime inDate)
+		{
+			CheckTicket c = new CheckTicket();
+			c.Id = id;
+			c.Code = "CT" + id;
+			c.LineId = line;
+			c.BOMCode = bom;
+			c.Quantity = quantity;
+			c.InPrice = price;
+			c.InDate = inDate;
+			c.Flag = "C";
+			c.Save();
+			return c;
+		}
+
 		static CheckTicket NewTicket(string id, string line, string bom, int quantity, string orderHeadId, string flag)
 		{
-			CheckTicket c = PersistenceTests.NewCheckTicket(id, line, bom, quantity, 0, DateTime.Today);
+			CheckTicket c = NewCheckTicket(id, line, bom, quantity, 0, DateTime.Today);
 			c.InstructionId = "1";
 			c.OrderHeadId = orderHeadId;
 			c.Flag = flag;
@@ -166,6 +181,19 @@ namespace Evmero.Syvitor.Tests
 			Assert.Equal(1, ProductSystem.AllDeliverTicketLine("2").Rows.Count);
 			Assert.Equal("D2", ProductSystem.AllDeliverTicket("", "", "", "", "", "*").Rows[0]["Code"]);
 			Assert.Equal(1, ProductSystem.AllDeliverTicket("", "", "", "", "", "*").Rows.Count);
+		}
+
+		[Fact]
+		public void GetValueStatSumsStockedQuantityPerLineProductAndPrice()
+		{
+			DateTime today = DateTime.Today;
+			NewCheckTicket("1", "L1", "P001", 3, 8, today);
+			NewCheckTicket("2", "L1", "P001", 4, 8, today);
+			NewCheckTicket("3", "L2", "P001", 5, 8, today.AddDays(-40));
+			DataTable dt = ProductSystem.GetValueStat(today.AddDays(-1).ToShortDateString(), today.ToShortDateString(), "");
+			Assert.Equal(1, dt.Rows.Count);
+			Assert.Equal("L1", dt.Rows[0]["LineId"]);
+			Assert.Equal(7L, dt.Rows[0]["Sum"]);
 		}
 
 		[Fact]

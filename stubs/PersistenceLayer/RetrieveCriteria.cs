@@ -1,4 +1,4 @@
-// Part of the PersistenceLayer stand-in: the entities of one class that meet any of its conditions.
+// Part of the PersistenceLayer stand-in: the entities of one class that meet its condition.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -10,20 +10,19 @@ namespace PersistenceLayer
 	{
 		private Type type;
 		private ClassMap map;
-		private List<Condition> conditions = new List<Condition>();
+		private Condition condition;
 		private List<string> orders = new List<string>();
 
 		public RetrieveCriteria(Type type)
 		{
 			this.type = type;
 			map = Mapping.Current.Map(type);
+			condition = new Condition(map);
 		}
 
 		public Condition GetNewCondition()
 		{
-			Condition c = new Condition(map);
-			conditions.Add(c);
-			return c;
+			return condition;
 		}
 
 		public void OrderBy(string attribute)
@@ -40,17 +39,8 @@ namespace PersistenceLayer
 		{
 			NpgsqlCommand cmd = conn.CreateCommand();
 			string sql = "SELECT " + EntityObject.Columns(map, "t0.") + " FROM " + Mapping.Quote(map.Table) + " t0";
-			List<string> ors = new List<string>();
-			bool all = conditions.Count == 0;
-			foreach (Condition c in conditions)
-			{
-				if (c.IsEmpty)
-					all = true;
-				else
-					ors.Add("(" + c.ToSql("t0", cmd) + ")");
-			}
-			if (!all)
-				sql += " WHERE " + string.Join(" OR ", ors.ToArray());
+			if (!condition.IsEmpty)
+				sql += " WHERE " + condition.ToSql("t0", cmd);
 			if (orders.Count > 0)
 				sql += " ORDER BY " + string.Join(",", orders.ToArray());
 			cmd.CommandText = sql;

@@ -23,9 +23,6 @@ namespace PersistenceLayer
 
 		public void Process()
 		{
-			bool[] persistent = new bool[objects.Count];
-			for (int i = 0; i < objects.Count; i++)
-				persistent[i] = objects[i].IsPersistent;
 			using (NpgsqlConnection conn = Mapping.Current.Open(null))
 			using (NpgsqlTransaction tran = conn.BeginTransaction())
 			{
@@ -43,8 +40,6 @@ namespace PersistenceLayer
 				catch
 				{
 					tran.Rollback();
-					for (int i = 0; i < objects.Count; i++)
-						objects[i].IsPersistent = persistent[i];
 					throw;
 				}
 			}
