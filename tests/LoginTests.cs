@@ -39,6 +39,11 @@ namespace Evmero.Syvitor.Tests
 			int first = LoginSystem.GetTableId("Warehouse");
 			Assert.Equal(first + 1, LoginSystem.GetTableId("Warehouse"));
 			Assert.Equal(1, LoginSystem.GetTableId("NoSuchCounter" + first));
+
+			// requests that take ids at the same time each get their own
+			int[] ids = new int[40];
+			System.Threading.Tasks.Parallel.For(0, ids.Length, k => ids[k] = LoginSystem.GetTableId("Warehouse"));
+			Assert.Equal(ids.Length, new System.Collections.Generic.HashSet<int>(ids).Count);
 		}
 
 		[Fact]

@@ -269,6 +269,8 @@ namespace Evmero.Syvitor.Tests
 			Assert.Equal(2, LoadOrder("5").CompleteQuantity);
 			Assert.Equal(1, InstructionSystem.AllInstructionLine("1").Rows.Count);
 
+			NewTask("9", "1", o, 4);
+			Assert.Equal(6, LoadOrder("5").CompleteQuantity);
 			InstructionSystem.DeleteInstruction("1");
 			Assert.Equal(0, LoadOrder("5").CompleteQuantity);
 			Assert.Equal(0, InstructionSystem.AllInstructionLine("1").Rows.Count);

@@ -163,6 +163,7 @@ namespace Evmero.Syvitor.Tests
 			NewProduct("2", "P002", 5);
 			NewDeliverTicket("1", "1", "P001", 4, "P002", 5);
 			ProductSystem.DeliverTicketOut("1", "admin");
+			ProductSystem.DeliverTicketOut("1", "admin");
 
 			Assert.Equal(6, ProductSystem.GetProductInventory("P001"));
 			Assert.Equal(0, ProductSystem.GetProductInventory("P002"));

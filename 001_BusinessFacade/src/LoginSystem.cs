@@ -84,6 +84,7 @@ namespace Evmero.Syvitor.BusinessFacade
 	/// <param name="tableName">表名</param>
 	/// <returns>该表的最大值</returns>
 	public static int GetTableId(string tableName) {
+		lock(typeof(IdGenerate)) { //同时取号的请求依次进行
 		RetrieveCriteria RC=new RetrieveCriteria(typeof(IdGenerate));
 		RC.GetNewCondition().AddEqualTo("TableName",tableName);
 		DataTable dt=RC.AsDataTable();
@@ -108,6 +109,7 @@ namespace Evmero.Syvitor.BusinessFacade
 		id.IdDate=System.DateTime.Now;
 		id.Save();
 		return i;
+		}
 	}
 
 

@@ -18,13 +18,14 @@ namespace Evmero.Syvitor.BusinessFacade
 
 		public static string GetTypeName(string code) {
 			if(ht==null) {
-				ht=new Hashtable();
-				ht.Add(RECEIVETICKET,"物料入库");
-				ht.Add(INSTRUCIONTTICKET,"生产领料");
-				ht.Add(RETURNTICKET,"材料退库");
-				ht.Add(OVERTAKE,"生产超领");
+				Hashtable t=new Hashtable();
+				t.Add(RECEIVETICKET,"物料入库");
+				t.Add(INSTRUCIONTTICKET,"生产领料");
+				t.Add(RETURNTICKET,"材料退库");
+				t.Add(OVERTAKE,"生产超领");
+				ht=t;
 			}
-			return ht[code].ToString();
+			return System.Convert.ToString(ht[code]);
 		}
 
 		public static DataTable GetMaterialTransType() {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using PersistenceLayer;
 using Evmero.Syvitor.BusinessRules;
@@ -258,6 +259,7 @@ namespace Evmero.Syvitor.BusinessFacade
 			Condition condition=rc.GetNewCondition();
 			condition.AddEqualTo("InstructionId",id);
 			ObjectCursor oc = rc.AsCursor();
+			Hashtable ords = new Hashtable(); // 同一订单成品的各明细扣减同一对象
 			while (oc.HasObject())
 			{
 				
@@ -272,9 +274,14 @@ namespace Evmero.Syvitor.BusinessFacade
 					tran.AddDeleteObject((InstructionLineDet)oc1.NextObject());
 				}
 
-				Order ord = new Order();
-				ord.Id = il.OrderId;
-				ord.Retrieve();
+				Order ord = (Order)ords[il.OrderId];
+				if (ord == null)
+				{
+					ord = new Order();
+					ord.Id = il.OrderId;
+					ord.Retrieve();
+					ords[il.OrderId] = ord;
+				}
 				if (ord.IsPersistent)
 				{
 					// 订单排期统计发出量扣减

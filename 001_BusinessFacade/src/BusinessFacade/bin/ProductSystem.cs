@@ -298,7 +298,7 @@ namespace Evmero.Syvitor.BusinessFacade
             DeliverTicket dt = new DeliverTicket();
             dt.Id = id;
             dt.Retrieve();
-            if (dt.IsPersistent) {
+            if (dt.IsPersistent && dt.Flag != "Y") {  //已出库的送货单不再出库
                 Transaction tran = new Transaction();  //进行事务操作对象
                 //锁定送货单为已出库
                 dt.Flag = "Y";
@@ -477,11 +477,12 @@ namespace Evmero.Syvitor.BusinessFacade
         public static string GetTypeName(string code)
         {
             if (ht== null){
-                ht = new Hashtable();
-                ht.Add(CHECKTICKET, "成品入库");
-                ht.Add(DELIVERTICKET, "送货出库");
+                Hashtable t = new Hashtable();
+                t.Add(CHECKTICKET, "成品入库");
+                t.Add(DELIVERTICKET, "送货出库");
+                ht = t;
             }
-            return ht[code].ToString();
+            return Convert.ToString(ht[code]);
         }
         public static DataTable GetProductTransType(){
             DataTable dt = new DataTable();

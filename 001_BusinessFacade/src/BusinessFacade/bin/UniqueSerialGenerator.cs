@@ -38,6 +38,7 @@ namespace Evmero.Syvitor.BusinessFacade
                     dateOfDatabase = id.IdDate.ToShortDateString();
                     if (date != dateOfDatabase){
                         id.IdDate = System.DateTime.Now;  //更新为当天
+                        dateOfDatabase = date;
                         id.BeginId = 1;                    //下一个高数位为1
                         serialHighId = 0;                 //高数位 为0
                         serialLowId = -1;                 //序列尾数基准位为-1

@@ -167,18 +167,22 @@ namespace Evmero.Syvitor.BusinessFacade
 		/// delete bom records
 		public static bool DeleteAllBOM(string[] ids)
 		{
+			bool result = true;
 			try
 			{
 				for(int i=0;i<ids.Length;i++)
 				{
-					DeleteBOM(ids[i].ToString());
+					if(!DeleteBOM(ids[i].ToString()))
+					{
+						result = false;
+					}
 				}
 			}
 			catch
 			{
 				return false;
 			}
-			return true;
+			return result;
 		}
 
 

@@ -125,7 +125,7 @@ namespace Evmero.Syvitor.Framework
 			//绑定下拉表单
 			list.Items.Clear();
 			list.Items.Add("AM");
-			list.Items.Add("FM");
+			list.Items.Add("PM");
 		}
 
 		public static void TransferListBox(ListControl lcSource, ListControl lcDes)
