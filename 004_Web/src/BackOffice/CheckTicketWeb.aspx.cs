@@ -136,6 +136,7 @@ namespace Evmero.Syvitor.Web
 			this.txtLastUpdate.SelectedIndexChanged += new System.EventHandler(this.txtLastUpdate_SelectedIndexChanged);
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+			this.btnDelAll.Click += new System.EventHandler(this.btnDelAll_Click);
 			this.grid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.grid_PageIndexChanged);
 			this.grid.EditCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.grid_EditCommand);
 			this.grid.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.grid_SortCommand);
@@ -266,7 +267,18 @@ namespace Evmero.Syvitor.Web
 				key[i] = this.grid.DataKeys[i].ToString();
 			}
 			
-			bool delResult = LoginSystem.DeleteAllUser(key);//批量删除
+			bool delResult = true;//批量删除,已经检验或入库的送检单不删除
+			for(int i=0;i<myNums;i++)
+			{
+				CheckTicket ct = new CheckTicket();
+				ct.Id = key[i];
+				ct.Retrieve();
+				if(ct.Flag == "N")
+					ct.Delete();
+				else
+					delResult = false;
+			}
+			BindGrid();
 			if(delResult)
 			{
 				lblMessage.Text = "成功：本页所有记录删除成功";

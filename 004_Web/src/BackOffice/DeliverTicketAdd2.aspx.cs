@@ -156,6 +156,10 @@ namespace Evmero.Syvitor.Web
 
 		private void Button2_Click(object sender, System.EventArgs e)
 		{
+            if (!this.Page.IsValid)
+            {
+                return;
+            }
             bool operateLock = false;
 
             string DID = this.txtOTId.Text.Trim();

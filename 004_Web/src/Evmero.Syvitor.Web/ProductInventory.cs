@@ -32,10 +32,8 @@ namespace Evmero.Syvitor.Web
 			ReponseWriteDeleteScript();
 			lblMessage.Visible = false;
 			
-			//库存打印页面脚本注册
-			string c = txtCode.Text.Trim();
-			string n = txtName.Text.Trim();
-			btnADP.Attributes.Add("onClick","javascript:window.open('ProductInventoryDetail.aspx?Code=" + HttpUtility.UrlEncode(c) + "&Name=" + HttpUtility.UrlEncode(n) + "','_blank');return false;");
+			//库存打印页面脚本注册,打印时取页面上当前的编码和名称
+			btnADP.Attributes.Add("onClick","javascript:window.open('ProductInventoryDetail.aspx?Code=' + encodeURIComponent(document.getElementById('" + txtCode.ClientID + "').value.trim()) + '&Name=' + encodeURIComponent(document.getElementById('" + txtName.ClientID + "').value.trim()),'_blank');return false;");
 
 			// Put user code to initialize the page here
 			if(!IsPostBack)

@@ -26,6 +26,7 @@ namespace Evmero.Syvitor.Web
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			Principal userInfo = CurrentUser();
+			CheckPermissionPage(userInfo.Id,"","704");
 			lblDateTime.Text = DateTime.Now.ToString();
 			lblOperater.Text = CurrentUser().Id;
 

@@ -37,6 +37,7 @@ namespace Evmero.Syvitor.Web
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			Principal userInfo = CurrentUser();
+			CheckPermissionPage(userInfo.Id,"","707");
 
 			// Put user code to initialize the page here
 			if(!IsPostBack)

@@ -103,6 +103,7 @@ namespace Evmero.Syvitor.Web
 			this.txtLastUpdate.SelectedIndexChanged += new System.EventHandler(this.txtLastUpdate_SelectedIndexChanged);
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+			this.btnDelAll.Click += new System.EventHandler(this.btnDelAll_Click);
 			this.grid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.grid_PageIndexChanged);
 			this.grid.EditCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.grid_EditCommand);
 			this.grid.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.grid_SortCommand);
@@ -226,7 +227,19 @@ namespace Evmero.Syvitor.Web
 			{
 				userID[j]= grid.DataKeys[j].ToString();
 			}
-			if (LoginSystem.DeleteAllUser(userID))
+			bool delResult = true;//已经完成或领料的指令不删除
+			for(int j=0;j<i;j++)
+			{
+				Instruction ins = new Instruction();
+				ins.Id = userID[j];
+				ins.Retrieve();
+				if (ins.Flag == "Y" || ins.Flag == "")
+					InstructionSystem.DeleteInstruction(ins.Id);
+				else
+					delResult = false;
+			}
+			BindGrid ();
+			if (delResult)
 			{
 				lblMessage.Text ="成功：本页所有记录删除成功";
 				lblMessage.Visible = true;          	

@@ -255,6 +255,12 @@ namespace Evmero.Syvitor.Web
 			{
 				ml.Id = id ;
 				ml.Retrieve();
+				if( order == "1" && ml.Order != 1 )
+				{
+					this.lblMessage.Text = "失败：顺序不能为1，此为默认存放库位,在物料定义中修改";
+					this.lblMessage.Visible = true;
+					return;
+				}
 				ml.LocationId = this.ddlLoc.SelectedItem.Value;
 				ml.MaterielId = this.ViewState["ID"].ToString();
 				ml.Order =  int.Parse(order);

@@ -58,7 +58,7 @@ namespace Evmero.Syvitor.Web
 				}
 				if ( sDate != "" && eDate != "" )
 				{
-					this.lblDate.Text = sDate + "  至  " + eDate;
+					this.lblDate.Text = Server.HtmlEncode(sDate + "  至  " + eDate);
 				}
 				else if ( sDate == "" && eDate == "" )
 				{
@@ -68,11 +68,11 @@ namespace Evmero.Syvitor.Web
 				{
 					if ( sDate == "" && eDate != "" )
 					{
-						this.lblDate.Text = "所有  至  " + eDate;
+						this.lblDate.Text = "所有  至  " + Server.HtmlEncode(eDate);
 					}
 					if ( sDate != "" && eDate == "" )
 					{
-						this.lblDate.Text = sDate + "  至  所有";
+						this.lblDate.Text = Server.HtmlEncode(sDate) + "  至  所有";
 					}
 				}
 

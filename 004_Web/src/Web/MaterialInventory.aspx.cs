@@ -35,18 +35,11 @@ namespace Evmero.Syvitor.Web
 			this.ReponseWriteDeleteScript();
 
 			this.lblMessage.Visible = false;
-			//当前小类的Id
-			string subCatalogId = "";
-			if ( this.ddlMaterielCatalog.Items.Count > 0 )
-			{
-				subCatalogId = this.ddlMaterielCatalog.SelectedItem.Value;
-			}
+			//打印时取页面上当前的小类和材料编码
+			string printQuery = "?Cat=' + encodeURIComponent(document.getElementById('" + this.ddlMaterielCatalog.ClientID + "').value) + '&Code=' + encodeURIComponent(document.getElementById('" + this.txtCode.ClientID + "').value.trim())";
 
-			//材料编码
-			string materielCode = this.txtCode.Text.Trim();
-
-			this.btnADP.Attributes.Add("onClick", "javascript:window.open('InventoryDetail.aspx?Cat=" + subCatalogId + "&Code=" + materielCode + "','_blank');return false;");
-			this.btnADP2.Attributes.Add("onClick", "javascript:window.open('Inventory2Detail.aspx?Cat=" + subCatalogId + "&Code=" + materielCode + "','_blank');return false;");
+			this.btnADP.Attributes.Add("onClick", "javascript:window.open('InventoryDetail.aspx" + printQuery + ",'_blank');return false;");
+			this.btnADP2.Attributes.Add("onClick", "javascript:window.open('Inventory2Detail.aspx" + printQuery + ",'_blank');return false;");
 			
 			if ( this.Page.IsPostBack == false )
 			{

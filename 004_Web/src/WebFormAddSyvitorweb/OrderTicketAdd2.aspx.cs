@@ -146,6 +146,10 @@ using System.Data;
 
 		private void Button2_Click(object sender, System.EventArgs e)
 		{
+			if(!this.Page.IsValid)
+			{
+				return;
+			}
 			string oHId=this.ViewState["OHID"].ToString() ;
 			string bomCode=this.txtBOMCode.Text.Trim() ;
 			if(bomCode!="")

@@ -296,8 +296,11 @@ namespace Evmero.Syvitor.Web
 			}
 			b.Remark=this.txtRemark.Text.Trim();
 			
-			b.InsertDate=DateTime.Now; 
-			b.InsertOperater=CurrentUser().Id; 
+			if(!b.IsPersistent)
+			{
+				b.InsertDate=DateTime.Now; 
+				b.InsertOperater=CurrentUser().Id; 
+			}
 			
 		}
 		/// <summary>
@@ -361,6 +364,8 @@ namespace Evmero.Syvitor.Web
 			}
 			
 			BOM t=new BOM();
+			t.Id=this.txtId.Text.Trim();
+			t.Retrieve();//保留录入时间和录入人
 			t.IsPersistent=true;
 			BindAttribute(t);
 			

@@ -186,6 +186,7 @@ namespace Evmero.Syvitor.Web
 				lblMessage.Text="失败：本页批量删除失败";
 				lblMessage.Visible=true;
 			}
+			BindGrid();
 		}			
 	}
 }

@@ -200,6 +200,10 @@ namespace Evmero.Syvitor.Web
 		/// <param name="e"></param>
 		private void Button2_Click(object sender, System.EventArgs e)
 		{
+			if(!this.Page.IsValid)
+			{
+				return;
+			}
 			// 对物料的校验
 			BindBOMLine();
 			string iheadId=ViewState["IID"].ToString();
@@ -280,7 +284,7 @@ namespace Evmero.Syvitor.Web
 			}
 			else
 			{
-				quantity= int.Parse(txtQuantity.Text.Trim());
+				int.TryParse(txtQuantity.Text.Trim(), out quantity);//非整数时按0计算,由验证控件提示
 			}
 			if((e.Item.ItemType==ListItemType.Item)||(e.Item.ItemType==ListItemType.AlternatingItem))
 			{

@@ -218,8 +218,11 @@ namespace Evmero.Syvitor.Web
 			string strBOMCode = txtBOMCode.Text.Trim();
 			if(strBOMCode != "")
 			{
-				//判断此成品是否已经被删除
-				if(!OrderTicketSystem.OrderIsInOrderHead(strBOMCode,strOHID))
+				//判断此成品是否已经被删除(按修改前的成品编号)
+				Order oldOrder = new Order();
+				oldOrder.Id = this.txtOrderId.Text.Trim();
+				oldOrder.Retrieve();
+				if(!OrderTicketSystem.OrderIsInOrderHead(oldOrder.BOMCode,strOHID))
 				{
 					this.lblMessage.Text = "失败：此定单中已经不包含此成品,可能被其他人删除";
 					this.lblMessage.Visible = true;					

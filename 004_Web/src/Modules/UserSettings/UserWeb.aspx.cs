@@ -217,6 +217,7 @@ namespace Evmero.Syvitor.Web
 			{
 				this.lblMessage.Text="成功：本页所有记录删除成功";
 				this.lblMessage.Visible=true;					
+				this.BindGrid();
 			}
 			else
 			{

@@ -75,7 +75,19 @@ namespace Evmero.Syvitor.Web
             {
                 ss[index] = this.grid.DataKeys[index].ToString();
             }
-            if (LoginSystem.DeleteAllUser(ss))
+            bool delResult = true;//已经出库的送货单不删除
+            for (int index = 0; index < i; index++)
+            {
+                DeliverTicket entity = new DeliverTicket();
+                entity.Id = ss[index];
+                entity.Retrieve();
+                if (entity.Flag == "N")
+                    ProductSystem.DeleteDeliverTicket(ss[index]);
+                else
+                    delResult = false;
+            }
+            this.BindGrid();
+            if (delResult)
             {
                 this.lblMessage.Text = "成功：本页所有记录删除成功";
                 this.lblMessage.Visible = true;
@@ -169,6 +181,7 @@ namespace Evmero.Syvitor.Web
             this.txtLastUpdate.SelectedIndexChanged += new EventHandler(this.txtLastUpdate_SelectedIndexChanged);
             this.btnSearch.Click += new EventHandler(this.btnSearch_Click);
             this.btnAdd.Click += new EventHandler(this.btnAdd_Click);
+            this.btnDelAll.Click += new EventHandler(this.btnDelAll_Click);
             this.grid.PageIndexChanged += new DataGridPageChangedEventHandler(this.grid_PageIndexChanged);
             this.grid.SortCommand += new DataGridSortCommandEventHandler(this.grid_SortCommand);
             this.grid.DeleteCommand += new DataGridCommandEventHandler(this.grid_DeleteCommand);

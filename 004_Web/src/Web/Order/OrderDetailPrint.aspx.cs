@@ -54,9 +54,9 @@ namespace Evmero.Syvitor.Web
 						txtCustomName.Text=theCustom.Name;
 						txtLinkman.Text=theCustom.LinkMan;
 						txtPhone.Text=theCustom.Telephone;
-						lblAddress.Text=theCustom.Address;	
-						lblRemark.Text=Common.GetHtmlCode(theOrderHead.Remark);
+						lblAddress.Text=Common.GetHtmlCode(theCustom.Address);	
 					}
+					lblRemark.Text=Common.GetHtmlCode(theOrderHead.Remark);
 				}
 			}
 		}

@@ -49,6 +49,7 @@ namespace Evmero.Syvitor.Web
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			Principal thePrincipal = CurrentUser();
+			CheckPermissionPage(thePrincipal.Id,"","708");
 			if(!this.Page.IsPostBack)
 			{
 				BindGrid();
@@ -122,7 +123,7 @@ namespace Evmero.Syvitor.Web
 				e.Item.Cells[1].Text= UnitSystem.GetUnitCode(e.Item.Cells[1].Text.Trim());
 				e.Item.Cells[3].Text= InstructionSystem.GetStructionCode(e.Item.Cells[3].Text.Trim());
 				string txt=e.Item.Cells[5].Text;
-				if (txt!="")
+				if (txt!="" && txt!="&nbsp;")
                     e.Item.Cells[5].Text= Math.Round(double.Parse(txt)*100,2) + "%";
 				else
 					e.Item.Cells[5].Text = "0%";

@@ -173,6 +173,10 @@ namespace Evmero.Syvitor.Web
 
 		private void Button2_Click(object sender, System.EventArgs e)
 		{
+			if(!this.Page.IsValid)
+			{
+				return;
+			}
 			//分析每条指令单明细,把要退料的保存到退领单明细
 			bool flag=false;
 			string rtid=this.txtRTId.Text.Trim();

@@ -110,6 +110,10 @@ namespace Evmero.Syvitor.Web
 
 		private void btnIn_Click(object sender, System.EventArgs e)
 		{
+			if(!this.Page.IsValid)
+			{
+				return;
+			}
 			ReturnTicketTransaction rtt=new ReturnTicketTransaction(this.ViewState["ID"].ToString(),CurrentUser().Id);
 			for(int i=0;i<this.grid.Items.Count ;i++)
 			{

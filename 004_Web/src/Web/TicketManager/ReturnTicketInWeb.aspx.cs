@@ -112,6 +112,7 @@ namespace Evmero.Syvitor.Web
 			this.txtLastUpdate.SelectedIndexChanged += new System.EventHandler(this.txtLastUpdate_SelectedIndexChanged);
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+			this.btnDelAll.Click += new System.EventHandler(this.btnDelAll_Click);
 			this.grid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.grid_PageIndexChanged);
 			this.grid.EditCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.grid_EditCommand);
 			this.grid.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.grid_SortCommand);
@@ -239,7 +240,19 @@ namespace Evmero.Syvitor.Web
 			{
 				id[i]=this.grid.DataKeys[i].ToString();
 			}
-			if(LoginSystem.DeleteAllUser(id))
+			bool delResult=true;//已经开始入库的退领单不删除
+			for(int i=0;i<rowsno;i++)
+			{
+				Evmero.Syvitor.BusinessRules.ReturnTicket rt=new Evmero.Syvitor.BusinessRules.ReturnTicket();
+				rt.Id=id[i];
+				rt.Retrieve();
+				if(rt.Flag=="N")
+					InventorySystem.DeleteReturnTicket(id[i]);
+				else
+					delResult=false;
+			}
+			BindGrid();
+			if(delResult)
 			{
 				this.lblMessage.Text="成功：本页所有记录删除成功";
 				this.lblMessage.Visible=true;

@@ -207,6 +207,10 @@ namespace Evmero.Syvitor.Web
         #region 按纽操作事件
         private void btnAdd_Click(object sender, System.EventArgs e)
         {
+            if (!this.Page.IsValid)
+            {
+                return;
+            }
             if (!Common.CheckMultTextBox(this.txtDescription, this.lblMessage, "失败：物料描述只允许250个字符之内", 250))
             {
                 return;
@@ -256,8 +260,11 @@ namespace Evmero.Syvitor.Web
             m.Id = this.txtId.Text.Trim();
             m.Code = this.txtCode.Text.Trim();
             m.Flag = (this.chkFlag.Checked) ? "Y" : "N";
-            m.InsertDate = DateTime.Now;
-            m.InsertOperater = this.CurrentUser().Id;
+            if (!m.IsPersistent)
+            {
+                m.InsertDate = DateTime.Now;
+                m.InsertOperater = this.CurrentUser().Id;
+            }
 
             m.CatalogId = this.ddlMaterielCatalog.SelectedItem.Value;
             m.Description = this.txtDescription.Text;
@@ -324,11 +331,17 @@ namespace Evmero.Syvitor.Web
 
         private void btnUpdate_Click(object sender, System.EventArgs e)
         {
+            if (!this.Page.IsValid)
+            {
+                return;
+            }
             if (!Common.CheckMultTextBox(this.txtDescription, this.lblMessage, "失败：物料描述只允许250个字符之内", 250))
             {
                 return;
             }
             Materiel m = new Materiel();
+            m.Id = this.txtId.Text.Trim();
+            m.Retrieve();//保留录入时间和录入人
             m.IsPersistent = true;
             this.BindAttribute(m);
 

@@ -83,6 +83,10 @@ namespace Evmero.Syvitor.Web
 
 		private void btnAdd_Click(object sender, System.EventArgs e)
 		{			
+			if(!this.Page.IsValid)
+			{
+				return;
+			}
 			//检查[备注]字节的大小
 			if(!Common.CheckMultTextBox(this.txtRemark,lblMessage,"失败：备注只允许500个字符之内",500))
 			{

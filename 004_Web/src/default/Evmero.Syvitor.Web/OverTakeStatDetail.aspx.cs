@@ -55,7 +55,7 @@ namespace Evmero.Syvitor.Web
 				ViewState["end"]=enddate;
 			
 
-				lblDate.Text+=startdate+" --- "+enddate;
+				lblDate.Text+=Server.HtmlEncode(startdate+" --- "+enddate);
 				if(lineId!="")
 				{
 					this.lblLine.Text+=LineSystem.GetLineCode(lineId);

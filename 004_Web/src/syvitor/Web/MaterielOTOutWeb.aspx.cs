@@ -114,6 +114,7 @@ namespace Evmero.Syvitor.Web
 			this.txtLastUpdate.SelectedIndexChanged +=new System.EventHandler(this.txtLastUpdate_SelectedIndexChanged);
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+			this.btnDelAll.Click += new System.EventHandler(this.btnDelAll_Click);
 			this.grid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.grid_PageIndexChanged);
 			this.grid.EditCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.grid_EditCommand);					
 			this.grid.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.grid_SortCommand);	
@@ -238,8 +239,20 @@ namespace Evmero.Syvitor.Web
 			for(int i=0;i<rowslength;i++)
 				Ids[i]=grid.DataKeys[i].ToString();								
 
-			// 调用Business.LoginSystem的删除UserId.列表的功能
-			if (LoginSystem.DeleteAllUser(Ids))
+			// 逐一删除本页的超领单,已经开始出库的不删除
+			bool delResult=true;
+			for(int i=0;i<rowslength;i++)
+			{
+				OverTake ot=new OverTake();
+				ot.Id=Ids[i];
+				ot.Retrieve();
+				if(ot.Flag=="N")
+					InventorySystem.DeleteOverTake(Ids[i]);
+				else
+					delResult=false;
+			}
+			BindGrid();
+			if (delResult)
 			{
 				lblMessage.Text="成功：本页所有记录删除成功";
 				lblMessage.Visible=true;			

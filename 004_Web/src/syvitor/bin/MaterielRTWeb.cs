@@ -122,6 +122,7 @@ namespace Evmero.Syvitor.Web
 			this.txtLastUpdate.SelectedIndexChanged += new System.EventHandler(this.txtLastUpdate_SelectedIndexChanged);
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+			this.btnDelAll.Click += new System.EventHandler(this.btnDelAll_Click);
 			this.grid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.grid_PageIndexChanged);
 			this.grid.EditCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.grid_EditCommand);
 			this.grid.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.grid_SortCommand);
@@ -251,7 +252,19 @@ namespace Evmero.Syvitor.Web
 				ids[i] = grid.DataKeys[i].ToString();
 			}
 
-			if ( LoginSystem.DeleteAllUser(ids) )
+			bool delResult = true;//已经开始入库的入库单不删除
+			for(int i=0;i<count;i++)
+			{
+				ReceiveTicket rt = new ReceiveTicket();
+				rt.Id = ids[i];
+				rt.Retrieve();
+				if(rt.Flag=="N")
+					InventorySystem.DeleteReceiveTicket(ids[i]);
+				else
+					delResult = false;
+			}
+			this.BindGrid();
+			if ( delResult )
 			{
 				lblMessage.Text = "成功："+"本页所有记录删除成功";
 				lblMessage.Visible = true;			

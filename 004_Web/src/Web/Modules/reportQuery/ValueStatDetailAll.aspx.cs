@@ -60,8 +60,8 @@ namespace Evmero.Syvitor.Web
 						line = Request.QueryString["line"].ToString();
 					}
 				}
-				name.Text = no + " 产量明细表";
-				lblTitle.Text += from + " --- " + end;
+				name.Text = Server.HtmlEncode(no) + " 产量明细表";
+				lblTitle.Text += Server.HtmlEncode(from + " --- " + end);
 				ViewState["from"] = from;
 				ViewState["end"] = end;
 				if(!line.Equals(""))

@@ -99,6 +99,9 @@ namespace Evmero.Syvitor.Web
 
 				//禁止编辑用户名.
 				txtId.Enabled = false;
+				//普通用户不能修改自己的管理员和有效标记
+				chkIsSuper.Enabled = (CurrentUser().IsSuper=="Y");
+				chkFlag.Enabled = (CurrentUser().IsSuper=="Y");
 				//禁止编辑 不能更改 只能增加(增加时恢复)
 				ReqPWD.Enabled = false;
 				ReqPWDCM.Enabled = false;
@@ -160,8 +163,11 @@ namespace Evmero.Syvitor.Web
 				u.Password = txtPWD.Text;
 			u.Telephone=txtTel.Text.Trim();
 			u.Flag = (chkFlag.Checked?"Y":"N");
-			u.InsertDate = DateTime.Now;
-			u.InsertOperater = CurrentUser().Id;
+			if(!u.IsPersistent)
+			{
+				u.InsertDate = DateTime.Now;
+				u.InsertOperater = CurrentUser().Id;
+			}
 		}
 
 		

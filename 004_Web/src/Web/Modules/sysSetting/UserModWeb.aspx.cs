@@ -257,8 +257,11 @@ namespace Evmero.Syvitor.Web
 				u.Password = txtPWD.Text;
 			u.Telephone=txtTel.Text.Trim();
 			u.Flag = (chkFlag.Checked?"Y":"N");
-			u.InsertDate = DateTime.Now;
-			u.InsertOperater = CurrentUser().Id;
+			if(!u.IsPersistent)
+			{
+				u.InsertDate = DateTime.Now;
+				u.InsertOperater = CurrentUser().Id;
+			}
 		}
 
 		

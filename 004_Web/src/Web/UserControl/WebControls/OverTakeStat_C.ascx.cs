@@ -57,7 +57,7 @@ namespace Evmero.Syvitor.Web.Controls
 		{
 			get
 			{
-				if(this.ViewState["AmountAll"].ToString()!="")
+				if(this.ViewState["AmountAll"]!=null && this.ViewState["AmountAll"].ToString()!="")
 				{
 					return double.Parse(this.ViewState["AmountAll"].ToString());
 				}

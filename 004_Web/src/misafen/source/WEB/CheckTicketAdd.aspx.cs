@@ -165,6 +165,10 @@ namespace Evmero.Syvitor.Web
 
 		private void btnAdd_Click(object sender, System.EventArgs e)
 		{
+			if(!this.Page.IsValid)
+			{
+				return;
+			}
 			//备注
 			if(!Common.CheckMultTextBox(this.txtRemark,this.lblMessage,"失败：备注只允许250个字符之内",250))
 			{
@@ -308,11 +312,13 @@ namespace Evmero.Syvitor.Web
 		{
 			this.BindInstruction();
 			this.BindBomCode();
+			this.BindPQ();
 		}
 
 		private void ddlInstructionId_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			this.BindBomCode();
+			this.BindPQ();
 		}
 
 		private void ddlPCode_SelectedIndexChanged(object sender, System.EventArgs e)

@@ -111,6 +111,7 @@ namespace Evmero.Syvitor.Web
 			this.txtLastUpdate.SelectedIndexChanged += new System.EventHandler(this.txtLastUpdate_SelectedIndexChanged);
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+			this.btnDelAll.Click += new System.EventHandler(this.btnDelAll_Click);
 			this.grid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.grid_PageIndexChanged);
 			this.grid.EditCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.grid_EditCommand);
 			this.grid.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.grid_SortCommand);
@@ -238,7 +239,18 @@ namespace Evmero.Syvitor.Web
 			}
 
 			//删除
-			bool bo=LoginSystem.DeleteAllUser(Id);
+			bool bo=true;//已经开始入库的退领单不删除
+			for(int i=0;i<count;i++)
+			{
+				ReturnTicket rt=new ReturnTicket();
+				rt.Id=Id[i];
+				rt.Retrieve();
+				if(rt.Flag=="N")
+					InventorySystem.DeleteReturnTicket(Id[i]);
+				else
+					bo=false;
+			}
+			BindGrid();
 			if(bo)
 			{
 				this.lblMessage.Text="成功：本页所有记录删除成功";

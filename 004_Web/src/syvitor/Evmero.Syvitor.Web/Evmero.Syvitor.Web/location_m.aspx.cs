@@ -64,7 +64,9 @@ namespace Evmero.Syvitor.Web
 		private void InitAdd() 
 		{ 
 			DataTable dtb = WarehouseSystem.AllWarehouse(false,"Y");
+			string warehouse = (ddlWarehouse.Items.Count > 0) ? ddlWarehouse.SelectedItem.Value : "";
 			Common.BindDrop(this.ddlWarehouse,dtb,"Code","Id");
+			Common.SelectFlg(this.ddlWarehouse,warehouse);//保持当前选中的仓库
 			this.txtId.Text=""; 
 			this.txtCode.Text=""; 
 			this.txtCodeHide.Text=""; 

@@ -123,6 +123,7 @@ namespace Evmero.Syvitor.Web
 				{
 					this.lblMessage.Text = "失败：此送检单不存在，可能已经被删除";
 					this.lblMessage.Visible = true;
+					this.btnAdd.Visible = false;
 					return;
 				}
 			}
@@ -193,6 +194,10 @@ namespace Evmero.Syvitor.Web
 
 		private void btnAdd_Click(object sender, System.EventArgs e)
 		{
+			if(!this.Page.IsValid)
+			{
+				return;
+			}
 			//检验文本框长度是否超出
 			if(!Common.CheckMultTextBox(this.txtRemark,this.lblMessage,"失败：备注只允许250个字符之内",250))
 			{

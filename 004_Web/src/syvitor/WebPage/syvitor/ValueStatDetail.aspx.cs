@@ -75,8 +75,8 @@ namespace Evmero.Syvitor.Web
 			}
 			this.ViewState["from"]=from;
 			this.ViewState["end"]=end;
-			name.Text=Name + " 产值汇总表";
-            this.lblTitle.Text+=from+" --- "+ end;
+			name.Text=Server.HtmlEncode(Name) + " 产值汇总表";
+            this.lblTitle.Text+=Server.HtmlEncode(from+" --- "+ end);
 			if(line!="")
 			{
 				lblLine.Text+=Evmero.Syvitor.BusinessFacade.LineSystem.GetLineCode(line);

@@ -179,6 +179,7 @@ namespace Evmero.Syvitor.Web
 				{
 					ct.CheckValue1="N";
 					ct.CheckOperater1=userid;
+					ct.CheckDate1=System.DateTime.Now;
 					this.SaveCheck(ct);
 				}
 				//第二次
@@ -186,6 +187,7 @@ namespace Evmero.Syvitor.Web
 				{
 					ct.CheckValue2="N";
 					ct.CheckOperater2=userid;
+					ct.CheckDate2=System.DateTime.Now;
 					this.SaveCheck(ct);
 				}
 				//第三次
@@ -193,6 +195,7 @@ namespace Evmero.Syvitor.Web
 				{
 					ct.CheckValue3="N";
 					ct.CheckOperater3=userid;
+					ct.CheckDate3=System.DateTime.Now;
 					this.SaveCheck(ct);
 				}
 				if(this.ViewState["Index"].ToString()=="3")

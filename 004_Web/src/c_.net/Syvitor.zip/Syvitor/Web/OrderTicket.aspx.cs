@@ -98,6 +98,7 @@ namespace Evmero.Syvitor.Web
 			this.txtLastUpdate.SelectedIndexChanged += new System.EventHandler(this.txtLastUpdate_SelectedIndexChanged);
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+			this.btnDelAll.Click += new System.EventHandler(this.btnDelAll_Click);
 			this.grid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.grid_PageIndexChanged);
 			this.grid.EditCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.grid_EditCommand);
 			this.grid.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.grid_SortCommand);
@@ -218,7 +219,19 @@ namespace Evmero.Syvitor.Web
 			{
 				Id[i] =grid.DataKeys[i].ToString();
 			}
-			if (Evmero.Syvitor.BusinessFacade.LoginSystem.DeleteAllUser(Id))
+			bool delResult = true;//已经完成或已经下了指令的定单不删除
+			for (int i=0;i<J;i++)
+			{
+				Evmero.Syvitor.BusinessRules.OrderHead oh = new Evmero.Syvitor.BusinessRules.OrderHead();
+				oh.Id = Id[i];
+				oh.Retrieve();
+				if (oh.Flag!="Y" && !Evmero.Syvitor.BusinessFacade.OrderTicketSystem.OrderTicketHasInstruction(oh.Id))
+					Evmero.Syvitor.BusinessFacade.OrderTicketSystem.DeleteOrderTicket(oh.Id);
+				else
+					delResult = false;
+			}
+			this.BindGrid();
+			if (delResult)
 			{		
 				lblMessage.Text="成功：本页所有记录删除成功";
 				lblMessage.Visible =true;				

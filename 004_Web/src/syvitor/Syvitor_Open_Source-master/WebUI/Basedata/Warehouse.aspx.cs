@@ -176,8 +176,11 @@ namespace Evmero.Syvitor.Web
 			w.Remark=this.txtRemark.Text.Trim();
 			w.Code =this.txtCode.Text.Trim();
 			w.Flag =this.chkFlag.Checked ?"Y":"N";
-			w.InsertDate=System.DateTime.Now ;
-			w.InsertOperater=CurrentUser().Id;
+			if(!w.IsPersistent)
+			{
+				w.InsertDate=System.DateTime.Now ;
+				w.InsertOperater=CurrentUser().Id;
+			}
 			w.Master=this.txtMaster.Text.Trim();
 			w.Name =this.txtName.Text.Trim();		
 			w.IsFinishProduct="N";
@@ -288,6 +291,8 @@ namespace Evmero.Syvitor.Web
 			}
 
 			Evmero.Syvitor.BusinessRules.Warehouse w = new Evmero.Syvitor.BusinessRules.Warehouse();
+			w.Id=this.txtId.Text.Trim();
+			w.Retrieve();//保留录入时间和录入人
 		    w.IsPersistent = true;
 			this.BindAttribute(w);
 			if(!WarehouseSystem.CheckWarehouseIsUnique(w)&&this.txtCodeHide.Text.Trim() !=this.txtCode.Text.Trim())

@@ -429,6 +429,7 @@ namespace Evmero.Syvitor.Web
 			if(strCode!="")
 			{
 				DataTable dtLines=(DataTable)this.ViewState["RTLine"];
+				dtLines.Rows.Clear();//换选定单时,物料改为新定单的物料
 				DataTable dt= OrderTicketSystem.GetOrderLineByOID(strCode);
 				for(int i=0;i<dt.Rows.Count;i++)
 				{					
