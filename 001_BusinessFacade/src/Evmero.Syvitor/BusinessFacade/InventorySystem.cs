@@ -390,6 +390,46 @@ namespace Evmero.Syvitor.BusinessFacade
 			tran.Process();						
 		}
 
+		/// <summary>
+		/// 批量删除超领单,已经开始出库的不删除
+		/// </summary>
+		/// <returns>全部删除返回true,有未删除的返回false</returns>
+		public static bool DeleteAllOverTake(string[] ids)
+		{
+			bool result = true;
+			for(int i=0;i<ids.Length;i++)
+			{
+				OverTake ot = new OverTake();
+				ot.Id = ids[i];
+				ot.Retrieve();
+				if(ot.Flag == "N")
+					DeleteOverTake(ids[i]);
+				else
+					result = false;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// 批量删除退领单,已经开始入库的不删除
+		/// </summary>
+		/// <returns>全部删除返回true,有未删除的返回false</returns>
+		public static bool DeleteAllReturnTicket(string[] ids)
+		{
+			bool result = true;
+			for(int i=0;i<ids.Length;i++)
+			{
+				ReturnTicket rt = new ReturnTicket();
+				rt.Id = ids[i];
+				rt.Retrieve();
+				if(rt.Flag == "N")
+					DeleteReturnTicket(ids[i]);
+				else
+					result = false;
+			}
+			return result;
+		}
+
 		public static void DeleteReturnTicket(string id)
 		{
 			ReturnTicket rt = new ReturnTicket();

@@ -240,17 +240,7 @@ namespace Evmero.Syvitor.Web
 			{
 				id[i]=this.grid.DataKeys[i].ToString();
 			}
-			bool delResult=true;//已经开始入库的退领单不删除
-			for(int i=0;i<rowsno;i++)
-			{
-				Evmero.Syvitor.BusinessRules.ReturnTicket rt=new Evmero.Syvitor.BusinessRules.ReturnTicket();
-				rt.Id=id[i];
-				rt.Retrieve();
-				if(rt.Flag=="N")
-					InventorySystem.DeleteReturnTicket(id[i]);
-				else
-					delResult=false;
-			}
+			bool delResult=InventorySystem.DeleteAllReturnTicket(id);//已经开始入库的退领单不删除
 			BindGrid();
 			if(delResult)
 			{

@@ -239,18 +239,8 @@ namespace Evmero.Syvitor.Web
 			for(int i=0;i<rowslength;i++)
 				Ids[i]=grid.DataKeys[i].ToString();								
 
-			// 逐一删除本页的超领单,已经开始出库的不删除
-			bool delResult=true;
-			for(int i=0;i<rowslength;i++)
-			{
-				OverTake ot=new OverTake();
-				ot.Id=Ids[i];
-				ot.Retrieve();
-				if(ot.Flag=="N")
-					InventorySystem.DeleteOverTake(Ids[i]);
-				else
-					delResult=false;
-			}
+			// 删除本页的超领单,已经开始出库的不删除
+			bool delResult=InventorySystem.DeleteAllOverTake(Ids);
 			BindGrid();
 			if (delResult)
 			{

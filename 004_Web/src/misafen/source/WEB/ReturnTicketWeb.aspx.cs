@@ -239,17 +239,7 @@ namespace Evmero.Syvitor.Web
 			}
 
 			//删除
-			bool bo=true;//已经开始入库的退领单不删除
-			for(int i=0;i<count;i++)
-			{
-				ReturnTicket rt=new ReturnTicket();
-				rt.Id=Id[i];
-				rt.Retrieve();
-				if(rt.Flag=="N")
-					InventorySystem.DeleteReturnTicket(Id[i]);
-				else
-					bo=false;
-			}
+			bool bo=InventorySystem.DeleteAllReturnTicket(Id);//已经开始入库的退领单不删除
 			BindGrid();
 			if(bo)
 			{
