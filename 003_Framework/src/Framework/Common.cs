@@ -23,8 +23,7 @@ namespace Evmero.Syvitor.Framework
 		/// </summary>
 		public static DateTime NullDate()
 		{
-			DateTime tempDate=new DateTime(1900,1,1);
-			return tempDate;
+			return new DateTime(1900,1,1);
 		}
 
 		/// <summary>
@@ -33,8 +32,7 @@ namespace Evmero.Syvitor.Framework
 		/// <returns>True if null, otherwise False</returns>
 		public static bool IsNullDate(System.DateTime TDate) 
 		{
-			DateTime tempDate=new DateTime(1900,1,1);
-			TimeSpan tempSpan= TDate.Subtract(tempDate);
+			TimeSpan tempSpan= TDate.Subtract(NullDate());
 			System.TimeSpan tempSpan1 = TDate.Subtract(DateTime.MinValue);
 			if(tempSpan.TotalDays==0 || tempSpan1.TotalDays ==0) 
 			{
@@ -50,7 +48,7 @@ namespace Evmero.Syvitor.Framework
 		public static void SelectFlg(ListControl rbl ,string flg)
 		{
 			//把RadioList控件与参数值相符的值选中
-			for(int i=rbl.Items.Count,idx=0;idx<=i-1;idx++)
+			for(int idx=0;idx<rbl.Items.Count;idx++)
 			{
 				if(rbl.Items[idx].Value==flg)
 				{
@@ -73,7 +71,7 @@ namespace Evmero.Syvitor.Framework
 		{
 			//得到排序参数
 			if(dg.Attributes["SortExpression"]!=null)
-				dv.Sort = (string)dg.Attributes["SortExpression"];
+				dv.Sort = dg.Attributes["SortExpression"];
 
 			//计算最大可用页
 			int pageMax = (dv.Count-1) / dg.PageSize ;
@@ -120,7 +118,7 @@ namespace Evmero.Syvitor.Framework
 			}
 		}
 
-		public static void BindAmFm(DropDownList list)
+		public static void BindAmPm(DropDownList list)
 		{
 			//绑定下拉表单
 			list.Items.Clear();
@@ -200,7 +198,7 @@ namespace Evmero.Syvitor.Framework
 				foreach(ListItem item in drpYear.Items)
 				{
 					item.Selected = false;
-					if(item.Value.ToString() == tmpTime.Year.ToString())
+					if(item.Value == tmpTime.Year.ToString())
 					{
 						item.Selected = true;
 					}
@@ -208,7 +206,7 @@ namespace Evmero.Syvitor.Framework
 				foreach(ListItem item in drpMonth.Items)
 				{
 					item.Selected = false;
-					if(item.Value.ToString() == tmpTime.Month.ToString())
+					if(item.Value == tmpTime.Month.ToString())
 					{
 						item.Selected = true;
 					}
@@ -218,7 +216,7 @@ namespace Evmero.Syvitor.Framework
 				foreach(ListItem item in drpDay.Items)
 				{
 					item.Selected = false;
-					if(item.Value.ToString() == tmpTime.Day.ToString())
+					if(item.Value == tmpTime.Day.ToString())
 					{
 						item.Selected = true;
 					}
@@ -230,14 +228,14 @@ namespace Evmero.Syvitor.Framework
 		/// </summary>
 		public static string GetHtmlCode(string strHtml)
 		{
-			string strPMS=string.Empty;
+			string htmlCode=string.Empty;
 			if(strHtml==null)
 			{
 				strHtml=string.Empty;
 			}
-			strPMS=System.Web.HttpContext.Current.Server.HtmlEncode(strHtml).Replace("\n","<br/>");
-			strPMS=strPMS.Replace(" ","&nbsp;");
-			return strPMS;
+			htmlCode=System.Web.HttpContext.Current.Server.HtmlEncode(strHtml).Replace("\n","<br/>");
+			htmlCode=htmlCode.Replace(" ","&nbsp;");
+			return htmlCode;
 		}
 
 		/// <summary>
@@ -245,10 +243,9 @@ namespace Evmero.Syvitor.Framework
 		/// </summary>
 		public static string GetLeftString(string source,int length)
 		{
-			string temp="...";
 			if(source.Length>length)
 			{
-				return source.Substring(0,length)+temp;
+				return source.Substring(0,length)+"...";
 			}
 			else
 			{

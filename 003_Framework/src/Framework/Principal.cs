@@ -28,7 +28,7 @@ namespace Evmero.Syvitor.Framework
 			{
                 if (user.Password == password.Trim())
                 {
-                    id = user.Id; ;
+                    id = user.Id;
                     userName = user.Name;
                     isSuper = user.IsSuper;
                     flag = user.Flag;
