@@ -196,7 +196,7 @@ namespace Evmero.Syvitor.Tests
 				l.Save();
 			}
 
-			DataTable dt = InventorySystem.GetLakeMateriel("1");
+			DataTable dt = InventorySystem.GetLackMateriel("1");
 			Assert.Equal(1, dt.Rows.Count);
 			Assert.Equal("OH1", dt.Rows[0]["Code"]);
 			Assert.Equal(4, dt.Rows[0]["CompleteQuantity"]);

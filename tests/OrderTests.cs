@@ -63,7 +63,7 @@ namespace Evmero.Syvitor.Tests
 			o.ShipDate = DateTime.Today;
 			o.InsertDate = DateTime.Now;
 			o.Flag = "Y";
-			OrderTicketSystem.SaveOrderWidthOrderLine(o, new ArrayList(bomLines));
+			OrderTicketSystem.SaveOrderWithOrderLine(o, new ArrayList(bomLines));
 			return o;
 		}
 
@@ -141,7 +141,7 @@ namespace Evmero.Syvitor.Tests
 
 			Order edited = LoadOrder("5");
 			edited.Quantity = 2;
-			OrderTicketSystem.SaveOrderWidthOrderLine(edited, new ArrayList(new string[] { "13" }));
+			OrderTicketSystem.SaveOrderWithOrderLine(edited, new ArrayList(new string[] { "13" }));
 			DataTable changed = OrderTicketSystem.AllOrderLine("5");
 			Assert.Equal(1, changed.Rows.Count);
 			Assert.Equal(12.0, changed.Rows[0]["Quantity"]);
@@ -275,7 +275,7 @@ namespace Evmero.Syvitor.Tests
 			Assert.Equal(0, LoadOrder("5").CompleteQuantity);
 			Assert.Equal(0, InstructionSystem.AllInstructionLine("1").Rows.Count);
 			Assert.Equal(0, InstructionSystem.AllInstructionDetByIL("8").Rows.Count);
-			Assert.Equal("", InstructionSystem.GetStructionCode("1"));
+			Assert.Equal("", InstructionSystem.GetInstructionCode("1"));
 		}
 
 		[Fact]

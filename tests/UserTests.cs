@@ -34,9 +34,9 @@ namespace Evmero.Syvitor.Tests
 		public void CheckUserlIsUniqueRefusesAnIdInUse()
 		{
 			User u = LoginTests.NewUser("us3", "N");
-			Assert.False(LoginSystem.CheckUserlIsUnique(u));
+			Assert.False(LoginSystem.CheckUserIsUnique(u));
 			LoginSystem.DeleteUser(u);
-			Assert.True(LoginSystem.CheckUserlIsUnique(u));
+			Assert.True(LoginSystem.CheckUserIsUnique(u));
 		}
 
 		[Fact]

@@ -172,7 +172,7 @@ namespace Evmero.Syvitor.BusinessFacade
 			{
 				for(int i=0;i<ids.Length;i++)
 				{
-					if(!DeleteBOM(ids[i].ToString()))
+					if(!DeleteBOM(ids[i]))
 					{
 						result = false;
 					}
@@ -186,7 +186,7 @@ namespace Evmero.Syvitor.BusinessFacade
 		}
 
 
-		public static string getBOMName(string code)
+		public static string GetBOMName(string code)
 		{
 			PersistenceLayer.RetrieveCriteria crt = new PersistenceLayer.RetrieveCriteria(typeof(Evmero.Syvitor.BusinessRules.BOM));
 			crt.GetNewCondition().AddEqualTo("Code",code);

@@ -411,7 +411,7 @@ namespace Evmero.Syvitor.BusinessFacade
 		}
 
 		// 取得生产指令编号
-		public static string GetStructionCode(string id)
+		public static string GetInstructionCode(string id)
 		{
 			Instruction i = new Instruction();
 			i.Id = id;

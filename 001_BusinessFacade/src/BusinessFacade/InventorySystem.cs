@@ -173,7 +173,7 @@ namespace Evmero.Syvitor.BusinessFacade
 			string result = "";
 			switch(transType)
 			{
-				case "RT":
+				case MaterialTransType.RECEIVETICKET:
 					ReceiveTicket rt = new ReceiveTicket();
 					rt.Id = reference;
 					rt.Retrieve();
@@ -186,7 +186,7 @@ namespace Evmero.Syvitor.BusinessFacade
 						result = "";
 					}
 					break;
-				case "ST":
+				case MaterialTransType.INSTRUCTIONTICKET:
 					Instruction si = new Instruction();
 					si.Id = reference;
 					si.Retrieve();
@@ -199,7 +199,7 @@ namespace Evmero.Syvitor.BusinessFacade
 						result = "";
 					}
 					break;
-				case "OT":
+				case MaterialTransType.OVERTAKE:
 					OverTake ot = new OverTake();
 					ot.Id = reference;
 					ot.Retrieve();
@@ -209,10 +209,10 @@ namespace Evmero.Syvitor.BusinessFacade
 					}
 					else
 					{
-						result = "";;
+						result = "";
 					}
 					break;
-				case "RE":
+				case MaterialTransType.RETURNTICKET:
 					ReturnTicket retic = new ReturnTicket();
 					retic.Id = reference;
 					retic.Retrieve();
@@ -653,7 +653,7 @@ namespace Evmero.Syvitor.BusinessFacade
 			return q.Execute();
 		}
 
-		public static DataTable GetLakeMateriel(string mid)
+		public static DataTable GetLackMateriel(string mid)
 		{
 			Query q = new Query(typeof(OrderLine));
 			q.AddAttribute("UnitQuantity");
@@ -679,7 +679,7 @@ namespace Evmero.Syvitor.BusinessFacade
 			return q.Execute();
 		}
 
-		public static void GetRTQuantity(string rtid,out string Q,out string AQ)
+		public static void GetRTQuantity(string rtid,out string quantity,out string actualQuantity)
 		{
 			Query q = new Query(typeof(ReceiveTicketLine));
 			q.SelectSum("ReferenceQuantity","Quantity");
@@ -687,21 +687,21 @@ namespace Evmero.Syvitor.BusinessFacade
 			q.GetQueryCondition().AddEqualTo("ReceiveTicketId",rtid);
 			
 			DataTable dt = q.Execute();
-			Q = "0";
-			AQ = "0";
+			quantity = "0";
+			actualQuantity = "0";
 			if(dt.Rows.Count>0)
 			{
-				Q = dt.Rows[0][0].ToString();
-				AQ = dt.Rows[0][1].ToString();
+				quantity = dt.Rows[0][0].ToString();
+				actualQuantity = dt.Rows[0][1].ToString();
 				
 			}
-			if(Q == "")
+			if(quantity == "")
 			{
-				Q = "0";
+				quantity = "0";
 			}
-			if(AQ == "")
+			if(actualQuantity == "")
 			{
-				AQ = "0";
+				actualQuantity = "0";
 			}
 			
 		}

@@ -152,7 +152,7 @@ namespace Evmero.Syvitor.BusinessFacade
 		Transaction t=new Transaction();
 		for(int i=0;i<ids.Length;i++) {
 			User u=new User();
-			u.Id=ids[i].ToString();
+			u.Id=ids[i];
 			u.Retrieve();
 			if(u.Id.ToLower()!="admin") {
 				AddDeleteUser(t,u);
@@ -172,7 +172,7 @@ namespace Evmero.Syvitor.BusinessFacade
 	/// </summary>
 	/// <param name="u">用户</param>
 	/// <returns>出现则返回false,没出现则返回true</returns>
-	public static bool CheckUserlIsUnique(User u) {
+	public static bool CheckUserIsUnique(User u) {
 		User sysUser=new User();
 		sysUser.Id=u.Id;
 		sysUser.Retrieve();

@@ -9,7 +9,7 @@ namespace Evmero.Syvitor.BusinessFacade
 	/// </summary>
 	public class MaterialTransType	{
 		public const string RECEIVETICKET="RT";
-		public const string INSTRUCIONTTICKET="ST";
+		public const string INSTRUCTIONTICKET="ST";
 		public const string RETURNTICKET="RE";
 		public const string OVERTAKE="OT";
 		public static Hashtable ht;
@@ -20,7 +20,7 @@ namespace Evmero.Syvitor.BusinessFacade
 			if(ht==null) {
 				Hashtable t=new Hashtable();
 				t.Add(RECEIVETICKET,"物料入库");
-				t.Add(INSTRUCIONTTICKET,"生产领料");
+				t.Add(INSTRUCTIONTICKET,"生产领料");
 				t.Add(RETURNTICKET,"材料退库");
 				t.Add(OVERTAKE,"生产超领");
 				ht=t;
@@ -30,17 +30,17 @@ namespace Evmero.Syvitor.BusinessFacade
 
 		public static DataTable GetMaterialTransType() {
 			DataTable dt=new DataTable();
-			DataColumn dc0=new DataColumn("Code",typeof(string));
-			DataColumn dc=new DataColumn("Name",typeof(string));
-			dt.Columns.Add(dc0);
-			dt.Columns.Add(dc);
+			DataColumn code=new DataColumn("Code",typeof(string));
+			DataColumn name=new DataColumn("Name",typeof(string));
+			dt.Columns.Add(code);
+			dt.Columns.Add(name);
 
 			DataRow dr=dt.NewRow();
 			dr[0]=RECEIVETICKET;
 			dr[1]="物料入库";
 			dt.Rows.Add(dr);
 			dr=dt.NewRow();
-			dr[0]=INSTRUCIONTTICKET;
+			dr[0]=INSTRUCTIONTICKET;
 			dr[1]="生产领料";
 			dt.Rows.Add(dr);
 			dr=dt.NewRow();

@@ -29,7 +29,7 @@ namespace Evmero.Syvitor.BusinessFacade
 			TH.InsertOperater=userid;
 			TH.Reference=IT.SerialNO;	//主题号
 			TH.LineId=IT.LineId;//相同一批
-			TH.TransType=MaterialTransType.INSTRUCIONTTICKET;
+			TH.TransType=MaterialTransType.INSTRUCTIONTICKET;
 			t.AddSaveObject(TH);
 		}
 		

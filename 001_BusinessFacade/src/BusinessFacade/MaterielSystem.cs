@@ -182,7 +182,7 @@ namespace Evmero.Syvitor.BusinessFacade
 			Transaction t=new Transaction();
 			for(int i=0;i<ids.Length;i++) {
 				Materiel m=new Materiel();
-				m.Id=ids[i].ToString();
+				m.Id=ids[i];
 				m.Retrieve();
 				t.AddDeleteObject(m);
 			}

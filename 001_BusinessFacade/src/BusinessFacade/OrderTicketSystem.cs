@@ -172,7 +172,7 @@ namespace Evmero.Syvitor.BusinessFacade
             return false;
         }
 
-        public static void SaveOrderWidthOrderLine(Order o, ArrayList lines)
+        public static void SaveOrderWithOrderLine(Order o, ArrayList lines)
         {
             Transaction t = new Transaction();
             t.AddSaveObject(o);

@@ -139,7 +139,7 @@ namespace Evmero.Syvitor.BusinessFacade
                 pth.InsertDate = System.DateTime.Now;
                 pth.InsertOperater = userId;
                 pth.Reference = baseEntity.Code;
-                pth.TransType = "CT";
+                pth.TransType = ProductTransType.CHECKTICKET;
 
                 OrderHead od = new OrderHead();
                 od.Id = baseEntity.OrderHeadId;
@@ -312,7 +312,7 @@ namespace Evmero.Syvitor.BusinessFacade
                 pth.InsertDate = System.DateTime.Now;
                 pth.InsertOperater = userid;
                 pth.Reference = dt.Code;
-                pth.TransType = "DT";
+                pth.TransType = ProductTransType.DELIVERTICKET;
                 tran.AddSaveObject(pth);
 
                 //更新库存

@@ -30,7 +30,7 @@ namespace Evmero.Syvitor.BusinessFacade
             TH.InsertOperater = userid;
             TH.Reference = RT.Code;
             TH.LineId = RT.LineId;
-            TH.TransType = "RE";
+            TH.TransType = MaterialTransType.RETURNTICKET;
             t.AddSaveObject(TH);
         }
 

@@ -68,15 +68,15 @@ namespace Evmero.Syvitor.BusinessFacade
                     day = d.Day.ToString();
                 }
 
-                int tmp = serialHighId * 100 + lowId;
-                string tmptmp;
-                if (tmp < 10) {
-                    tmptmp = "00"+ tmp.ToString();
-                } else if (tmp < 100) {
-                    tmptmp = "0"+ tmp.ToString();
+                int serial = serialHighId * 100 + lowId;
+                string serialText;
+                if (serial < 10) {
+                    serialText = "00"+ serial.ToString();
+                } else if (serial < 100) {
+                    serialText = "0"+ serial.ToString();
                 } else
-                    tmptmp = tmp.ToString();
-                return d.Year.ToString()+month+day+tmptmp;
+                    serialText = serial.ToString();
+                return d.Year.ToString()+month+day+serialText;
             }
         }
     }

@@ -87,7 +87,7 @@ namespace Evmero.Syvitor.BusinessFacade
 
 			Query sq = new Query ( typeof ( Warehouse ) );
 			sq.AddAttribute ( "Code" , "WCODE" );
-			sq.GetQueryCondition ( ).AddEqualTo ( "IsFinishProduct" , isFinishProduct == true ? "Y" : "N" );
+			sq.GetQueryCondition ( ).AddEqualTo ( "IsFinishProduct" , isFinishProduct ? "Y" : "N" );
 			q.AddJoinQuery ( "WarehouseId" , sq , "Id" );
 			return q.Execute ( );
 		}

@@ -102,10 +102,10 @@ namespace Evmero.Syvitor.Web
 					this.lblCode.Text = HttpUtility.HtmlEncode(ct.Code);
 					this.lblFlag.Text = Evmero.Syvitor.BusinessFacade.ProductSystem.GetCheckTicketFlagName(ct.Flag);
 					this.lblLine.Text = Evmero.Syvitor.BusinessFacade.LineSystem.GetLineCode(ct.LineId);
-					this.lblName.Text = Evmero.Syvitor.BusinessFacade.BOMSystem.getBOMName(ct.BOMCode);
+					this.lblName.Text = Evmero.Syvitor.BusinessFacade.BOMSystem.GetBOMName(ct.BOMCode);
 					this.lblQuantity.Text = ct.Quantity.ToString();
 					this.lblPeriod.Text = HttpUtility.HtmlEncode(ct.Period);
-					this.lblInstruction.Text = Evmero.Syvitor.BusinessFacade.InstructionSystem.GetStructionCode(ct.InstructionId);
+					this.lblInstruction.Text = Evmero.Syvitor.BusinessFacade.InstructionSystem.GetInstructionCode(ct.InstructionId);
 					this.lblOrderHead.Text = Evmero.Syvitor.BusinessFacade.OrderTicketSystem.GetOrderCode(ct.OrderHeadId);
 					this.lblRemark.Text = Evmero.Syvitor.Framework.Common.GetHtmlCode(ct.Remark);
 					this.lblInsertDate.Text = ct.InsertDate.ToString();

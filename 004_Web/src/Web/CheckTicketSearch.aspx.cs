@@ -144,7 +144,7 @@ namespace Evmero.Syvitor.Web
 		{
 			if(e.Item.ItemType == System.Web.UI.WebControls.ListItemType.Item ||e.Item.ItemType == System.Web.UI.WebControls.ListItemType.AlternatingItem)
 			{
-				e.Item.Cells[1].Text = InstructionSystem.GetStructionCode(e.Item.Cells[1].Text.Trim());
+				e.Item.Cells[1].Text = InstructionSystem.GetInstructionCode(e.Item.Cells[1].Text.Trim());
 				e.Item.Cells[2].Text = OrderTicketSystem.GetOrderCode(e.Item.Cells[2].Text.Trim());
 
 				string flag = e.Item.Cells[4].Text.Trim();

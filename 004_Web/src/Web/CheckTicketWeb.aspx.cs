@@ -227,7 +227,7 @@ namespace Evmero.Syvitor.Web
 		{
 			if(e.Item.ItemType == ListItemType.AlternatingItem || e.Item.ItemType == ListItemType.Item)
 			{
-                e.Item.Cells[3].Text = InstructionSystem.GetStructionCode(e.Item.Cells[3].Text.Trim());
+                e.Item.Cells[3].Text = InstructionSystem.GetInstructionCode(e.Item.Cells[3].Text.Trim());
                 e.Item.Cells[4].Text = OrderTicketSystem.GetOrderCode(e.Item.Cells[4].Text.Trim());
 
 				string myState = e.Item.Cells[6].Text.Trim();

@@ -186,7 +186,7 @@ namespace Evmero.Syvitor.Web
                         myOrderLine.BOMCode = "";
                         myOrderLine.UnitId = "";
                     }
-                    myOrderLine.BOMName = BOMSystem.getBOMName(myOrderLine.BOMCode);
+                    myOrderLine.BOMName = BOMSystem.GetBOMName(myOrderLine.BOMCode);
 
                     string boxs = ((TextBox)this.gridOrderLine.Items[i].FindControl("txtBoxs")).Text.Trim();
                     if (boxs != "")

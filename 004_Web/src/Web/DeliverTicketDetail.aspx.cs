@@ -130,7 +130,7 @@ namespace Evmero.Syvitor.Web
 			{
 				e.Item.Cells[0].Text = (e.Item.ItemIndex+1).ToString();
 				e.Item.Cells[1].Text=Evmero.Syvitor.BusinessFacade.OrderTicketSystem.GetOrderCode(e.Item.Cells[1].Text.Trim());
-				e.Item.Cells[2].Text+="/"+Evmero.Syvitor.BusinessFacade.BOMSystem.getBOMName(e.Item.Cells[2].Text.Trim());
+				e.Item.Cells[2].Text+="/"+Evmero.Syvitor.BusinessFacade.BOMSystem.GetBOMName(e.Item.Cells[2].Text.Trim());
 				e.Item.Cells[4].Text=Evmero.Syvitor.BusinessFacade.UnitSystem.GetUnitCode(e.Item.Cells[4].Text.Trim());
 			}
 		}

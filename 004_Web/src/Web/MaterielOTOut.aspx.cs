@@ -87,7 +87,7 @@ namespace Evmero.Syvitor.Web
 				e.Item.Cells[6].Text=InventorySystem.GetInventorys(mid).ToString();
 				e.Item.Cells[8].Text=Common.GetHtmlCode(MaterielSystem.GetMaterielLocations(mid));
 				e.Item.Cells[1].Text=UnitSystem.GetUnitCode(e.Item.Cells[1].Text.Trim());
-				e.Item.Cells[2].Text=InstructionSystem.GetStructionCode(e.Item.Cells[2].Text.Trim());				
+				e.Item.Cells[2].Text=InstructionSystem.GetInstructionCode(e.Item.Cells[2].Text.Trim());				
 				e.Item.Cells[0].Text=MaterielSystem.GetMaterielCode(mid);					
 			}
 		}

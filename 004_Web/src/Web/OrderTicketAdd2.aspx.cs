@@ -212,7 +212,7 @@ using System.Data;
 				}
 				try
 				{
-					OrderTicketSystem.SaveOrderWidthOrderLine(order,lineIds) ;
+					OrderTicketSystem.SaveOrderWithOrderLine(order,lineIds) ;
 				}
 				catch
 				{

@@ -217,7 +217,7 @@ namespace Evmero.Syvitor.Web
 			{
 				u.Id = Evmero.Syvitor.BusinessFacade.LoginSystem.GetTableId("User").ToString();
 			}
-			if (!Evmero.Syvitor.BusinessFacade.LoginSystem.CheckUserlIsUnique(u))
+			if (!Evmero.Syvitor.BusinessFacade.LoginSystem.CheckUserIsUnique(u))
 			{
 				lblMessage.Text="失败：用户名已经存在,请确保唯一";
 				lblMessage.Visible =true;

@@ -306,7 +306,7 @@ namespace Evmero.Syvitor.Web
 				try
 				{
 					//保存定单
-					OrderTicketSystem.SaveOrderWidthOrderLine(objOrder,alScope);
+					OrderTicketSystem.SaveOrderWithOrderLine(objOrder,alScope);
 				}
 				catch
 				{

@@ -121,7 +121,7 @@ namespace Evmero.Syvitor.Web
 				string theMaterielCode=e.Item.Cells[0].Text.Trim();
 				e.Item.Cells[0].Text= MaterielSystem.GetMaterielCode(theMaterielCode);
 				e.Item.Cells[1].Text= UnitSystem.GetUnitCode(e.Item.Cells[1].Text.Trim());
-				e.Item.Cells[3].Text= InstructionSystem.GetStructionCode(e.Item.Cells[3].Text.Trim());
+				e.Item.Cells[3].Text= InstructionSystem.GetInstructionCode(e.Item.Cells[3].Text.Trim());
 				string txt=e.Item.Cells[5].Text;
 				if (txt!="" && txt!="&nbsp;")
                     e.Item.Cells[5].Text= Math.Round(double.Parse(txt)*100,2) + "%";

@@ -126,7 +126,7 @@ namespace Evmero.Syvitor.Web
 				string id=e.Item.Cells[0].Text.Trim();
 				e.Item.Cells[0].Text=Evmero.Syvitor.BusinessFacade.MaterielSystem.GetMaterielCode(id);
 				e.Item.Cells[3].Text=Evmero.Syvitor.BusinessFacade.UnitSystem.GetUnitCode(e.Item.Cells[3].Text.Trim());
-				e.Item.Cells[1].Text=Evmero.Syvitor.BusinessFacade.InstructionSystem.GetStructionCode(e.Item.Cells[1].Text.Trim());
+				e.Item.Cells[1].Text=Evmero.Syvitor.BusinessFacade.InstructionSystem.GetInstructionCode(e.Item.Cells[1].Text.Trim());
 			}
 		}
 		private void grid_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)

@@ -102,7 +102,7 @@ namespace Evmero.Syvitor.Web
 				e.Item.Cells[6].Text=Common.GetHtmlCode(MaterielSystem.GetMaterielLocations(matid));//物料库位
 				e.Item.Cells[0].Text=MaterielSystem.GetMaterielCode(matid);//编码
 				e.Item.Cells[1].Text=UnitSystem.GetUnitCode(e.Item.Cells[1].Text.Trim());
-				e.Item.Cells[2].Text=InstructionSystem.GetStructionCode(e.Item.Cells[2].Text.Trim());
+				e.Item.Cells[2].Text=InstructionSystem.GetInstructionCode(e.Item.Cells[2].Text.Trim());
 
 			}
 

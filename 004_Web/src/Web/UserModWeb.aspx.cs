@@ -213,7 +213,7 @@ namespace Evmero.Syvitor.Web
 
 			//保存记录
 			//如果用户名存在,提示已经存在,
-			bool isUnique = LoginSystem.CheckUserlIsUnique(rUser);
+			bool isUnique = LoginSystem.CheckUserIsUnique(rUser);
 			if(!(isUnique)) 
 			{
 				lblMessage.Text = "失败：用户名已经存在,请确保唯一";

@@ -80,7 +80,7 @@ namespace Evmero.Syvitor.Web.Controls
 				{
 					lblCode.Text = HttpUtility.HtmlEncode(my.Code) ;
 					lblLine.Text = LineSystem.GetLineCode(my.LineId);
-					lblInstruction.Text = InstructionSystem.GetStructionCode(my.InstructionId);
+					lblInstruction.Text = InstructionSystem.GetInstructionCode(my.InstructionId);
 					lblOrderHead.Text=OrderTicketSystem.GetOrderCode(my.OrderHeadId);
 					lblProduct.Text = HttpUtility.HtmlEncode(my.BOMCode) ;
 					lblQuantity.Text = my.Quantity.ToString();

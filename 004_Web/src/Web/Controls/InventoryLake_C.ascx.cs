@@ -81,7 +81,7 @@ namespace Evmero.Syvitor.Web.Controls
 					lblCatalog.Text = MaterielSystem.GetMaterielCatName(my.CatalogId ) ;
 					lblDescription.Text = HttpUtility.HtmlEncode(my.Description);
 					lblLocation.Text = Common.GetHtmlCode(MaterielSystem.GetMaterielLocations(my.Id)) ;
-					DataTable dt = InventorySystem.GetLakeMateriel(my.Id);
+					DataTable dt = InventorySystem.GetLackMateriel(my.Id);
 					Common.ReSet(grid,dt.DefaultView);
 					grid.DataSource = dt;
 					grid.DataBind();
