@@ -68,7 +68,7 @@ namespace Evmero.Syvitor.Web
 			// 在此处放置用户代码以初始化页面
 			Principal p=CurrentUser();
 			CheckPermissionPage(p.Id,"","104");
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 			lblMessage.Visible=false;
 			this.btnDelete.Attributes.Add("onClick","javascript:return confirm('确定要删除整个BOM吗?请谨慎操作');");
 			this.Button3.Attributes.Add("onClick","javascript:return confirm('确定清除所有已选的物料吗?');");

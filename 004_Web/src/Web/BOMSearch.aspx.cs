@@ -26,7 +26,7 @@ namespace Evmero.Syvitor.Web
 			// 在此处放置用户代码以初始化页面
 			Principal p=CurrentUser();
 			CheckPermissionPage(p.Id,"","405");
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 			lblMessage.Visible=false;
 			
 			if(!this.Page.IsPostBack) 

@@ -27,7 +27,7 @@ namespace Evmero.Syvitor.Web
 			// 在此处放置用户代码以初始化页面
 			Principal p=CurrentUser();
 			CheckPermissionPage(p.Id,"","110");
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 			lblMessage.Visible=false;
 			this.btnDelAll.Attributes.Add("onClick","javascript:return confirm('警告：确定要删除本页所有记录吗? \\n 删除本页记录可能会误删除一些记录，请谨慎操作!');");
 			

@@ -161,7 +161,7 @@ namespace Evmero.Syvitor.Web
 		/// <summary>
 		/// 向客户端脚本
 		/// </summary>
-		protected void ReponseWriteDeleteScript()
+		protected void ResponseWriteDeleteScript()
 		{			
 			Response.Write("<script language='javascript'>\r\n<!-- \r\nfunction Delete()\r\n{\r\nreturn confirm('您确定要删除记录吗？');\r\n}\r\n//-->\r\n</script>");
 		}

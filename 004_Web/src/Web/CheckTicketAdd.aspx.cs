@@ -67,7 +67,7 @@ namespace Evmero.Syvitor.Web
 			Principal principal = this.CurrentUser();
 			this.CheckPermissionPage(principal.Id, "", "601");
 
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 
 			this.lblMessage.Visible = false;
 

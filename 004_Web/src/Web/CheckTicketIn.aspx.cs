@@ -32,7 +32,7 @@ namespace Evmero.Syvitor.Web
 			user = this.CurrentUser();	//记录主体信息
 			this.CheckPermissionPage(user.Id, "", "601");
 
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 
 			this.lblMessage.Visible = false;
 

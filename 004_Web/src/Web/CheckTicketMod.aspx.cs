@@ -66,7 +66,7 @@ namespace Evmero.Syvitor.Web
 			user = this.CurrentUser();	//记录主体信息
 			this.CheckPermissionPage(user.Id, "Y", "601");
 			
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 
 			this.lblMessage.Visible = false;
 

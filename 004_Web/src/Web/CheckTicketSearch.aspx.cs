@@ -31,7 +31,7 @@ namespace Evmero.Syvitor.Web
 			user = this.CurrentUser();	//记录主体信息
 			this.CheckPermissionPage(user.Id, "", "604");
 
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 
 			this.lblMessage.Visible = false;
 			

@@ -39,7 +39,7 @@ namespace Evmero.Syvitor.Web
             #region ***固定写法***
             Principal ls_Principal = CurrentUser();
             this.CheckPermissionPage(ls_Principal.Id, "", "601");
-            ReponseWriteDeleteScript();
+            ResponseWriteDeleteScript();
             lblMessage.Visible = false;
             this.btnDelAll.Attributes.Add("onClick", "javascript:return confirm('警告：确定要删除本页所有记录吗? \\n 删除本页记录可能会误删除一些记录，请谨慎操作!');");
             #endregion

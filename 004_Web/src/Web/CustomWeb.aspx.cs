@@ -50,7 +50,7 @@ namespace Evmero.Syvitor.Web
 			Principal p=CurrentUser() ;
 			CheckPermissionPage(p.Id,"","101" ) ;
 			
-			ReponseWriteDeleteScript() ; 
+			ResponseWriteDeleteScript() ; 
 			this.lblMessage.Visible=false;
 			btnDelete.Attributes.Add("onClick","javascript:return confirm('确定要删除此记录吗?');");
 			this.btnList.Attributes.Add("onClick","javascript:window.open('CustomDetail.aspx','_blank');return false;");

@@ -40,7 +40,7 @@ namespace Evmero.Syvitor.Web
             #region ***固定写法***
             Principal ls_Principal = CurrentUser();
             this.CheckPermissionPage(ls_Principal.Id, "", "603");
-            ReponseWriteDeleteScript();
+            ResponseWriteDeleteScript();
             lblMessage.Visible = false;
             #endregion
 			if(!this.Page.IsPostBack)

@@ -111,7 +111,7 @@ namespace Evmero.Syvitor.Web
         {
             Evmero.Syvitor.Framework.Principal myuser = this.CurrentUser();
             base.CheckPermissionPage(myuser.Id, "", "605");
-            base.ReponseWriteDeleteScript();
+            base.ResponseWriteDeleteScript();
             this.lblMessage.Visible = false;
             if (!base.IsPostBack)
             {

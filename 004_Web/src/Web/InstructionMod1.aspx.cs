@@ -62,7 +62,7 @@ namespace Evmero.Syvitor.Web
 			lblMessage.Visible = false;
 
 			// 使用公共的脚本代码
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 
 			if(!IsPostBack)
 			{

@@ -34,7 +34,7 @@ namespace Evmero.Syvitor.Web
 			//检查是否有修改权限
 			this.CheckPermissionPage(employee.Id,"","706");
 			//执行删除
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 			this.lblMessage.Visible=false;
 			if(!this.Page.IsPostBack)
 			{

@@ -74,7 +74,7 @@ namespace Evmero.Syvitor.Web
 		{
 			Principal p = CurrentUser();
 			CheckPermissionPage(p.Id,"","203"); 
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 			this.lblMessage.Visible=false;
 			txtAlert.Visible=false;
 			if(! this.Page.IsPostBack) 

@@ -48,7 +48,7 @@ namespace Evmero.Syvitor.Web
 			Principal p=CurrentUser() ;
 			CheckPermissionPage(p.Id,"","109" ) ;
 			
-			ReponseWriteDeleteScript() ; 
+			ResponseWriteDeleteScript() ; 
 			this.lblMessage.Visible=false;
 			btnDelete.Attributes.Add("onClick","javascript:return confirm('确定要删除此记录吗?');");
 			this.btnList.Attributes.Add("onClick","javascript:window.open('LineDetail.aspx','_blank');return false;");

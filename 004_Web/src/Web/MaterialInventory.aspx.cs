@@ -32,7 +32,7 @@ namespace Evmero.Syvitor.Web
 			Framework.Principal principal = this.CurrentUser();
 			CheckPermissionPage(principal.Id, "", "702");
 			//返回删除记录脚本
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 
 			this.lblMessage.Visible = false;
 			//打印时取页面上当前的小类和材料编码

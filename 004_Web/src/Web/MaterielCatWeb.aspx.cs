@@ -35,7 +35,7 @@ namespace Evmero.Syvitor.Web
 			// 在此处放置用户代码以初始化页面
 			Framework.Principal currentUser = CurrentUser();
 			CheckPermissionPage( currentUser.Id, "", "103" ); 
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 			this.lblMessage.Visible = false;
 			this.btnDelete.Attributes.Add( "onClick","javascript:return confirm('确定要删除此记录吗?');" );
 			if( !Page.IsPostBack )

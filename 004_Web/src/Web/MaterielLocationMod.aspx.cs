@@ -40,7 +40,7 @@ namespace Evmero.Syvitor.Web
 			// Put user code to initialize the page here
 			Framework.Principal currentUser = CurrentUser();
 			CheckPermissionPage( currentUser.Id, "", "104" ); 
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 			this.lblMessage.Visible = false;
 			if( !Page.IsPostBack )
 			{

@@ -26,7 +26,7 @@ namespace Evmero.Syvitor.Web
             Principal principal = CurrentUser();
             this.CheckPermissionPage(principal.Id, "", "104");
 
-            this.ReponseWriteDeleteScript();
+            this.ResponseWriteDeleteScript();
 
             this.lblMessage.Visible = false;
             if (!Page.IsPostBack)

@@ -59,7 +59,7 @@ namespace Evmero.Syvitor.Web
             Principal principal = CurrentUser();
             this.CheckPermissionPage(principal.Id, "", "104");
 
-            this.ReponseWriteDeleteScript();
+            this.ResponseWriteDeleteScript();
 
             this.lblMessage.Visible = false;
             btnDelete.Attributes.Add("onClick","javascript:return confirm('确定要删除此记录吗?');");

@@ -35,7 +35,7 @@ namespace Evmero.Syvitor.Web
 			// 在此处放置用户代码以初始化页面
 			Principal principal=CurrentUser();
 			CheckPermissionPage(principal.Id,"","205"); 			
-			ReponseWriteDeleteScript();			
+			ResponseWriteDeleteScript();			
 			lblMessage.Visible=false;
 			btnDelAll.Attributes.Add("onClick","javascript:return confirm('警告：确定要删除本页所有记录吗? \\n 删除本页记录可能会误删除一些记录，请谨慎操作!');");	
 			

@@ -86,7 +86,7 @@ namespace Evmero.Syvitor.Web
 
 			Principal CurUser = this.CurrentUser();
 			this.CheckPermissionPage(CurUser.Id,"","203");
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 			lblMessage.Visible = false;
 			if (!this.Page.IsPostBack)
 			{

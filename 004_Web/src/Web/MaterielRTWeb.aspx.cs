@@ -53,7 +53,7 @@ namespace Evmero.Syvitor.Web
 
 			Principal CurUser = this.CurrentUser();
 			this.CheckPermissionPage(CurUser.Id,"","203");
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 			lblMessage.Visible = false;
 			btnDelAll.Attributes.Add("onClick","javascript:return confirm('警告：确定要删除本页所有记录吗? \\n 删除本页记录可能会误删除一些记录，请谨慎操作!');");	
 			if (!this.Page.IsPostBack)

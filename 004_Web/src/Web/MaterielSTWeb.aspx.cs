@@ -23,7 +23,7 @@ namespace Evmero.Syvitor.Web
 			Principal principal=CurrentUser();
 			CheckPermissionPage(principal.Id,"","204");
 
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 
 			lblMessage.Visible = false;
 			if(!Page.IsPostBack)

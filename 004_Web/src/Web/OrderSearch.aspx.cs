@@ -35,7 +35,7 @@ namespace Evmero.Syvitor.Web
 			//在此处放置用户代码以初始化页面
 			Principal theLoginUser=CurrentUser();
 			CheckPermissionPage(theLoginUser.Id,"","701");
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 			lblMessage.Visible=false;
 			if(!this.Page.IsPostBack)
 			{

@@ -68,7 +68,7 @@ namespace Evmero.Syvitor.Web
 		
 			Evmero.Syvitor.Framework.Principal u = this.CurrentUser();
 			this.CheckPermissionPage(u.Id,"Y","301");
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 			this.lblMessage.Visible=false;
 			this.btnDelete.Attributes.Add("onClick","javascript:return confirm('确定要删除此记录吗?');");	
 			this.GoBackFunction(this.btnGoBack);

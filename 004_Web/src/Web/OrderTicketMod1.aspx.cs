@@ -23,7 +23,7 @@ using System.Data;
 			Principal user=this.CurrentUser() ;
 			this.CheckPermissionPage(user.Id,"","201") ;
 			this.lblMessage.Visible=false ;
-			ReponseWriteDeleteScript() ;
+			ResponseWriteDeleteScript() ;
 			if(!this.Page.IsPostBack)
 			{
 				string OHID="" ;

@@ -29,7 +29,7 @@ namespace Evmero.Syvitor.Web
 		{		
 			Evmero.Syvitor.Framework.Principal u = this.CurrentUser();
 			this.CheckPermissionPage(u.Id,"","201");
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 			this.lblMessage.Visible=false;
 			this.btnDelAll.Attributes.Add("onClick","javascript:return confirm('警告：确定要删除本页所有记录吗? \\n 删除本页记录可能会误删除一些记录，请谨慎操作!');");	
 			//在此处放置初始化页面的用户代码

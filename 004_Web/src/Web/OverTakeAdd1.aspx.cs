@@ -50,7 +50,7 @@ namespace Evmero.Syvitor.Web
 			CheckPermissionPage(p.Id,"","205");
 
 			//写删除的时候的Script
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 			lblMessage.Visible=false;
 			if(!Page.IsPostBack)
 			{

@@ -29,7 +29,7 @@ namespace Evmero.Syvitor.Web
 		{
 			Principal userInfo = CurrentUser();
 			CheckPermissionPage(userInfo.Id,"","704");
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 			lblMessage.Visible = false;
 			
 			//库存打印页面脚本注册,打印时取页面上当前的编码和名称

@@ -34,7 +34,7 @@ namespace Evmero.Syvitor.Web
 		{
 			Principal userInfo = CurrentUser();
 			CheckPermissionPage(userInfo.Id,"","707");
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 			lblMessage.Visible = false;
 	
 			// Put user code to initialize the page here

@@ -47,7 +47,7 @@ namespace Evmero.Syvitor.Web
 			CheckPermissionPage(p.Id,"","206");
 
 			//写删除的时候的Script
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 			lblMessage.Visible=false;
 			if(!Page.IsPostBack)
 			{

@@ -33,7 +33,7 @@ namespace Evmero.Syvitor.Web
 		{	
 			Principal p=CurrentUser();
 			CheckPermissionPage(p.Id,"","208");
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 
 			this.lblMessage.Visible=false;	
 			this.btnDelAll.Attributes.Add("onClick","javascript:return confirm('警告：确定要删除本页所有记录吗? \\n 删除本页记录可能会误删除一些记录，请谨慎操作!');");

@@ -29,7 +29,7 @@ namespace Evmero.Syvitor.Web
 		{
 			Principal p=CurrentUser();
 			CheckPermissionPage(p.Id, "", "709");
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 			lblMessage.Visible=false;
 			if (!this.Page.IsPostBack)
 			{

@@ -36,7 +36,7 @@ namespace Evmero.Syvitor.Web
 			Principal principal = this.CurrentUser();
 			this.CheckPermissionPage(principal.Id, "", "206");
 
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 
 			this.lblMessage.Visible = false;
 

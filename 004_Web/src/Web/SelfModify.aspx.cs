@@ -48,7 +48,7 @@ namespace Evmero.Syvitor.Web
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 
 			lblMessage.Visible = false;
 

@@ -54,7 +54,7 @@ namespace Evmero.Syvitor.Web
 			Principal cUser = CurrentUser();
 			CheckPermissionPage(cUser.Id,"Y","301");
 
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 
 			lblMessage.Visible = false;
 

@@ -23,7 +23,7 @@ namespace Evmero.Syvitor.Web
 		{
             Principal oPrincipal = CurrentUser();
             CheckPermissionPage(oPrincipal.Id, "", "304");
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 			this.lblMessage.Visible = false;
 			this.GoBackFunction(btnGoBack);
 			if (!Page.IsPostBack)

@@ -22,7 +22,7 @@ namespace Evmero.Syvitor.Web
 		{
             Principal oPrincipal = CurrentUser();
             CheckPermissionPage(oPrincipal.Id, "Y", "302");
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 			this.lblMessage.Visible = false;
 			this.GoBackFunction(btnGoBack);
 			if (!Page.IsPostBack)

@@ -26,7 +26,7 @@ namespace Evmero.Syvitor.Web
 		{
             Principal oPrincipal = CurrentUser();
             CheckPermissionPage(oPrincipal.Id, "", "303");
-			this.ReponseWriteDeleteScript();			
+			this.ResponseWriteDeleteScript();			
 			this.lblMessage.Visible				=false;
 			this.btnList.Attributes.Add("onClick", "javascript:window.open('UserDetail.aspx','_blank');return false;"); 
 			if (!Page.IsPostBack)

@@ -29,7 +29,7 @@ namespace Evmero.Syvitor.Web
 			// 在此处放置用户代码以初始化页面
 			Principal objSender=(Principal)CurrentUser();
 			this.CheckPermissionPage(objSender.Id,"Y","301");
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 			this.lblMessage.Visible=false;
 			
 			//为按钮加载JScript

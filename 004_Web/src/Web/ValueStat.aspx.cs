@@ -34,7 +34,7 @@ namespace Evmero.Syvitor.Web
 			Principal p=CurrentUser();
 			CheckPermissionPage(p.Id, "", "710");
 			lblMessage.Visible=false;
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 			if(!this.Page.IsPostBack)
 			{				
 				System.Data.DataTable dt=Evmero.Syvitor.BusinessFacade.LineSystem.AllLine("Y");

@@ -71,7 +71,7 @@ namespace Evmero.Syvitor.Web
 			#endregion
 
 			// Response to 「Deleted Confirms」 message.
-			ReponseWriteDeleteScript();
+			ResponseWriteDeleteScript();
 					
 			this.lblMessage.Visible = false;
 			

@@ -45,7 +45,7 @@ namespace Evmero.Syvitor.Web
             //CheckPermission
             Principal p=(Evmero.Syvitor.Framework.Principal)this.CurrentUser();
             this.CheckPermissionPage(p.Id,"","105");
-            ReponseWriteDeleteScript();
+            ResponseWriteDeleteScript();
             lblMessage.Visible=false;
             btnDelete.Attributes.Add("onClick","javascript:return confirm('确定要删除此记录吗?');");
             if(!this.Page.IsPostBack)

@@ -44,7 +44,7 @@ namespace Evmero.Syvitor.Web
 		{
 			Principal oPrincipal = this.CurrentUser();
 			this.CheckPermissionPage(oPrincipal.Id, "", "107");
-			this.ReponseWriteDeleteScript();
+			this.ResponseWriteDeleteScript();
 			this.lblMessage.Visible=false; 
 			this.btnDelete.Attributes.Add("onClick","javascript:return confirm('确定要删除此记录吗?');"); 
 			if(!Page.IsPostBack) 
