@@ -170,7 +170,7 @@ namespace Evmero.Syvitor.Tests
 		}
 
 		[Fact]
-		public void GetLakeMaterielListsTheMaterielOnlyInOrdersNotYetClosed()
+		public void GetLackMaterielListsTheMaterielOnlyInOrdersNotYetClosed()
 		{
 			string[] heads = { "1", "N", "2", "Y" };
 			for (int i = 0; i < heads.Length; i += 2)

@@ -31,7 +31,7 @@ namespace Evmero.Syvitor.Tests
 		}
 
 		[Fact]
-		public void CheckUserlIsUniqueRefusesAnIdInUse()
+		public void CheckUserIsUniqueRefusesAnIdInUse()
 		{
 			User u = LoginTests.NewUser("us3", "N");
 			Assert.False(LoginSystem.CheckUserIsUnique(u));
