@@ -75,7 +75,7 @@ namespace Evmero.Syvitor.Web
 			string id="";
 			if(Request.QueryString["Id"] != null)
 			{
-				id=Request.QueryString["Id"].ToString();
+				id=Request.QueryString["Id"];
 			}
 			if(id!="")
 			{

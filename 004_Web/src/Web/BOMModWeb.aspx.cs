@@ -77,7 +77,7 @@ namespace Evmero.Syvitor.Web
 			{
 				if(Request.QueryString ["Id"] != null )
 				{
-					ViewState ["Id"] = Request.QueryString ["Id"].ToString() ;
+					ViewState ["Id"] = Request.QueryString ["Id"] ;
 				}
 				else
 				{
@@ -312,7 +312,7 @@ namespace Evmero.Syvitor.Web
 			this.txtCode.Text=c.Code;
 			this.txtCodeHide.Text  =c.Code;
 			this.lblInsertDate.Text=c.InsertDate.ToString();
-			this.lblInsertOperater.Text =c.InsertOperater.ToString();
+			this.lblInsertOperater.Text =c.InsertOperater;
 		}
 		public void DeleteRecord(BOM b)
 		{
@@ -533,7 +533,7 @@ namespace Evmero.Syvitor.Web
 			this.txtMQ.Text="";
 			this.ddlUnit.SelectedIndex =0;
 			this.ddlPercent.SelectedIndex =0;
-			this.chkUse.Checked =true;;
+			this.chkUse.Checked =true;
 		}
 		private void Button3_Click(object sender, System.EventArgs e)
 		{

@@ -115,7 +115,7 @@ namespace Evmero.Syvitor.Web
 			Exception exc=Server.GetLastError();			
 			string Err;		
 			Err="<link rel=\"stylesheet\" href=\""+Request.ApplicationPath+"/Styles/Site.css\">";
-			Err = Err +"<h1>页面出错[Page Error]</h1><hr/>本页发生一个异常 系统管理员请注意.请联系我们以便更好的解决此问题.<br/>An unexpected error has occurred on this page.The system administrators have been notified.Please feel free to contact us with the information surrounding this error.<br/>页面发生于[The error occurred in]: "+Server.HtmlEncode(Request.Url.ToString()) + "<br/>出错信息[Error Message]: <font class=\"Alert\">"+ Server.HtmlEncode(exc.Message.ToString())+ "</font><br/>引发异常的方法[Error Method]:"+ Server.HtmlEncode(exc.TargetSite.ToString()) +"<hr/><b> 堆栈跟踪[Stack Trace]:</b><br/>"+ Server.HtmlEncode(exc.ToString());
+			Err = Err +"<h1>页面出错[Page Error]</h1><hr/>本页发生一个异常 系统管理员请注意.请联系我们以便更好的解决此问题.<br/>An unexpected error has occurred on this page.The system administrators have been notified.Please feel free to contact us with the information surrounding this error.<br/>页面发生于[The error occurred in]: "+Server.HtmlEncode(Request.Url.ToString()) + "<br/>出错信息[Error Message]: <font class=\"Alert\">"+ Server.HtmlEncode(exc.Message)+ "</font><br/>引发异常的方法[Error Method]:"+ Server.HtmlEncode(exc.TargetSite.ToString()) +"<hr/><b> 堆栈跟踪[Stack Trace]:</b><br/>"+ Server.HtmlEncode(exc.ToString());
 			Response.Write(Err);
 			Server.ClearError();
 		}

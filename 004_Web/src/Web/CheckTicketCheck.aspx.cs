@@ -42,7 +42,7 @@ namespace Evmero.Syvitor.Web
 				string id="";
 				if(Request.QueryString["Id"]!=null)
 				{
-					id=Request.QueryString["Id"].ToString();
+					id=Request.QueryString["Id"];
 				}
 				this.CheckTicket_C1.RID=id;
 				this.CheckTicket_C1.Bind();

@@ -84,7 +84,7 @@ namespace Evmero.Syvitor.Web
 
 			if(this.Request.QueryString["Id"] != null)
 			{
-				id = this.Request.QueryString["Id"].ToString();
+				id = this.Request.QueryString["Id"];
 			}
 
 			if( id != "")

@@ -41,7 +41,7 @@ namespace Evmero.Syvitor.Web
 				string id = "";
 				if(this.Request.QueryString["Id"] != null)
 				{
-					id = this.Request.QueryString["Id"].ToString();
+					id = this.Request.QueryString["Id"];
 				}
 				this.CheckTicket_C1.RID = id;
 				this.CheckTicket_C1.Bind();

@@ -81,7 +81,7 @@ namespace Evmero.Syvitor.Web
 
 				if(this.Request.QueryString["Id"] != null)
 				{
-					id = this.Request.QueryString["Id"].ToString();
+					id = this.Request.QueryString["Id"];
 				}
 
 				this.ViewState["Id"] = id;

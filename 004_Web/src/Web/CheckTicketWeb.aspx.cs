@@ -151,7 +151,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			this.grid.SelectedIndex = -1;			
-			Common.SortGrid(this.grid,e.SortExpression.ToString());//用自定义的排序对象,请不要改动所有ReSet 和SortGrid带不同参数函数
+			Common.SortGrid(this.grid,e.SortExpression);//用自定义的排序对象,请不要改动所有ReSet 和SortGrid带不同参数函数
 			BindGrid();
 		}
 

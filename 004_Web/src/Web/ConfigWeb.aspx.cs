@@ -39,7 +39,7 @@ namespace Evmero.Syvitor.Web
 				string strIsFirst="" ;
 				if (Request.QueryString["IsFirst"]!=null)
 				{
-					strIsFirst=Request.QueryString["IsFirst"].ToString();
+					strIsFirst=Request.QueryString["IsFirst"];
 				}
 				ViewState["IsFirst"]=strIsFirst;
 				if(strIsFirst=="Y")
