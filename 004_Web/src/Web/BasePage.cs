@@ -140,8 +140,7 @@ namespace Evmero.Syvitor.Web
 
 		private void BasePage_Load(object sender, EventArgs e)
 		{
-			string Err="<link rel=\"stylesheet\" href=\""+Request.ApplicationPath+"/Styles/Site.css\">";
-			Response.Write(Err);
+			Response.Write("<link rel=\"stylesheet\" href=\""+Request.ApplicationPath+"/Styles/Site.css\">");
 		}
 
 		protected Evmero.Syvitor.Framework.Principal CurrentUser()

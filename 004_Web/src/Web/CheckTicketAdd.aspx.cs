@@ -299,8 +299,8 @@ namespace Evmero.Syvitor.Web
 			//备注
 			ct.Remark=this.txtRemark.Text;
 			//插入时间默认化
-			ct.CheckDate=new DateTime(1900,1,1);
-			ct.InDate=new DateTime(1900,1,1);
+			ct.CheckDate=Common.NullDate();
+			ct.InDate=Common.NullDate();
 		}
 
 		private void btnGoBack_Click(object sender, System.EventArgs e)

@@ -31,7 +31,6 @@ namespace Evmero.Syvitor.Web.Controls
 
         private void Page_Load(object sender, System.EventArgs e)
         {	
-            bool flag=this.Page.IsPostBack; 	
         }
 
         /// <summary>
