@@ -276,23 +276,23 @@ namespace Evmero.Syvitor.Web
 			b.Id =this.txtId.Text.Trim();
 			b.Code=this.txtCode.Text.Trim();
 			b.Name=this.txtName.Text.Trim();
-			string tmp=this.txtJGCost.Text.Trim();
-			if(tmp=="")
+			string amount=this.txtJGCost.Text.Trim();
+			if(amount=="")
 			{
 				b.JGCost=0;
 			}
 			else
 			{
-				b.JGCost=double.Parse(tmp);
+				b.JGCost=double.Parse(amount);
 			}
-			tmp=this.txtJGPrice.Text.Trim();
-			if(tmp=="")
+			amount=this.txtJGPrice.Text.Trim();
+			if(amount=="")
 			{
 				b.JGPrice=0;
 			}
 			else
 			{
-				b.JGPrice=double.Parse(tmp);
+				b.JGPrice=double.Parse(amount);
 			}
 			b.Remark=this.txtRemark.Text.Trim();
 			
@@ -431,15 +431,15 @@ namespace Evmero.Syvitor.Web
 				lblMessage.Visible=true;
 				return;
 			}
-			string idParent=this.txtMId.Text.Trim();
-			if(idParent!="")
+			string materielId=this.txtMId.Text.Trim();
+			if(materielId!="")
 			{
 				bool IsExists=false;
 				DataTable dt=(DataTable)ViewState["BOMLine"];
 				dt.AcceptChanges();
 				foreach(DataRow row in dt.Rows)
 				{
-					if(row["MaterielId"].ToString()==idParent)
+					if(row["MaterielId"].ToString()==materielId)
 					{
 						row["Quantity"]=double.Parse(this.txtMQ.Text.Trim());
 						row["UnitId"]=this.ddlUnit.SelectedItem.Value;
@@ -452,7 +452,7 @@ namespace Evmero.Syvitor.Web
 				{
 					
 					DataRow row2=dt.NewRow();
-					row2["BOMId"]=idParent;
+					row2["BOMId"]=materielId;
 					row2["Flag"]="Y";
 					row2["Id"]=LoginSystem.GetTableId("BOMLine");
 					row2["Line"]=dt.Rows.Count+1;

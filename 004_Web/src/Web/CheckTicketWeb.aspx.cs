@@ -37,8 +37,8 @@ namespace Evmero.Syvitor.Web
 		private void Page_Load(object sender, System.EventArgs e)
 		{
             #region ***固定写法***
-            Principal ls_Principal = CurrentUser();
-            this.CheckPermissionPage(ls_Principal.Id, "", "601");
+            Principal principal = CurrentUser();
+            this.CheckPermissionPage(principal.Id, "", "601");
             ResponseWriteDeleteScript();
             lblMessage.Visible = false;
             this.btnDelAll.Attributes.Add("onClick", "javascript:return confirm('警告：确定要删除本页所有记录吗? \\n 删除本页记录可能会误删除一些记录，请谨慎操作!');");

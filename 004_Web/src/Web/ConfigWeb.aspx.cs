@@ -89,8 +89,8 @@ namespace Evmero.Syvitor.Web
 
 		private void btnAdd_Click(object sender, System.EventArgs e)
 		{
-			string _CodeName=this.txtCode.Text;
-			string _PrintCount=this.txtPrintCount.Text;
+			string companyName=this.txtCode.Text;
+			string printCount=this.txtPrintCount.Text;
 
 			Config c=ConfigSystem.GetConfig() ;
 			if(c==null)
@@ -99,14 +99,14 @@ namespace Evmero.Syvitor.Web
 				c.Id="1";
 				c.Author="";
 				c.IsFirst="N";
-				c.PrintCount=int.Parse(_PrintCount) ;
-				c.CompanyName=_CodeName;
+				c.PrintCount=int.Parse(printCount) ;
+				c.CompanyName=companyName;
 				c.UserDate=DateTime.Now.ToShortDateString() ;
 			}
 			else
 			{
-				c.CompanyName=_CodeName;
-				c.PrintCount=int.Parse(_PrintCount);
+				c.CompanyName=companyName;
+				c.PrintCount=int.Parse(printCount);
 				c.IsFirst="N";
 			}
 			try{

@@ -86,13 +86,13 @@ namespace Evmero.Syvitor.Web.Controls
 					lblQuantity.Text = my.Quantity.ToString();
 					lblBao.Text = my.BoxUnit.ToString() + "(每箱) " + my.Boxs  + "(箱数) " + my.Other +"(尾数)";
 					string check ="";
-					string date="";
+					string checkOperater="";
 					if (my.Flag!="N")
 					{
-						ProductSystem.GetCheckTicketCheckValue(my.Id,out check,out date);
+						ProductSystem.GetCheckTicketCheckValue(my.Id,out check,out checkOperater);
 					}
 					lblCheck.Text = check;
-					lblCheckDate.Text=date;
+					lblCheckDate.Text=checkOperater;
 					lblFlag.Text=ProductSystem.GetCheckTicketFlagName(my.Flag);
 					lblInsertDate.Text = my.InsertDate.ToString();
 					lblInsertOperater.Text = HttpUtility.HtmlEncode(my.InsertOperater);

@@ -33,7 +33,7 @@ namespace Evmero.Syvitor.Web.Controls
 		/// <summary>
 		/// 缺料总量
 		/// </summary>
-		double lake=0;
+		double lackTotal=0;
 
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e)
@@ -86,9 +86,9 @@ namespace Evmero.Syvitor.Web.Controls
 					grid.DataSource = dt;
 					grid.DataBind();
 
-					DataTable dtss  = InstructionSystem.GetInsDetByMateriel(my.Id);
-					Common.ReSet(Datagrid1,dtss.DefaultView);
-					Datagrid1.DataSource= dtss;
+					DataTable dtInsDet  = InstructionSystem.GetInsDetByMateriel(my.Id);
+					Common.ReSet(Datagrid1,dtInsDet.DefaultView);
+					Datagrid1.DataSource= dtInsDet;
 					Datagrid1.DataBind();
 				}
 			}
@@ -113,7 +113,7 @@ namespace Evmero.Syvitor.Web.Controls
 			{
 				double lackQuantity =double.Parse(e.Item.Cells[5].Text.Trim()) - double.Parse(e.Item.Cells[6].Text.Trim());
 				lackQuantity*=double.Parse(e.Item.Cells[7].Text.Trim());
-				lake+=lackQuantity;
+				lackTotal+=lackQuantity;
 				e.Item.Cells[4].Text  =lackQuantity.ToString();
 			}
 		}
@@ -123,13 +123,13 @@ namespace Evmero.Syvitor.Web.Controls
 			if (e.Item.ItemType ==ListItemType.Item || e.Item.ItemType==ListItemType.AlternatingItem ) //项或交替项
 			{
 				double lackQuantity =double.Parse(e.Item.Cells[3].Text.Trim()) - double.Parse(e.Item.Cells[5].Text.Trim());
-				lake+=lackQuantity;
+				lackTotal+=lackQuantity;
 				e.Item.Cells[4].Text  =lackQuantity.ToString();
 			}
 			else if (e.Item.ItemType==ListItemType.Footer) //脚注
 			{
 				e.Item.Cells[3].Text ="缺料量：";
-				e.Item.Cells[4].Text=(double.Parse(lblQuantity.Text.Trim())-lake).ToString();
+				e.Item.Cells[4].Text=(double.Parse(lblQuantity.Text.Trim())-lackTotal).ToString();
 			}
 		}
 	}
