@@ -24,7 +24,7 @@ namespace Evmero.Syvitor.Web
 				string strId="" ;
 				lblCompanyName.Text=	this.Application["CompanyInfo"].ToString()  ;
 				if(Request.QueryString["Id"]!=null)
-				{	strId=Request.QueryString["Id"].ToString() ;        }
+				{	strId=Request.QueryString["Id"] ;        }
 				DataTable dt=CustomSystem.AllCustom(strId,"") ;
 				DataList1.DataSource=dt ;
 				DataList1.DataKeyField="Id" ;

@@ -169,7 +169,7 @@ namespace Evmero.Syvitor.Web
 			custom.Address=this.txtAddress.Text.Trim();
 			custom.Code=this.txtCode.Text.Trim();
 			custom.Flag=(this.chkFlag.Checked)?"Y":"N" ;
-			custom.InsertDate=DateTime.Now; ;
+			custom.InsertDate=DateTime.Now;
 			custom.InsertOperater=CurrentUser().Id ;
 			custom.LinkMan=this.txtLinkMan.Text.Trim() ;
 			custom.Name=this.txtName.Text.Trim() ;
@@ -178,7 +178,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			grid.SelectedIndex=-1;
-			Common.SortGrid(grid,e.SortExpression .ToString() );
+			Common.SortGrid(grid,e.SortExpression );
 			BindGrid();
 		}
 
@@ -213,7 +213,7 @@ namespace Evmero.Syvitor.Web
 			this.chkFlag.Checked=((c.Flag=="Y")?true:false) ;
 			
 			this.lblInsertDate.Text=c.InsertDate.ToString() ;
-			this.lblInsertOperater.Text=c.InsertOperater.ToString() ;
+			this.lblInsertOperater.Text=c.InsertOperater ;
 		}
 
 		private void grid_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)

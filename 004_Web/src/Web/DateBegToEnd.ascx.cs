@@ -88,7 +88,7 @@ namespace Evmero.Syvitor.Web
 		{
 			get
 			{
-				return GetApplicationTime(drpYear,drpMonth,drpDay);;
+				return GetApplicationTime(drpYear,drpMonth,drpDay);
 			}
 		}
 		/// <summary>

@@ -98,7 +98,7 @@ namespace Evmero.Syvitor.Web
             myOrderHead.Id =LoginSystem.GetTableId("deliverTicket").ToString();
 			myOrderHead.Code = this.txtCode.Text.Trim();
             myOrderHead.CustomId = this.ddlCustom.SelectedItem.Value;
-            myOrderHead.DeliverDate = new DateTime(1900, 1, 1);
+            myOrderHead.DeliverDate = Common.NullDate();
 			myOrderHead.Flag = "N";
             myOrderHead.InsertDate = DateTime.Now;
 			myOrderHead.InsertOperater = CurrentUser().Id;

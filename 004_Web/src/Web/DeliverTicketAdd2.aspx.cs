@@ -46,7 +46,7 @@ namespace Evmero.Syvitor.Web
                 string ID = "";
                 if (Request.QueryString["ID"] != null)
                 {
-                    ID = Request.QueryString["ID"].ToString();
+                    ID = Request.QueryString["ID"];
                 }
                 this.txtOTId.Text = ID;
                 InitPage();

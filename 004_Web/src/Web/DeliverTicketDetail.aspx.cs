@@ -59,7 +59,7 @@ namespace Evmero.Syvitor.Web
 			string sId="";
 			if(Request.QueryString["Id"]!=null)
 			{
-				sId=Request.QueryString["Id"].ToString();
+				sId=Request.QueryString["Id"];
 			}
 			if(sId!="")
 			{
@@ -120,7 +120,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			grid.SelectedIndex = -1;
-			Evmero.Syvitor.Framework.Common.SortGrid(this.grid,e.SortExpression.ToString());
+			Evmero.Syvitor.Framework.Common.SortGrid(this.grid,e.SortExpression);
 			this.BindGrid();
 		}
 

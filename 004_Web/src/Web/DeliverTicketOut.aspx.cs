@@ -36,7 +36,7 @@ namespace Evmero.Syvitor.Web
                 string ID = "";
                 if (Request.QueryString["ID"] != null)
                 {
-                    ID = Request.QueryString["ID"].ToString();
+                    ID = Request.QueryString["ID"];
                 }
                 this.ViewState["Id"] = ID;
                 InitPage();

@@ -45,7 +45,7 @@ namespace Evmero.Syvitor.Web
 		private void Page_Load(object sender, System.EventArgs e)
 		{
             //CheckPermission
-            Principal p                              =   (Evmero.Syvitor.Framework.Principal)this.CurrentUser();
+            Principal p                              =   this.CurrentUser();
             this.CheckPermissionPage(p.Id,"","202");
             lblMessage.Visible         =   false;  
 	        GoBackFunction(this.btnGoBack);//返回原页面
@@ -121,7 +121,7 @@ namespace Evmero.Syvitor.Web
             w.Flag                     =   "Y";
             w.InsertDate               =   System.DateTime.Now;                
             w.InsertOperater           =   this.lblInsertOperater.Text.Trim();
-            w.CompleteDate             =   new DateTime(1900,1,1);
+            w.CompleteDate             =   Common.NullDate();
             w.FromDate                 =   Common.GetApplicationTime(drpYear,drpMonth,drpDay);
             w.EndDate                  =   Common.GetApplicationTime(drpEYear,drpEMonth,drpEDay);
             try

@@ -59,7 +59,7 @@ namespace Evmero.Syvitor.Web
 			{
 				string iId = "";
 				if(Request.QueryString["IID"]!=null)
-					iId=Request.QueryString["IID"].ToString();
+					iId=Request.QueryString["IID"];
 				ViewState["IID"]=iId;
 				InitPage();
 			}	

@@ -47,7 +47,7 @@ namespace Evmero.Syvitor.Web
 			string sId="";
 			if(Request.QueryString["Id"]!=null)
 			{
-				sId=Request.QueryString["Id"].ToString();
+				sId=Request.QueryString["Id"];
 			}
 			Instruction ins=new Instruction();
 			ins.Id=sId;

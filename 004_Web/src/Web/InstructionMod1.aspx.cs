@@ -80,7 +80,7 @@ namespace Evmero.Syvitor.Web
 				}
 				string iId="";
 				if(Request.QueryString["IId"]!=null)
-					iId=Request.QueryString["IId"].ToString();
+					iId=Request.QueryString["IId"];
 				ViewState["IID"]=iId;
 				InitPage();
 			}	

@@ -50,11 +50,11 @@ namespace Evmero.Syvitor.Web
 				String ilid="";
 				if (Request.QueryString ["IID"] != null)
 				{
-					iid = Request.QueryString ["IID"].ToString ();
+					iid = Request.QueryString ["IID"];
 				}
 				if (Request.QueryString ["ILID"] != null)
 				{
-					ilid = Request.QueryString ["ILID"].ToString ();
+					ilid = Request.QueryString ["ILID"];
 
 				}
 				ViewState["IID"] = iid;

@@ -43,13 +43,13 @@ namespace Evmero.Syvitor.Web
 			string materCat="";
 			if(Request.QueryString["Cat"]!=null)
 			{
-				materCat=Request.QueryString["Cat"].ToString();
+				materCat=Request.QueryString["Cat"];
 			}
 			//物料编码
 			string materCode="";
 			if(Request.QueryString["Code"]!=null)
 			{
-				materCode=Request.QueryString["Code"].ToString();
+				materCode=Request.QueryString["Code"];
 			}
 
 			//获取数据

@@ -169,7 +169,7 @@ namespace Evmero.Syvitor.Web
 			l.Remark=this.txtRemark.Text.Trim();
 			l.Code=this.txtCode.Text.Trim();
 			l.Flag=(this.chkFlag.Checked)?"Y":"N" ;
-			l.InsertDate=DateTime.Now; ;
+			l.InsertDate=DateTime.Now;
 			l.InsertOperater=CurrentUser().Id ;
 			l.Master=this.txtMaster.Text.Trim() ;
 			l.Name=this.txtName.Text.Trim() ;
@@ -177,7 +177,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			grid.SelectedIndex=-1;
-			Common.SortGrid(grid,e.SortExpression .ToString() );
+			Common.SortGrid(grid,e.SortExpression );
 			BindGrid();
 		}
 
@@ -211,7 +211,7 @@ namespace Evmero.Syvitor.Web
 			this.chkFlag.Checked=((l.Flag=="Y")?true:false) ;
 			
 			this.lblInsertDate.Text=l.InsertDate.ToString() ;
-			this.lblInsertOperater.Text=l.InsertOperater.ToString() ;
+			this.lblInsertOperater.Text=l.InsertOperater ;
 		}
 
 		private void grid_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
