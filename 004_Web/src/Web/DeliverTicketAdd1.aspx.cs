@@ -94,17 +94,17 @@ namespace Evmero.Syvitor.Web
             {
                 return;
             }
-            DeliverTicket myOrderHead = new DeliverTicket();
-            myOrderHead.Id =LoginSystem.GetTableId("deliverTicket").ToString();
-			myOrderHead.Code = this.txtCode.Text.Trim();
-            myOrderHead.CustomId = this.ddlCustom.SelectedItem.Value;
-            myOrderHead.DeliverDate = Common.NullDate();
-			myOrderHead.Flag = "N";
-            myOrderHead.InsertDate = DateTime.Now;
-			myOrderHead.InsertOperater = CurrentUser().Id;
-			myOrderHead.Remark = this.txtRemark.Text;
+            DeliverTicket deliverTicket = new DeliverTicket();
+            deliverTicket.Id =LoginSystem.GetTableId("deliverTicket").ToString();
+			deliverTicket.Code = this.txtCode.Text.Trim();
+            deliverTicket.CustomId = this.ddlCustom.SelectedItem.Value;
+            deliverTicket.DeliverDate = Common.NullDate();
+			deliverTicket.Flag = "N";
+            deliverTicket.InsertDate = DateTime.Now;
+			deliverTicket.InsertOperater = CurrentUser().Id;
+			deliverTicket.Remark = this.txtRemark.Text;
 
-            if (!ProductSystem.CheckDeliverTicketIsUnique(myOrderHead))
+            if (!ProductSystem.CheckDeliverTicketIsUnique(deliverTicket))
             {
                 lblMessage.Text = "失败：送货单编号已经存在,请确保唯一";
                 lblMessage.Visible = true;
@@ -113,7 +113,7 @@ namespace Evmero.Syvitor.Web
 
 			try
 			{
-				myOrderHead.Save();
+				deliverTicket.Save();
 			}
 			catch(LeaseException ex)
 			{
@@ -132,7 +132,7 @@ namespace Evmero.Syvitor.Web
 			lblMessage.Visible = true;
 			this.btnAdd.Visible = false;
 
-            Response.Redirect("DeliverTicketAdd2.aspx?ID=" + myOrderHead.Id, true);	
+            Response.Redirect("DeliverTicketAdd2.aspx?ID=" + deliverTicket.Id, true);	
 		}
 
 

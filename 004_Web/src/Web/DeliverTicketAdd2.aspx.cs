@@ -145,10 +145,10 @@ namespace Evmero.Syvitor.Web
         {
             if (e.Item.ItemType == ListItemType.AlternatingItem || e.Item.ItemType == ListItemType.Item)
             {
-                string ids = e.Item.Cells[0].Text.Trim();
+                string productCode = e.Item.Cells[0].Text.Trim();
                 e.Item.Cells[2].Text = UnitSystem.GetUnitCode(e.Item.Cells[2].Text.Trim());
-                e.Item.Cells[5].Text = Common.GetHtmlCode(ProductSystem.GetProductLocationsByCode(ids));//库位
-                int TotalNums = ProductSystem.GetProductInventory(ids);//取得总库存量
+                e.Item.Cells[5].Text = Common.GetHtmlCode(ProductSystem.GetProductLocationsByCode(productCode));//库位
+                int TotalNums = ProductSystem.GetProductInventory(productCode);//取得总库存量
                 e.Item.Cells[1].Text = TotalNums.ToString();
                 ((RangeValidator)e.Item.FindControl("RangeNums")).MaximumValue = TotalNums.ToString();//验证库存
             }
@@ -169,38 +169,38 @@ namespace Evmero.Syvitor.Web
                 string nums = ((TextBox)this.gridOrderLine.Items[i].FindControl("txtNums")).Text.Trim();
                 if (nums != "")
                 {
-                    DeliverTicketLine myOrderLine = new DeliverTicketLine();
-                    myOrderLine.Id = LoginSystem.GetTableId("DeliverTakeLine").ToString();
-                    myOrderLine.Line = i;
+                    DeliverTicketLine deliverTicketLine = new DeliverTicketLine();
+                    deliverTicketLine.Id = LoginSystem.GetTableId("DeliverTakeLine").ToString();
+                    deliverTicketLine.Line = i;
                     Order ri = new Order();
-                    string productId = this.gridOrderLine.DataKeys[i].ToString();
-                    ri.Id = productId;
+                    string orderId = this.gridOrderLine.DataKeys[i].ToString();
+                    ri.Id = orderId;
                     ri.Retrieve();
                     if (ri.IsPersistent)
                     {
-                        myOrderLine.BOMCode = ri.BOMCode;
-                        myOrderLine.UnitId = ri.UnitId;
+                        deliverTicketLine.BOMCode = ri.BOMCode;
+                        deliverTicketLine.UnitId = ri.UnitId;
                     }
                     else
                     {
-                        myOrderLine.BOMCode = "";
-                        myOrderLine.UnitId = "";
+                        deliverTicketLine.BOMCode = "";
+                        deliverTicketLine.UnitId = "";
                     }
-                    myOrderLine.BOMName = BOMSystem.GetBOMName(myOrderLine.BOMCode);
+                    deliverTicketLine.BOMName = BOMSystem.GetBOMName(deliverTicketLine.BOMCode);
 
                     string boxs = ((TextBox)this.gridOrderLine.Items[i].FindControl("txtBoxs")).Text.Trim();
                     if (boxs != "")
                     {
-                        myOrderLine.Boxs = int.Parse(boxs);
+                        deliverTicketLine.Boxs = int.Parse(boxs);
                     }
                     else
                     {
-                        myOrderLine.Boxs = 0;
+                        deliverTicketLine.Boxs = 0;
                     }
-                    myOrderLine.DeliverTicketId = DID;
-                    myOrderLine.OrderHeadId = ddlOrderHead.SelectedItem.Value;
-                    myOrderLine.Quantity = int.Parse(nums);
-                    myOrderLine.Save();
+                    deliverTicketLine.DeliverTicketId = DID;
+                    deliverTicketLine.OrderHeadId = ddlOrderHead.SelectedItem.Value;
+                    deliverTicketLine.Quantity = int.Parse(nums);
+                    deliverTicketLine.Save();
                     operateLock = true;
                 }
 			}

@@ -26,8 +26,8 @@ namespace Evmero.Syvitor.Web
 
         private void BindGrid()
         {
-            string aTicket = this.txtCode.Text.Trim();
-            string cCode = this.ddlCustom.SelectedItem.Value;
+            string code = this.txtCode.Text.Trim();
+            string customId = this.ddlCustom.SelectedItem.Value;
             string pCode = this.txtPCode.Text.Trim();
             string begTime = "";
             string endTime = "";
@@ -55,7 +55,7 @@ namespace Evmero.Syvitor.Web
                     break;
             }
             string flag = this.ddlFlag.SelectedItem.Value;
-            DataView dv = ProductSystem.AllDeliverTicket(aTicket, cCode, pCode, begTime, endTime, flag).DefaultView;
+            DataView dv = ProductSystem.AllDeliverTicket(code, customId, pCode, begTime, endTime, flag).DefaultView;
             Common.ReSet(this.grid, dv);
             this.grid.DataSource = dv;
             this.grid.DataBind();
@@ -153,13 +153,13 @@ namespace Evmero.Syvitor.Web
             if ((e.Item.ItemType == ListItemType.Item) || (e.Item.ItemType == ListItemType.AlternatingItem))
             {
                 e.Item.Cells[2].Text = CustomSystem.GetCustomCodeName(e.Item.Cells[2].Text.Trim());
-                string IsCheck = e.Item.Cells[4].Text.Trim();
-                if (IsCheck == "Y")
+                string flag = e.Item.Cells[4].Text.Trim();
+                if (flag == "Y")
                 {
                     e.Item.ForeColor = System.Drawing.Color.Red;
                     e.Item.Cells[5].Text = "已出库";
                 }
-                e.Item.Cells[4].Text = ProductSystem.GetDeliverTicketFlagName(IsCheck);
+                e.Item.Cells[4].Text = ProductSystem.GetDeliverTicketFlagName(flag);
             }
         }
 
