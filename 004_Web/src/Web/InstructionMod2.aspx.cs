@@ -115,8 +115,8 @@ namespace Evmero.Syvitor.Web
 
 		private void BindBOMLine()
 		{
-			String orderId=txtOrderId.Text.Trim ();
-			DataTable dt = InstructionSystem.AllInstructionDetByIL (orderId);
+			String ilId=txtOrderId.Text.Trim ();
+			DataTable dt = InstructionSystem.AllInstructionDetByIL (ilId);
 			Common.ReSet (gridOrderLine,dt.DefaultView);
 			gridOrderLine.DataSource = dt;
 			gridOrderLine.DataBind ();

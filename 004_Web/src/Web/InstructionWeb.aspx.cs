@@ -201,8 +201,8 @@ namespace Evmero.Syvitor.Web
 			if(e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
 			{	
 				//地点
-				String linId = e.Item.Cells [3].Text .Trim ();
-				e.Item.Cells[3].Text = LineSystem.GetLineCode (linId);
+				String lineId = e.Item.Cells [3].Text .Trim ();
+				e.Item.Cells[3].Text = LineSystem.GetLineCode (lineId);
 				//标志
 				String flag=e.Item.Cells [7].Text.Trim ();
 				if (flag == "O" || flag == "C" || flag == "A")
@@ -222,16 +222,16 @@ namespace Evmero.Syvitor.Web
 		private void btnDelAll_Click(object sender, System.EventArgs e)
 		{
 			int i=grid.Items .Count ;
-			String[] userID = new String[i];
+			String[] ids = new String[i];
 			for(int j=0;j<i;j++)
 			{
-				userID[j]= grid.DataKeys[j].ToString();
+				ids[j]= grid.DataKeys[j].ToString();
 			}
 			bool delResult = true;//已经完成或领料的指令不删除
 			for(int j=0;j<i;j++)
 			{
 				Instruction ins = new Instruction();
-				ins.Id = userID[j];
+				ins.Id = ids[j];
 				ins.Retrieve();
 				if (ins.Flag == "Y" || ins.Flag == "")
 					InstructionSystem.DeleteInstruction(ins.Id);

@@ -185,8 +185,8 @@ namespace Evmero.Syvitor.Web
 		}
 		private void BindMaterielInfo()
 		{
-			string id_mt=ddlMateriel.SelectedItem.Value ; 
-			if(id_mt=="")
+			string strMaterielId=ddlMateriel.SelectedItem.Value ; 
+			if(strMaterielId=="")
 			{
 				this.txtCost.Text="";
 				this.txtQuantity.Text="";
@@ -197,12 +197,12 @@ namespace Evmero.Syvitor.Web
 				return;
 			}			
 			Materiel iMateriel=new Materiel();
-			iMateriel.Id=id_mt;
+			iMateriel.Id=strMaterielId;
 			iMateriel.Retrieve();			
 			double outcost,outnums;
 			if(iMateriel.IsPersistent)
 			{				
-				this.ddlMateriel.SelectedIndex=this.ddlMateriel.Items.IndexOf(this.ddlMateriel.Items.FindByValue(id_mt));				
+				this.ddlMateriel.SelectedIndex=this.ddlMateriel.Items.IndexOf(this.ddlMateriel.Items.FindByValue(strMaterielId));				
 				txtBOMCode.Text=iMateriel.Code ; 
 				txtCost.Text=iMateriel.Cost.ToString();
 				txtCurCost.Text="";					
@@ -425,12 +425,12 @@ namespace Evmero.Syvitor.Web
 		}
 		public void AddMateriels()
 		{
-			string strCode=this.ddlOrderHead.SelectedItem.Value;
-			if(strCode!="")
+			string strOrderHeadId=this.ddlOrderHead.SelectedItem.Value;
+			if(strOrderHeadId!="")
 			{
 				DataTable dtLines=(DataTable)this.ViewState["RTLine"];
 				dtLines.Rows.Clear();//换选定单时,物料改为新定单的物料
-				DataTable dt= OrderTicketSystem.GetOrderLineByOID(strCode);
+				DataTable dt= OrderTicketSystem.GetOrderLineByOID(strOrderHeadId);
 				for(int i=0;i<dt.Rows.Count;i++)
 				{					
 					DataRow dr=dtLines.NewRow();
