@@ -68,7 +68,7 @@ namespace Evmero.Syvitor.Web
 			string id = "";
 			if(Request.QueryString["Id"]!=null)
 			{
-				id = Request.QueryString["Id"].ToString();
+				id = Request.QueryString["Id"];
 			}
 
 			ViewState["Code"] = "";
@@ -81,7 +81,7 @@ namespace Evmero.Syvitor.Web
 				{
 					this.lblCompanyName.Text = Application["CompanyInfo"].ToString();
 					this.lblCode.Text = m.Code;
-					ViewState["Code"] = (object)m.Code;
+					ViewState["Code"] = m.Code;
 					this.lblInsertDate.Text = m.InsertDate.ToShortDateString();
 					this.lblInsertOperater.Text = m.InsertOperater;
 					this.lblMaterialCat.Text = MaterielSystem.GetMaterielCatName(m.CatalogId);
@@ -177,7 +177,7 @@ namespace Evmero.Syvitor.Web
 		{
 			// Sort the data.
 			this.grid.SelectedIndex = -1;
-			Framework.Common.SortGrid( this.grid, e.SortExpression.ToString());
+			Framework.Common.SortGrid( this.grid, e.SortExpression);
 			this.BindGrid();
 		}
 

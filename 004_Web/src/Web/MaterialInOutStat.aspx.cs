@@ -37,15 +37,15 @@ namespace Evmero.Syvitor.Web
 
 				if ( Request.QueryString["startDate"] != null )
 				{
-					sDate = Request.QueryString["startDate"].ToString();
+					sDate = Request.QueryString["startDate"];
 				}
 				if ( Request.QueryString["endDate"] != null )
 				{
-					eDate = Request.QueryString["endDate"].ToString();
+					eDate = Request.QueryString["endDate"];
 				}
 				if ( Request.QueryString["transType"] != null )
 				{
-					transType = Request.QueryString["transType"].ToString();
+					transType = Request.QueryString["transType"];
 				}
 
 				if ( transType != "" )

@@ -151,7 +151,7 @@ namespace Evmero.Syvitor.Web
 		{
 			// Sort the data.
 			this.grid.SelectedIndex = -1;
-			Framework.Common.SortGrid( this.grid, e.SortExpression.ToString());
+			Framework.Common.SortGrid( this.grid, e.SortExpression);
 			BindGrid();
 		}
 

@@ -64,7 +64,7 @@ namespace Evmero.Syvitor.Web
 			string Id = "";
 			if ( Request.QueryString["Id"] != null )
 			{
-				Id = Request.QueryString["Id"].ToString();
+				Id = Request.QueryString["Id"];
 			}
 
 			if ( Id != "" )

@@ -48,9 +48,9 @@ namespace Evmero.Syvitor.Web
 				string id = "";
 				if(Request.QueryString["id"]!=null)
 				{
-					id = Request.QueryString["id"].ToString();
+					id = Request.QueryString["id"];
 				}
-				this.ViewState["ID"] = (object)id;
+				this.ViewState["ID"] = id;
 				this.Materiel_C1.MId = id;
 				this.Materiel_C1.Bind();
 				System.Data.DataTable dt = WarehouseSystem.AllWarehouse( false , "Y" );
@@ -116,7 +116,7 @@ namespace Evmero.Syvitor.Web
 		{
 			// Sort the data.
 			this.grid.SelectedIndex = -1;
-			Framework.Common.SortGrid( this.grid, e.SortExpression.ToString());
+			Framework.Common.SortGrid( this.grid, e.SortExpression);
 			BindGrid();
 		}
 

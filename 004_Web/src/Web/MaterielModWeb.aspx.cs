@@ -67,7 +67,7 @@ namespace Evmero.Syvitor.Web
             {
                 if (Request.QueryString["Id"] != null)
                 {
-                    ViewState["Id"] = Request.QueryString["Id"].ToString();
+                    ViewState["Id"] = Request.QueryString["Id"];
                 }
                 else
                 {
@@ -287,7 +287,7 @@ namespace Evmero.Syvitor.Web
             txtSpec.Text = c.LinkMan;
             chkFlag.Checked = (c.Flag == "Y") ? true : false;
             lblInsertDate.Text = c.InsertDate.ToString();
-            lblInsertOperater.Text = c.InsertOperater.ToString();
+            lblInsertOperater.Text = c.InsertOperater;
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace Evmero.Syvitor.Web
 				string id="";
 				if(Request.QueryString["ID"]!=null)
 				{
-					id=Request.QueryString["ID"].ToString();						
+					id=Request.QueryString["ID"];						
 				}
 				this.ViewState["ID"]=id;
 				InitPage();
@@ -66,7 +66,7 @@ namespace Evmero.Syvitor.Web
 		{
 			if(e.Item.ItemType ==ListItemType.Item   || e.Item.ItemType == ListItemType.AlternatingItem)
 			{
-				double allqlt=double.Parse(e.Item.Cells[3].Text.ToString())-double.Parse(e.Item.Cells[5].Text.Trim());
+				double allqlt=double.Parse(e.Item.Cells[3].Text)-double.Parse(e.Item.Cells[5].Text.Trim());
 				RangeValidator rv=(RangeValidator)e.Item.FindControl("RangeInNums");
 				string mid=e.Item.Cells[0].Text.Trim();
 				double outnums=InventorySystem.GetInventorys(mid);

@@ -35,7 +35,7 @@ namespace Evmero.Syvitor.Web
 			{
 				string thecode="";
 				if(Request.QueryString["ID"]!=null)
-					thecode=Request.QueryString["ID"].ToString();
+					thecode=Request.QueryString["ID"];
 				ViewState["ID"]=thecode;
 				
 				InitPage();
@@ -84,7 +84,7 @@ namespace Evmero.Syvitor.Web
 		{
 			if(e.Item.ItemType==ListItemType.Item||e.Item.ItemType==ListItemType.AlternatingItem)
 			{
-				string yetInNums=(Double.Parse((e.Item.Cells[2].Text.ToString()) )- Double.Parse(e.Item.Cells[3].Text.ToString())).ToString();
+				string yetInNums=(Double.Parse((e.Item.Cells[2].Text) )- Double.Parse(e.Item.Cells[3].Text)).ToString();
 				((TextBox)e.Item.FindControl("txtInNums")).Text=yetInNums;			
 
 				string thecode=e.Item.Cells[0].Text.Trim();

@@ -94,7 +94,7 @@ namespace Evmero.Syvitor.Web
 				string rtid = "";
 				if (Request.QueryString["rtid"]!=null)
 				{
-					rtid = Request.QueryString["rtid"].ToString();
+					rtid = Request.QueryString["rtid"];
 				}
 				this.ViewState["rtid"] = rtid;
 				this.InitPage();

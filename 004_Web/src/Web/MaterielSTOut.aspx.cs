@@ -28,7 +28,7 @@ namespace Evmero.Syvitor.Web
 				string strId="";
 				if (Request.QueryString["ID"] != null)
 				{
-					strId=Request.QueryString["ID"].ToString();
+					strId=Request.QueryString["ID"];
 				}
 				this.ViewState["ID"]=strId;
 				InitPage();
@@ -74,7 +74,7 @@ namespace Evmero.Syvitor.Web
 			if(e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
 			{
 				//在行绑定数据后，计算领料数量
-				double count=double.Parse(e.Item.Cells[2].Text.ToString())-double.Parse(e.Item.Cells[3].Text.ToString());
+				double count=double.Parse(e.Item.Cells[2].Text)-double.Parse(e.Item.Cells[3].Text);
 				
 				RangeValidator rv=(RangeValidator)e.Item.FindControl("RangeInNums");
 				//通过物料找到物料代码

@@ -86,7 +86,7 @@ namespace Evmero.Syvitor.Web
         {
             this.grid.SelectedIndex = -1;
 
-            Common.SortGrid(grid, e.SortExpression.ToString());
+            Common.SortGrid(grid, e.SortExpression);
             this.BindGrid();
         }
 

@@ -34,7 +34,7 @@ namespace Evmero.Syvitor.Web
 				string MasterID="";
 				if(Request.QueryString["Id"]!=null)
 				{
-					MasterID=Request.QueryString["Id"].ToString();
+					MasterID=Request.QueryString["Id"];
 				}
 				
 				OrderHead theOrderHead= new OrderHead();
