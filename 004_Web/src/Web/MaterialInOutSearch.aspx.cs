@@ -72,22 +72,22 @@ namespace Evmero.Syvitor.Web
 		{
 			switch ( ddlTransType.SelectedItem.Value )
 			{
-				case "RT":          //入库
+				case MaterialTransType.RECEIVETICKET:          //入库
 					this.lblReference.Text = "入库单号：";
 					this.grid.Columns[0].HeaderText = "入库单号";
 					this.BindCustomLine(true, false);
 					break;
-				case "ST":			//出库
+				case MaterialTransType.INSTRUCTIONTICKET:			//出库
 					this.lblReference.Text = "指令号：";
 					this.grid.Columns[0].HeaderText = "指令号";
 					this.BindCustomLine(false, true);
 					break;
-				case "OT":          //超领
+				case MaterialTransType.OVERTAKE:          //超领
 					this.lblReference.Text = "超领单号：";
 					this.grid.Columns[0].HeaderText = "超领单号";
 					this.BindCustomLine(true, true);
 					break;
-				case "RE":          //退料
+				case MaterialTransType.RETURNTICKET:          //退料
 					this.lblReference.Text = "退料单号：";
 					this.grid.Columns[0].HeaderText = "退料单号";
 					this.BindCustomLine(false, true);

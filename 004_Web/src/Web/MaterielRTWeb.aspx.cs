@@ -72,8 +72,7 @@ namespace Evmero.Syvitor.Web
 			string ohid = txtOrderHeadId.Text.Trim();
 			string BegDate =  "";
 			string EndDate = "";
-			string lu = txtLastUpdate.SelectedItem.Value;
-			switch(lu)
+			switch(txtLastUpdate.SelectedItem.Value)
 			{
 				case "T" :
 					BegDate = DateTime.Now.ToShortDateString();
