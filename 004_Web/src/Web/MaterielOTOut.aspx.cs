@@ -66,11 +66,11 @@ namespace Evmero.Syvitor.Web
 		{
 			if(e.Item.ItemType ==ListItemType.Item   || e.Item.ItemType == ListItemType.AlternatingItem)
 			{
-				double allqlt=double.Parse(e.Item.Cells[3].Text)-double.Parse(e.Item.Cells[5].Text.Trim());
+				double remaining=double.Parse(e.Item.Cells[3].Text)-double.Parse(e.Item.Cells[5].Text.Trim());
 				RangeValidator rv=(RangeValidator)e.Item.FindControl("RangeInNums");
 				string mid=e.Item.Cells[0].Text.Trim();
 				double outnums=InventorySystem.GetInventorys(mid);
-				if(allqlt>outnums)
+				if(remaining>outnums)
 				{					
 					e.Item.ForeColor=Color.Red;
 					rv.MaximumValue=outnums.ToString();
@@ -80,9 +80,9 @@ namespace Evmero.Syvitor.Web
 				}	
 				else
 				{
-					rv.MaximumValue=allqlt.ToString();
-					rv.ErrorMessage+=allqlt.ToString();
-					((TextBox)e.Item.FindControl("txtInNums")).Text=allqlt.ToString();
+					rv.MaximumValue=remaining.ToString();
+					rv.ErrorMessage+=remaining.ToString();
+					((TextBox)e.Item.FindControl("txtInNums")).Text=remaining.ToString();
 				}
 				e.Item.Cells[6].Text=InventorySystem.GetInventorys(mid).ToString();
 				e.Item.Cells[8].Text=Common.GetHtmlCode(MaterielSystem.GetMaterielLocations(mid));

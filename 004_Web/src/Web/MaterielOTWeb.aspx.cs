@@ -141,24 +141,24 @@ namespace Evmero.Syvitor.Web
 		{
 			// 取出所选行					
 			grid.SelectedIndex=e.Item.ItemIndex;
-			string thecode= grid.DataKeys[e.Item.ItemIndex].ToString();						
-			if (thecode != "")
+			string id= grid.DataKeys[e.Item.ItemIndex].ToString();						
+			if (id != "")
 			{							
-				Response.Redirect("OverTakeAdd2.aspx?OTID="+thecode);				
+				Response.Redirect("OverTakeAdd2.aspx?OTID="+id);				
 				Response.End() ;				
 			}
 		}
 
 		private void grid_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
-			string thecode= grid.DataKeys[e.Item.ItemIndex].ToString();
+			string id= grid.DataKeys[e.Item.ItemIndex].ToString();
 			
 			// 取出所选行					
-			if (thecode!="")
+			if (id!="")
 			{
 				//取出至
 				OverTake ot=new OverTake();
-				ot.Id=thecode;
+				ot.Id=id;
 				ot.Retrieve();
 				if(ot.Flag!="N")
 				{
@@ -167,7 +167,7 @@ namespace Evmero.Syvitor.Web
 					return;
 				}
 
-				DeleteRecord(thecode);				
+				DeleteRecord(id);				
 				BindGrid();
 			}
 		}

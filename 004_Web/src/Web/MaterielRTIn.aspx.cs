@@ -33,10 +33,10 @@ namespace Evmero.Syvitor.Web
 			btnIn.Attributes.Add("onClick","if(confirm('请检查一下[入库数量]是否正确？')){if(typeof(Page_ClientValidate)== 'function'){Page_ClientValidate();}}else{return false;}");
 			if(!Page.IsPostBack)
 			{
-				string thecode="";
+				string id="";
 				if(Request.QueryString["ID"]!=null)
-					thecode=Request.QueryString["ID"];
-				ViewState["ID"]=thecode;
+					id=Request.QueryString["ID"];
+				ViewState["ID"]=id;
 				
 				InitPage();
 			}					
@@ -87,12 +87,12 @@ namespace Evmero.Syvitor.Web
 				string yetInNums=(Double.Parse((e.Item.Cells[2].Text) )- Double.Parse(e.Item.Cells[3].Text)).ToString();
 				((TextBox)e.Item.FindControl("txtInNums")).Text=yetInNums;			
 
-				string thecode=e.Item.Cells[0].Text.Trim();
+				string mid=e.Item.Cells[0].Text.Trim();
 				//绑定存放位置
-				e.Item.Cells[5].Text=Common.GetHtmlCode(MaterielSystem.GetMaterielLocations(thecode));		
+				e.Item.Cells[5].Text=Common.GetHtmlCode(MaterielSystem.GetMaterielLocations(mid));		
 					
 				//名称和规格对应
-				e.Item.Cells[0].Text=MaterielSystem.GetMaterielCode(thecode);
+				e.Item.Cells[0].Text=MaterielSystem.GetMaterielCode(mid);
 			}		
 		}
 
@@ -105,8 +105,8 @@ namespace Evmero.Syvitor.Web
 				string InNum=((TextBox)grid.Items[i].FindControl("txtInNums")).Text.Trim();
 				if(InNum!="")
 				{
-					string OldQty=grid.Items[i].Cells[1].Text.Trim();
-					mit.AddLines(grid.DataKeys[i].ToString(),Double.Parse(InNum),Double.Parse(OldQty));
+					string unitCost=grid.Items[i].Cells[1].Text.Trim();
+					mit.AddLines(grid.DataKeys[i].ToString(),Double.Parse(InNum),Double.Parse(unitCost));
 				}
 			}
 			

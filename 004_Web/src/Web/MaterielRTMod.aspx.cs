@@ -248,11 +248,11 @@ namespace Evmero.Syvitor.Web
 				txtCost.Text = m.Cost.ToString();
 				txtCurCost.Text = "";
 				//绑定当前成本数量
-				double curc = 0;
-				double curq = 0;
-				InventorySystem.GetInventoryByM(m.Id,out curc,out curq);
-				txtCurQuantity.Text = curq.ToString();
-				txtCurCost.Text = curc.ToString();
+				double curCost = 0;
+				double curQuantity = 0;
+				InventorySystem.GetInventoryByM(m.Id,out curCost,out curQuantity);
+				txtCurQuantity.Text = curQuantity.ToString();
+				txtCurCost.Text = curCost.ToString();
 			}
 			else
 			{
@@ -265,8 +265,8 @@ namespace Evmero.Syvitor.Web
 		private void btnMaterielAdd_Click(object sender, System.EventArgs e)
 		{
 			//检查单据是否已经存在
-			string rt = txtCode.Text.Trim();
-			if(InventorySystem.CheckRTIsExist(rt) && txtCode.Text.Trim()!=txtCodeHide.Text.Trim())
+			string code = txtCode.Text.Trim();
+			if(InventorySystem.CheckRTIsExist(code) && txtCode.Text.Trim()!=txtCodeHide.Text.Trim())
 			{
 				lblMessage.Text = "失败："+"此入库单号已经存在，请确保唯一";
 				lblMessage.Visible = true;
@@ -358,8 +358,8 @@ namespace Evmero.Syvitor.Web
 			DataTable dt2 = (DataTable)this.ViewState["RTLine"];
 			//检查物料是否已经入库
 			DataRow dr = dt2.Rows[e.Item.ItemIndex];
-			string eq = dr["ActualQuantity"].ToString();
-			if(eq!="" && int.Parse(eq)>0)
+			string actualQuantity = dr["ActualQuantity"].ToString();
+			if(actualQuantity!="" && int.Parse(actualQuantity)>0)
 			{
 				lblMessage.Text = "失败："+"部分物料已经入库，你无法删除此物料";
 				lblMessage.Visible = true;
@@ -398,8 +398,8 @@ namespace Evmero.Syvitor.Web
 				lblMessage.Visible = true;
 				return;
 			}
-			string rt = txtCode.Text.Trim();
-			if(InventorySystem.CheckRTIsExist(rt) && txtCode.Text.Trim()!=txtCodeHide.Text.Trim())
+			string code = txtCode.Text.Trim();
+			if(InventorySystem.CheckRTIsExist(code) && txtCode.Text.Trim()!=txtCodeHide.Text.Trim())
 			{
 				lblMessage.Text = "失败："+"此入库单号已经存在，请确保唯一";
 				lblMessage.Visible = true;
@@ -409,7 +409,7 @@ namespace Evmero.Syvitor.Web
 			ReceiveTicket rt1 = new ReceiveTicket();
 			rt1.Id = txtId.Text.Trim();
 			rt1.Retrieve();
-			rt1.Code = rt;
+			rt1.Code = code;
 			rt1.CustomId = ddlCustom.SelectedItem.Value;
 			rt1.OrderHeadId = ddlOrderHead.SelectedItem.Value;	
 			rt1.Remark = txtRemark.Text;

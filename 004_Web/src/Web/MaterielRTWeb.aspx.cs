@@ -189,9 +189,9 @@ namespace Evmero.Syvitor.Web
 				 InventorySystem.DeleteReceiveTicket(id);
 	
 			  }
-			  catch (LeaseException evx)
+			  catch (LeaseException exc)
 			  {
-				  if(evx.ErrorType == LeaseExceptionType.CompareException)
+				  if(exc.ErrorType == LeaseExceptionType.CompareException)
 				  {
 					  lblMessage.Text = "失败："+"删除记录遇到错误,记录已经不存在";
 					  lblMessage.Visible = true;	
@@ -199,7 +199,7 @@ namespace Evmero.Syvitor.Web
 				  }
 				  else
 				  {
-					  throw evx;
+					  throw exc;
 				  }				
 			  }
 			  lblMessage.Text = "成功："+"删除记录成功";

@@ -106,11 +106,11 @@ namespace Evmero.Syvitor.Web
 			MaterielOutTransaction trans = new MaterielOutTransaction(this.ViewState["ID"].ToString(),CurrentUser().Id);
 			for (int i=0; i<grid.Items.Count; i++)
 			{	
-				string Price=((TextBox)grid.Items[i].FindControl("txtInNums")).Text.Trim();
-				if (Price != "")
+				string quantity=((TextBox)grid.Items[i].FindControl("txtInNums")).Text.Trim();
+				if (quantity != "")
 				{
 					//参数一:主健 参数二:领料数量
-					trans.AddLines(grid.DataKeys[i].ToString(),double.Parse(Price));
+					trans.AddLines(grid.DataKeys[i].ToString(),double.Parse(quantity));
 				}
 			}
 			//如果处理过程中遇到错误，则以一种优雅的方式来处理。
