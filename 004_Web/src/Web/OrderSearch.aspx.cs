@@ -135,18 +135,18 @@ namespace Evmero.Syvitor.Web
 
 		private void grid_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
 		{
-			string theRowNum="0";
-			string theStockNum="0";
+			string theQuantity="0";
+			string theCompleteQuantity="0";
 
 			if(e.Item.ItemType==ListItemType.Item || e.Item.ItemType==ListItemType.AlternatingItem)
 			{
 				string theOrderTicketID=grid.DataKeys[e.Item.ItemIndex].ToString();
 				if(theOrderTicketID!="")
 				{
-					OrderTicketSystem.GetProductQuantity(theOrderTicketID,out theRowNum,out theStockNum);
+					OrderTicketSystem.GetProductQuantity(theOrderTicketID,out theQuantity,out theCompleteQuantity);
 				}
-				e.Item.Cells[4].Text=theRowNum.ToString();
-				e.Item.Cells[5].Text=theStockNum.ToString();
+				e.Item.Cells[4].Text=theQuantity;
+				e.Item.Cells[5].Text=theCompleteQuantity;
 				e.Item.Cells[1].Text=CustomSystem.GetCustomCodeName(e.Item.Cells[1].Text.Trim());
 				if(e.Item.Cells[3].Text.Trim()=="Y")
 					e.Item.ForeColor=System.Drawing.Color.Red; 
