@@ -57,7 +57,7 @@ using System.Data;
 				string OHID="" ;
 				if(Request.QueryString["OHID"]!=null)
 				{
-					OHID=Request.QueryString["OHID"].ToString() ;
+					OHID=Request.QueryString["OHID"] ;
 				}
 				this.ViewState["OHID"]=OHID ;
 				this.InitPage() ;

@@ -77,7 +77,7 @@ namespace Evmero.Syvitor.Web
 			{
 				if (this.Request.QueryString["Id"]!=null) 
 				{
-					this.ViewState["Id"] = this.Request.QueryString["Id"].ToString();
+					this.ViewState["Id"] = this.Request.QueryString["Id"];
 				}
 				else
 				{
@@ -255,7 +255,7 @@ namespace Evmero.Syvitor.Web
 			
 			this.chkFlag.Checked = c.Flag=="Y"?true:false;
 			this.lblInsertDate.Text =c.InsertDate.ToString();
-			this.lblInsertOperater.Text =c.InsertOperater.ToString();
+			this.lblInsertOperater.Text =c.InsertOperater;
 			
 		}
 		public void DeleteRecord(Evmero.Syvitor.BusinessRules.User u)

@@ -29,7 +29,7 @@ using System.Data;
 				string OHID="" ;
 				if(Request.QueryString["Id"]!=null)
 				{
-					OHID=Request.QueryString["Id"].ToString() ;
+					OHID=Request.QueryString["Id"] ;
 				}
 				this.ViewState["OHID"]=OHID ;
 				this.InitPage() ;

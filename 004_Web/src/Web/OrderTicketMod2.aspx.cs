@@ -59,13 +59,13 @@ namespace Evmero.Syvitor.Web
 					string strId = "";
 					if(Request.QueryString["OHID"] != null)
 					{
-						strId =	Request.QueryString["OHID"].ToString();
+						strId =	Request.QueryString["OHID"];
 					}
 					//成品ID
 					string strOrderId = "";
 					if(Request.QueryString["OID"] != null)
 					{
-						strOrderId = Request.QueryString["OID"].ToString();
+						strOrderId = Request.QueryString["OID"];
 					}
 					this.ViewState["OID"] = strOrderId;
 					this.ViewState["OHID"] = strId;

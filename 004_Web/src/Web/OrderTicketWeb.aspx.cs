@@ -112,7 +112,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			this.grid.SelectedIndex=-1;	
-			Evmero.Syvitor.Framework.Common.SortGrid(grid,e.SortExpression.ToString());	
+			Evmero.Syvitor.Framework.Common.SortGrid(grid,e.SortExpression);	
 			this.BindGrid();
 		}
 
@@ -195,8 +195,8 @@ namespace Evmero.Syvitor.Web
 				{
 					Evmero.Syvitor.BusinessFacade.OrderTicketSystem.GetProductQuantity(Code,out TotalQuantity,out UnSendQuantity);
 				}
-				e.Item.Cells[5].Text = TotalQuantity.ToString();
-				e.Item.Cells[6].Text = UnSendQuantity.ToString();
+				e.Item.Cells[5].Text = TotalQuantity;
+				e.Item.Cells[6].Text = UnSendQuantity;
 				e.Item.Cells[3].Text = Evmero.Syvitor.BusinessFacade.CustomSystem.GetCustomCodeName(e.Item.Cells[3].Text.Trim());
 				if (e.Item.Cells[7].Text.Trim() == "Y")
 				{

@@ -49,7 +49,7 @@ namespace Evmero.Syvitor.Web
 				string id="";
 				if(Request.QueryString["OTID"]!=null)
 				{
-					id=Request.QueryString["OTID"].ToString();
+					id=Request.QueryString["OTID"];
 				}
 				
 				this.txtOTId.Text=id;

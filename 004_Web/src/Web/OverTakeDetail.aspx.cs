@@ -61,7 +61,7 @@ namespace Evmero.Syvitor.Web
 			string theMasterId="";
 			if(Request.QueryString["Id"]!=null)
 			{
-				theMasterId=Request.QueryString["Id"].ToString();
+				theMasterId=Request.QueryString["Id"];
 			}
 			
 			if(theMasterId!="")
@@ -139,7 +139,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			grid.SelectedIndex=-1;
-			Evmero.Syvitor.Framework.Common.SortGrid(grid,e.SortExpression.ToString());
+			Evmero.Syvitor.Framework.Common.SortGrid(grid,e.SortExpression);
 
 			BindGrid();
 		}

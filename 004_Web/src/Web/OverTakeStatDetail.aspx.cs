@@ -38,16 +38,16 @@ namespace Evmero.Syvitor.Web
 				
 				if(Request.QueryString["from"]!=null)
 				{
-					startdate=Request.QueryString["from"].ToString();
+					startdate=Request.QueryString["from"];
 				}  
 				if(Request.QueryString["end"]!=null)
 				{
-					enddate=Request.QueryString["end"].ToString();
+					enddate=Request.QueryString["end"];
 				}  
 				
 				if(Request.QueryString["line"]!=null)
 				{
-					lineId=Request.QueryString["line"].ToString();
+					lineId=Request.QueryString["line"];
 				}  
 
 

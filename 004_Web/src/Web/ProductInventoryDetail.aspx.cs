@@ -41,10 +41,10 @@ namespace Evmero.Syvitor.Web
 		{
 			string c = "";
 			if(Request.QueryString["Code"]!=null)
-				c = Request.QueryString["Code"].ToString();
+				c = Request.QueryString["Code"];
 			string n = "";
 			if(Request.QueryString["Name"]!=null)
-				n = Request.QueryString["Name"].ToString();
+				n = Request.QueryString["Name"];
 
 			DataView dataView = ProductSystem.ProductInventory(c,n).DefaultView;
 			Common.ReSet(grid,dataView);
@@ -83,7 +83,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			grid.SelectedIndex = -1;
-			Common.SortGrid(grid,e.SortExpression.ToString());
+			Common.SortGrid(grid,e.SortExpression);
 			BindGrid();
 		}
 

@@ -193,7 +193,7 @@ namespace Evmero.Syvitor.Web
         private void grid_SortCommand(object source, DataGridSortCommandEventArgs e)
         {
             this.grid.SelectedIndex = -1;
-            Common.SortGrid(this.grid, e.SortExpression.ToString());
+            Common.SortGrid(this.grid, e.SortExpression);
             this.BindGrid();
         }
 
@@ -230,7 +230,7 @@ namespace Evmero.Syvitor.Web
                 string sid = "";
                 if (base.Request.QueryString["id"] != null)
                 {
-                    sid = base.Request.QueryString["id"].ToString();
+                    sid = base.Request.QueryString["id"];
                 }
                 this.ViewState["ID"] = sid;
                 this.BOM_C1.PId = sid;

@@ -50,7 +50,7 @@ namespace Evmero.Syvitor.Web
 				string id="";
 				if(Request.QueryString["RTID"]!=null)
 				{
-					id=Request.QueryString["RTID"].ToString();
+					id=Request.QueryString["RTID"];
 				}
 				this.txtRTId.Text=id;
 				
@@ -156,7 +156,7 @@ namespace Evmero.Syvitor.Web
 			if(e.Item.ItemType==ListItemType.AlternatingItem ||e.Item.ItemType ==ListItemType.Item )
 			{
 				string matid=e.Item.Cells[0].Text.Trim();
-                double maxquan=double.Parse(e.Item.Cells[3].Text.ToString())+ double.Parse(e.Item.Cells[4].Text.ToString());
+                double maxquan=double.Parse(e.Item.Cells[3].Text)+ double.Parse(e.Item.Cells[4].Text);
 				RangeValidator rv=(RangeValidator)e.Item.FindControl("RangeNums");
 				rv.MaximumValue=maxquan.ToString();
 				rv.ErrorMessage=rv.ErrorMessage+maxquan.ToString();
