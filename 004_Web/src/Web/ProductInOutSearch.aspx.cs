@@ -69,11 +69,11 @@ namespace Evmero.Syvitor.Web
 			string tt = ddlTransType.SelectedItem.Value;
 			switch(tt)
 			{
-				case "DT":
+				case ProductTransType.DELIVERTICKET:
 					lblReference.Text = "送货单号：";
 					grid.Columns[1].HeaderText = "送货单号";
 					break;
-				case "CT":
+				case ProductTransType.CHECKTICKET:
 					lblReference.Text = "送检单号：";
 					grid.Columns[1].HeaderText = "送检单号";
 					break;
