@@ -45,8 +45,8 @@ namespace Evmero.Syvitor.Web
 				
 		private void BindGrid()
 		{		
-			string N = this.txtCode.Text.Trim();
-			string B =this.txtBOMId.Text.Trim();
+			string code = this.txtCode.Text.Trim();
+			string bomCode =this.txtBOMId.Text.Trim();
 			string Beg="";
 			string End="";
 			switch (this.txtLastUpdate.SelectedItem.Value)
@@ -73,7 +73,7 @@ namespace Evmero.Syvitor.Web
 					break;
 			}
 			string Flag = this.ddlOrderTicketFlag.SelectedItem.Value;			
-			DataView dv = Evmero.Syvitor.BusinessFacade.OrderTicketSystem.AllOrderTicket(N,B,Beg,End,Flag).DefaultView;			
+			DataView dv = Evmero.Syvitor.BusinessFacade.OrderTicketSystem.AllOrderTicket(code,bomCode,Beg,End,Flag).DefaultView;			
 			Evmero.Syvitor.Framework.Common.ReSet(grid,dv);
 			grid.DataSource = dv;
 			grid.DataBind();
@@ -213,14 +213,14 @@ namespace Evmero.Syvitor.Web
 		}
 		private void btnDelAll_Click(object sender, System.EventArgs e)
 		{			
-			int J = grid.Items.Count;
-			string[] Id = new string[J];						
-			for (int i=0;i<J;i++)
+			int count = grid.Items.Count;
+			string[] Id = new string[count];						
+			for (int i=0;i<count;i++)
 			{
 				Id[i] =grid.DataKeys[i].ToString();
 			}
 			bool delResult = true;//已经完成或已经下了指令的定单不删除
-			for (int i=0;i<J;i++)
+			for (int i=0;i<count;i++)
 			{
 				Evmero.Syvitor.BusinessRules.OrderHead oh = new Evmero.Syvitor.BusinessRules.OrderHead();
 				oh.Id = Id[i];

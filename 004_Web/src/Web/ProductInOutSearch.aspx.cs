@@ -66,8 +66,8 @@ namespace Evmero.Syvitor.Web
 
 		private void TransTypeChanged()
 		{
-			string tt = ddlTransType.SelectedItem.Value;
-			switch(tt)
+			string transType = ddlTransType.SelectedItem.Value;
+			switch(transType)
 			{
 				case ProductTransType.DELIVERTICKET:
 					lblReference.Text = "送货单号：";
@@ -109,15 +109,15 @@ namespace Evmero.Syvitor.Web
 
 		private void BindGrid()
 		{
-			string tt = ddlTransType.SelectedItem.Value;
-			string rf = txtReference.Text.Trim();
+			string transType = ddlTransType.SelectedItem.Value;
+			string reference = txtReference.Text.Trim();
 			string bt = "";
 			string et = "";
 
-			string lu = txtLastUpdate.SelectedItem.Value;
+			string lastUpdate = txtLastUpdate.SelectedItem.Value;
 
 			//时间段选择
-			switch(lu)
+			switch(lastUpdate)
 			{
 				case "T":
 					//当天
@@ -150,7 +150,7 @@ namespace Evmero.Syvitor.Web
 			string orderProductCode = txtProductCode.Text.Trim();
 			string customId = ddlCustom.SelectedItem.Value;
 
-			DataTable dt = ProductSystem.AllTransLine(tt,rf, bt, et,operater,orderProductCode,customId);
+			DataTable dt = ProductSystem.AllTransLine(transType,reference, bt, et,operater,orderProductCode,customId);
 			Common.ReSet(grid,dt.DefaultView);
 			grid.DataSource = dt;
 			grid.DataBind();

@@ -47,10 +47,10 @@ namespace Evmero.Syvitor.Web
  
 		private void BindGrid()
 		{
-			string c = txtCode.Text.Trim();
-			string n = txtName.Text.Trim();
+			string code = txtCode.Text.Trim();
+			string name = txtName.Text.Trim();
 
-			DataView dataView = ProductSystem.ProductInventory(c,n).DefaultView;
+			DataView dataView = ProductSystem.ProductInventory(code,name).DefaultView;
 			Common.ReSet(grid,dataView);
 			
 			grid.DataSource = dataView;

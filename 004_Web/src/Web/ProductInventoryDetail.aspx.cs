@@ -39,14 +39,14 @@ namespace Evmero.Syvitor.Web
 		
 		private void BindGrid()
 		{
-			string c = "";
+			string code = "";
 			if(Request.QueryString["Code"]!=null)
-				c = Request.QueryString["Code"];
-			string n = "";
+				code = Request.QueryString["Code"];
+			string name = "";
 			if(Request.QueryString["Name"]!=null)
-				n = Request.QueryString["Name"];
+				name = Request.QueryString["Name"];
 
-			DataView dataView = ProductSystem.ProductInventory(c,n).DefaultView;
+			DataView dataView = ProductSystem.ProductInventory(code,name).DefaultView;
 			Common.ReSet(grid,dataView);
 			
 			grid.DataSource = dataView;

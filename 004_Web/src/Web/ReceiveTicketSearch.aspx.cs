@@ -47,15 +47,15 @@ namespace Evmero.Syvitor.Web
 		 
 		private void BindGrid()
 		{
-			string c = txtCode.Text.Trim();
+			string code = txtCode.Text.Trim();
 			string o = txtOrderHeadId.Text.Trim();
 			string bt = "";
 			string et = "";
 
-			string t = txtLastUpdate.SelectedItem.Value;
+			string lastUpdate = txtLastUpdate.SelectedItem.Value;
 
 			//时间段选择
-			switch(t)
+			switch(lastUpdate)
 			{
 				case "T":
 					//当天
@@ -84,9 +84,9 @@ namespace Evmero.Syvitor.Web
 					break;
 			}
 			
-			string f = ddlFlag.SelectedItem.Value;
+			string flag = ddlFlag.SelectedItem.Value;
 
-			DataView dataView = InventorySystem.AllMaterielRT(c,o,bt,et,f).DefaultView;
+			DataView dataView = InventorySystem.AllMaterielRT(code,o,bt,et,flag).DefaultView;
 			Common.ReSet(grid,dataView);
 			
 			grid.DataSource = dataView;
