@@ -254,16 +254,16 @@ namespace Evmero.Syvitor.Web
 				//成品编号
 				objOrder.BOMCode = strBOMCode;
 				//成品	
-				DataRow dtRBOM = dtBOM.Rows[0];
-				objOrder.BOMId = dtRBOM["Id"].ToString();
+				DataRow drBOM = dtBOM.Rows[0];
+				objOrder.BOMId = drBOM["Id"].ToString();
 				//成品名称
-				objOrder.BOMName = dtRBOM["Name"].ToString();
+				objOrder.BOMName = drBOM["Name"].ToString();
 				//数量
 				objOrder.Quantity = int.Parse(txtQuantity.Text.Trim());
 				//单成本
-				objOrder.UnitJGCost = double.Parse(dtRBOM["JGCost"].ToString());
+				objOrder.UnitJGCost = double.Parse(drBOM["JGCost"].ToString());
 				//单价格
-				objOrder.UnitJGPrice = double.Parse(dtRBOM["JGPrice"].ToString());
+				objOrder.UnitJGPrice = double.Parse(drBOM["JGPrice"].ToString());
 				//成本
 				objOrder.JGCost = objOrder.Quantity * objOrder.UnitJGCost;
 				//价格

@@ -118,8 +118,8 @@ namespace Evmero.Syvitor.Web
 		{
 			if(e.Item.ItemType==ListItemType.Item || e.Item.ItemType==ListItemType.AlternatingItem)
 			{
-				string theMaterielCode=e.Item.Cells[0].Text.Trim();
-				e.Item.Cells[0].Text= MaterielSystem.GetMaterielCode(theMaterielCode);
+				string theMaterielId=e.Item.Cells[0].Text.Trim();
+				e.Item.Cells[0].Text= MaterielSystem.GetMaterielCode(theMaterielId);
 				e.Item.Cells[1].Text= UnitSystem.GetUnitCode(e.Item.Cells[1].Text.Trim());
 				e.Item.Cells[3].Text= InstructionSystem.GetInstructionCode(e.Item.Cells[3].Text.Trim());
 				string txt=e.Item.Cells[5].Text;

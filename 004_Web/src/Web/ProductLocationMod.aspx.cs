@@ -53,14 +53,14 @@ namespace Evmero.Syvitor.Web
 
         private void Button1_Click(object sender, EventArgs e)
         {
-            string tid = this.txtId.Text.Trim();
+            string id = this.txtId.Text.Trim();
             string order = this.txtOrder.Text.Trim();
             if (order == "")
             {
                 order = (this.grid.Items.Count + 1).ToString();
             }
             ProductLocation entity = new ProductLocation();
-            if (tid == "")
+            if (id == "")
             {
                 entity.Id = LoginSystem.GetTableId("ProductLocation").ToString();
                 entity.LocationId = this.ddlLoc.SelectedItem.Value;
@@ -69,7 +69,7 @@ namespace Evmero.Syvitor.Web
             }
             else
             {
-                entity.Id = tid;
+                entity.Id = id;
                 entity.Retrieve();
                 entity.LocationId = this.ddlLoc.SelectedItem.Value;
                 entity.ProductId = this.ViewState["ID"].ToString();
@@ -160,14 +160,14 @@ namespace Evmero.Syvitor.Web
                 entity.Retrieve();
                 if (entity.IsPersistent)
                 {
-                    Location entity2 = new Location();
-                    entity2.Id = entity.LocationId;
-                    entity2.Retrieve();
-                    if (entity2.IsPersistent)
+                    Location location = new Location();
+                    location.Id = entity.LocationId;
+                    location.Retrieve();
+                    if (location.IsPersistent)
                     {
-                        Common.SelectFlg(this.ddlWare, entity2.WarehouseId);
+                        Common.SelectFlg(this.ddlWare, location.WarehouseId);
                         this.BindLocation();
-                        Common.SelectFlg(this.ddlLoc, entity2.Id);
+                        Common.SelectFlg(this.ddlLoc, location.Id);
                         this.txtOrder.Text = entity.Order.ToString();
                         this.txtId.Text = entity.Id;
                     }
@@ -227,13 +227,13 @@ namespace Evmero.Syvitor.Web
             if (!base.IsPostBack)
             {
                 this.tableLocation.Visible = false;
-                string sid = "";
+                string productId = "";
                 if (base.Request.QueryString["id"] != null)
                 {
-                    sid = base.Request.QueryString["id"];
+                    productId = base.Request.QueryString["id"];
                 }
-                this.ViewState["ID"] = sid;
-                this.BOM_C1.PId = sid;
+                this.ViewState["ID"] = productId;
+                this.BOM_C1.PId = productId;
                 this.BOM_C1.Bind();
                 DataTable dt = WarehouseSystem.AllWarehouse(true, "Y");
                 Common.BindDrop(this.ddlWare, dt, "Code", "Id");

@@ -34,12 +34,12 @@ namespace Evmero.Syvitor.Web
         private void btnDelAll_Click(object sender, EventArgs e)
         {
             int len = this.grid.Items.Count;
-            string[] ss = new string[len];
+            string[] ids = new string[len];
             for (int i = 0; i < len; i++)
             {
-                ss[i] = this.grid.DataKeys[i].ToString();
+                ids[i] = this.grid.DataKeys[i].ToString();
             }
-            if (MaterielSystem.DeleteAllMateriel(ss))
+            if (MaterielSystem.DeleteAllMateriel(ids))
             {
                 this.lblMessage.Text = "成功：本页所有记录删除成功";
                 this.lblMessage.Visible = true;
