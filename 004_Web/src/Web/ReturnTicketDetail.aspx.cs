@@ -58,7 +58,7 @@ namespace Evmero.Syvitor.Web
 			string Id="";
 			if(Request.QueryString["Id"]!=null)
 			{
-				Id=Request.QueryString["Id"].ToString();
+				Id=Request.QueryString["Id"];
 			}
 			if(Id!="")
 			{
@@ -138,7 +138,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			grid.SelectedIndex=-1;
-			Evmero.Syvitor.Framework.Common.SortGrid(grid,e.SortExpression.ToString());
+			Evmero.Syvitor.Framework.Common.SortGrid(grid,e.SortExpression);
 			BindGrid();
 		}
 

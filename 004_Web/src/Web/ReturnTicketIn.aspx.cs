@@ -40,7 +40,7 @@ namespace Evmero.Syvitor.Web
 				string id="";
 				if(Request.QueryString["ID"]!=null)
 				{
-					id=Request.QueryString["ID"].ToString();
+					id=Request.QueryString["ID"];
 				}
 				this.ViewState["ID"]=id;
 

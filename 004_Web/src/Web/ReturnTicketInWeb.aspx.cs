@@ -127,7 +127,7 @@ namespace Evmero.Syvitor.Web
 		{
 			
 			grid.SelectedIndex=-1;
-			Common.SortGrid(grid,e.SortExpression.ToString());
+			Common.SortGrid(grid,e.SortExpression);
 			BindGrid();
 
 		}

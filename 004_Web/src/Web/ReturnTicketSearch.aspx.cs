@@ -107,7 +107,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			grid.SelectedIndex=-1;
-			Evmero.Syvitor.Framework.Common.SortGrid(grid,e.SortExpression.ToString());
+			Evmero.Syvitor.Framework.Common.SortGrid(grid,e.SortExpression);
 			BindGrid();
 		}
 

@@ -124,7 +124,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			this.grid.SelectedIndex=-1;
-			Common.SortGrid(this.grid,e.SortExpression.ToString());
+			Common.SortGrid(this.grid,e.SortExpression);
 			BindGrid();
 		}
 

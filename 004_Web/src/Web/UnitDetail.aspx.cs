@@ -51,7 +51,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			grid.SelectedIndex = -1;
-      Common.SortGrid(grid,e.SortExpression.ToString());
+      Common.SortGrid(grid,e.SortExpression);
 			BindGrid();
 		}
 	}

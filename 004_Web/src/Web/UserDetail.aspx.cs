@@ -21,7 +21,7 @@ namespace Evmero.Syvitor.Web
 			string id="";
 			if(Request.QueryString["Id"]!=null)
 			{
-				id = Request.QueryString["Id"].ToString();
+				id = Request.QueryString["Id"];
 			}
 			DataTable dataTable = LoginSystem.AllUser(id,"","","");
 			ViewState["dt"] = dataTable;

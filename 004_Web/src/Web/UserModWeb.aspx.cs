@@ -67,7 +67,7 @@ namespace Evmero.Syvitor.Web
 				//未传回或传回错误值,认为是一个NEW
 				if(Request.QueryString["Id"]!=null)
 				{
-					ViewState["Id"] = Request.QueryString["Id"].ToString();
+					ViewState["Id"] = Request.QueryString["Id"];
 				}
 				else
 				{

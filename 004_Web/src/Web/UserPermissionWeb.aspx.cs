@@ -35,9 +35,9 @@ namespace Evmero.Syvitor.Web
                     ddlTarget.Items.Add(new ListItem(dr["Id"].ToString() + "[" + dr["Name"].ToString() + "]", dr["Id"].ToString()));
                 }
                 ddlTarget.DataBind();
-                if (Request.QueryString["UserID"] != null && Request.QueryString["UserID"].ToString() != "")
+                if (Request.QueryString["UserID"] != null && Request.QueryString["UserID"] != "")
                 {
-                    Framework.Common.SelectFlg(ddlUser, Request.QueryString["UserID"].ToString());
+                    Framework.Common.SelectFlg(ddlUser, Request.QueryString["UserID"]);
                 }
                 this.InitPageContent();
 			}

@@ -92,7 +92,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			grid.SelectedIndex	=-1;
-			Framework.Common.SortGrid(grid,e.SortExpression.ToString());
+			Framework.Common.SortGrid(grid,e.SortExpression);
 			BindGrid();
 		}
 

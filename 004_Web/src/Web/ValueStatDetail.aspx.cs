@@ -44,10 +44,10 @@ namespace Evmero.Syvitor.Web
 			string end="";
 			string Name="";
 			string line="";
-			if(this.Request.QueryString["Id"]!=null&&this.Request.QueryString["Id"].ToString()!="")
+			if(this.Request.QueryString["Id"]!=null&&this.Request.QueryString["Id"]!="")
 			{
 				Evmero.Syvitor.BusinessRules.ValueStat valuestat=new Evmero.Syvitor.BusinessRules.ValueStat();
-				valuestat.Id=Request.QueryString["Id"].ToString();
+				valuestat.Id=Request.QueryString["Id"];
 				valuestat.Retrieve();
 				from=valuestat.FromDate.ToShortDateString();
 				end=valuestat.EndDate.ToShortDateString();
@@ -58,19 +58,19 @@ namespace Evmero.Syvitor.Web
 			{
 				if(Request.QueryString["from"]!=null)
 				{
-					from=Request.QueryString["from"].ToString();
+					from=Request.QueryString["from"];
 				}
 				if(Request.QueryString["end"]!=null)
 				{
-					end=Request.QueryString["end"].ToString();
+					end=Request.QueryString["end"];
 				}
 				if(Request.QueryString["name"]!=null)
 				{
-					Name=Request.QueryString["name"].ToString();
+					Name=Request.QueryString["name"];
 				}
 				if(Request.QueryString["line"]!=null)
 				{
-					line=Request.QueryString["line"].ToString();
+					line=Request.QueryString["line"];
 				}
 			}
 			this.ViewState["from"]=from;
@@ -160,7 +160,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			grid.SelectedIndex=-1;
-			Evmero.Syvitor.Framework.Common.SortGrid(grid,e.SortExpression.ToString());
+			Evmero.Syvitor.Framework.Common.SortGrid(grid,e.SortExpression);
 			BindGrid();
 		}
 

@@ -31,10 +31,10 @@ namespace Evmero.Syvitor.Web
 				string end = "";
 				string no="";
 				string line="";
-				if(Request.QueryString["Id"]!=null && Request.QueryString["Id"].ToString()!="")
+				if(Request.QueryString["Id"]!=null && Request.QueryString["Id"]!="")
 				{
 					Evmero.Syvitor.BusinessRules.ValueStat valueStat = new Evmero.Syvitor.BusinessRules.ValueStat();
-					valueStat.Id = Request.QueryString["Id"].ToString();
+					valueStat.Id = Request.QueryString["Id"];
 					valueStat.Retrieve();
 					from = valueStat.FromDate.ToShortDateString();
 					end = valueStat.EndDate.ToShortDateString();
@@ -45,19 +45,19 @@ namespace Evmero.Syvitor.Web
 				{
 					if(Request.QueryString["from"]!=null)
 					{
-						from = Request.QueryString["from"].ToString();
+						from = Request.QueryString["from"];
 					}
 					if(Request.QueryString["end"]!=null)
 					{
-						end = Request.QueryString["end"].ToString();
+						end = Request.QueryString["end"];
 					}
 					if(Request.QueryString["name"]!=null)
 					{
-						no = Request.QueryString["name"].ToString();
+						no = Request.QueryString["name"];
 					}
 					if(Request.QueryString["line"]!=null)
 					{
-						line = Request.QueryString["line"].ToString();
+						line = Request.QueryString["line"];
 					}
 				}
 				name.Text = Server.HtmlEncode(no) + " 产量明细表";
@@ -114,7 +114,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			grid.SelectedIndex = -1;
-			Common.SortGrid(grid, e.SortExpression.ToString());
+			Common.SortGrid(grid, e.SortExpression);
 			BindGrid();
 		}
 		double nums = 0;

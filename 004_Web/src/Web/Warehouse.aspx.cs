@@ -189,7 +189,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
 		{
 			this.grid.SelectedIndex = -1;
-			Evmero.Syvitor.Framework.Common.SortGrid(this.grid,e.SortExpression.ToString());
+			Evmero.Syvitor.Framework.Common.SortGrid(this.grid,e.SortExpression);
 			this.BindGrid();
 		}
 

@@ -182,7 +182,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_SortCommand(object source,DataGridSortCommandEventArgs e) 
 		{ 
 			this.grid.SelectedIndex=-1; 
-			Common.SortGrid(this.grid,e.SortExpression.ToString()); 
+			Common.SortGrid(this.grid,e.SortExpression); 
 			this.BindGrid(); 
 		}
 		private void grid_PageIndexChanged(object source,DataGridPageChangedEventArgs e) 
