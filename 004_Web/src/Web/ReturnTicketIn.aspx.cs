@@ -90,10 +90,10 @@ namespace Evmero.Syvitor.Web
 		
 			if(e.Item.ItemType==ListItemType.AlternatingItem ||e.Item.ItemType ==ListItemType.Item )
 			{
-                string required=double.Parse(e.Item.Cells[4].Text.ToString()).ToString();
+                string required=double.Parse(e.Item.Cells[4].Text).ToString();
 				RangeValidator rv=(RangeValidator)e.Item.FindControl("RangeInNums");
 				rv.MaximumValue=required;
-				rv.ErrorMessage=rv.ErrorMessage+required.ToString();
+				rv.ErrorMessage=rv.ErrorMessage+required;
 
 				TextBox txt=(TextBox)e.Item.FindControl("txtInNums");
                 txt.Text=required;

@@ -143,7 +143,7 @@ namespace Evmero.Syvitor.Web
 		private void grid_EditCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			
-			this.grid.SelectedIndex=(int)e.Item.ItemIndex;
+			this.grid.SelectedIndex=e.Item.ItemIndex;
 			string id=grid.DataKeys[e.Item.ItemIndex].ToString();
 			if(id!="")
 			{

@@ -271,7 +271,7 @@ namespace Evmero.Syvitor.Web
 			txtId.Text = c.Id;
 			chkFlag.Checked = (c.Flag=="Y"?true:false);
 			lblInsertDate.Text = c.InsertDate.ToString();
-			lblInsertOperater.Text = c.InsertOperater.ToString();
+			lblInsertOperater.Text = c.InsertOperater;
 		}
 
 

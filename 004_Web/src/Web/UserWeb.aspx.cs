@@ -27,7 +27,7 @@ namespace Evmero.Syvitor.Web
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
-			Principal objSender=(Principal)CurrentUser();
+			Principal objSender=CurrentUser();
 			this.CheckPermissionPage(objSender.Id,"Y","301");
 			this.ResponseWriteDeleteScript();
 			this.lblMessage.Visible=false;
@@ -207,7 +207,7 @@ namespace Evmero.Syvitor.Web
 		/// </summary>
 		private void btnDelAll_Click(object sender, System.EventArgs e)
 		{
-			int numRow=grid.Items.Count;;
+			int numRow=grid.Items.Count;
 			string[] strIds =new string[numRow];
 			for(int i=0;i<numRow;i++)
 			{

@@ -223,7 +223,7 @@ namespace Evmero.Syvitor.Web
 			this.txtMaster.Text=w.Master;
 			this.chkFlag.Checked=w.Flag == "Y";
 			this.lblInsertDate.Text = w.InsertDate.ToString();
-			this.lblInsertOperater.Text = w.InsertOperater.ToString();
+			this.lblInsertOperater.Text = w.InsertOperater;
 		}
 
 		// deletion reocrd

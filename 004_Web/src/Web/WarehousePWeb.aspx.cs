@@ -43,7 +43,7 @@ namespace Evmero.Syvitor.Web
         private void Page_Load(object sender, System.EventArgs e)
         {
             //CheckPermission
-            Principal p=(Evmero.Syvitor.Framework.Principal)this.CurrentUser();
+            Principal p=this.CurrentUser();
             this.CheckPermissionPage(p.Id,"","105");
             ResponseWriteDeleteScript();
             lblMessage.Visible=false;
@@ -217,7 +217,7 @@ namespace Evmero.Syvitor.Web
             this.txtMaster.Text            =   w.Master;
             this.chkFlag.Checked           =   w.Flag=="Y"?true:false;
             this.lblInsertDate.Text        =   w.InsertDate.ToString(); 
-            this.lblInsertOperater.Text    =   w.InsertOperater.ToString();
+            this.lblInsertOperater.Text    =   w.InsertOperater;
         }
 
         private void grid_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)

@@ -16,7 +16,7 @@ namespace Evmero.Syvitor.Web
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
-			Principal objSender=(Principal)CurrentUser();
+			Principal objSender=CurrentUser();
 			Config obj=ConfigSystem.GetConfig();
 			
 			//演示版处理

@@ -73,7 +73,7 @@ namespace Evmero.Syvitor.Web
 			this.txtName.Text=""; 
 			this.txtRemark.Text=""; 
 			this.chkFlag.Checked=true; 
-			this.lblInsertOperater.Text=this.CurrentUser().Id.ToString(); 
+			this.lblInsertOperater.Text=this.CurrentUser().Id; 
 			this.lblInsertDate.Text=System.DateTime.Now.ToString(); 
 			this.InitButton(true); 
 		}
@@ -213,7 +213,7 @@ namespace Evmero.Syvitor.Web
 			Evmero.Syvitor.Framework.Common.SelectFlg(this.ddlWarehouse,l.WarehouseId); 
 			this.chkFlag.Checked=(l.Flag=="Y")?true:false; 
 			this.lblInsertDate.Text=l.InsertDate.ToString();  
-			this.lblInsertOperater.Text=l.InsertOperater.ToString(); 
+			this.lblInsertOperater.Text=l.InsertOperater; 
 		}
 		#endregion
 
