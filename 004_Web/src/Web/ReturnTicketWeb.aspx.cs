@@ -239,9 +239,9 @@ namespace Evmero.Syvitor.Web
 			}
 
 			//删除
-			bool bo=InventorySystem.DeleteAllReturnTicket(Id);//已经开始入库的退领单不删除
+			bool deleted=InventorySystem.DeleteAllReturnTicket(Id);//已经开始入库的退领单不删除
 			BindGrid();
-			if(bo)
+			if(deleted)
 			{
 				this.lblMessage.Text="成功：本页所有记录删除成功";
 				this.lblMessage.Visible=true;

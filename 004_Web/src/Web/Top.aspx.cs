@@ -35,10 +35,10 @@ namespace Evmero.Syvitor.Web
 		{
 			if(Session["User"]!=null)
 			{
-				Principal objSender=(Principal)Session["User"];
-				lblId.Text=objSender.Id;		
-				lblUserName.Text=objSender.UserName;
-				if(objSender.IsSuper=="Y")
+				Principal principal=(Principal)Session["User"];
+				lblId.Text=principal.Id;		
+				lblUserName.Text=principal.UserName;
+				if(principal.IsSuper=="Y")
 				{
 					this.lblId.Text+="[超级管理员]";
 					this.lblId.ForeColor=Color.Red;

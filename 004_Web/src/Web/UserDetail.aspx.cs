@@ -38,17 +38,17 @@ namespace Evmero.Syvitor.Web
 			{
 				pageCount = 1;
 			}
-			DataTable dataTable1 = new DataTable();
+			DataTable pageTable = new DataTable();
 			DataColumn dataColumn = new DataColumn("Page",System.Type.GetType("System.String")); 
-			dataTable1.Columns.Add(dataColumn);
+			pageTable.Columns.Add(dataColumn);
 			for(int i=1;i<=pageCount;i++)
 			{
-				DataRow dataRow = dataTable1.NewRow();
+				DataRow dataRow = pageTable.NewRow();
 				dataRow[0] = i.ToString();
-				dataTable1.Rows.Add(dataRow);
+				pageTable.Rows.Add(dataRow);
 			}
 			ViewState["PageSize"] = count;
-			DataList1.DataSource = dataTable1;
+			DataList1.DataSource = pageTable;
 			DataList1.DataKeyField = "Page";
 			DataList1.DataBind();
 		}

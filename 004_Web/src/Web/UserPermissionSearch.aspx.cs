@@ -85,8 +85,8 @@ namespace Evmero.Syvitor.Web
                         chklst.RepeatDirection = RepeatDirection.Horizontal;
                         chklst.Style.Add("width", "90%");
                         DataView subdv = LoginSystem.GetPage(drvChild["Id"].ToString(), "Y").DefaultView;
-                        int j = subdv.Count;
-                        for (int n = 0; n < j; n++)
+                        int count = subdv.Count;
+                        for (int n = 0; n < count; n++)
                         {
                             string strName = subdv[n]["Name"].ToString();
                             string strCode = subdv[n]["Code"].ToString();
@@ -144,8 +144,8 @@ namespace Evmero.Syvitor.Web
                     chklst.RepeatDirection = RepeatDirection.Horizontal;
                     chklst.Style.Add("width", "90%");
                     DataView subdv = LoginSystem.GetPage(drvChild["Id"].ToString(), "Y").DefaultView;
-                    int j = subdv.Count;
-                    for (int n = 0; n < j; n++)
+                    int count = subdv.Count;
+                    for (int n = 0; n < count; n++)
                     {
                         string strName = subdv[n]["Name"].ToString();
                         string strCode = subdv[n]["Code"].ToString();

@@ -83,8 +83,8 @@ namespace Evmero.Syvitor.Web
                         chklst.RepeatDirection = RepeatDirection.Horizontal;
                         chklst.Style.Add("width", "90%");
                         System.Data.DataView subdv = LoginSystem.GetPage(drvChild["Id"].ToString(), "Y").DefaultView;
-                        int j = subdv.Count;
-                        for (int n = 0; n < j; n++)
+                        int count = subdv.Count;
+                        for (int n = 0; n < count; n++)
                         {
                             string strName = subdv[n]["Name"].ToString();
                             string strCode = subdv[n]["Code"].ToString();
@@ -141,8 +141,8 @@ namespace Evmero.Syvitor.Web
                     chklst.RepeatDirection = RepeatDirection.Horizontal;
                     chklst.Style.Add("width", "90%");
                     System.Data.DataView subdv = LoginSystem.GetPage(drvChild["Id"].ToString(), "Y").DefaultView;
-                    int j = subdv.Count;
-                    for (int n = 0; n < j; n++)
+                    int count = subdv.Count;
+                    for (int n = 0; n < count; n++)
                     {
                         string strName = subdv[n]["Name"].ToString();
                         string strCode = subdv[n]["Code"].ToString();

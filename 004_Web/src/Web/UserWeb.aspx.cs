@@ -27,8 +27,8 @@ namespace Evmero.Syvitor.Web
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
-			Principal objSender=CurrentUser();
-			this.CheckPermissionPage(objSender.Id,"Y","301");
+			Principal principal=CurrentUser();
+			this.CheckPermissionPage(principal.Id,"Y","301");
 			this.ResponseWriteDeleteScript();
 			this.lblMessage.Visible=false;
 			
@@ -38,7 +38,7 @@ namespace Evmero.Syvitor.Web
 			
 			if(!Page.IsPostBack)
 			{
-				if(objSender.IsSuper=="Y"&&objSender.Id.Trim().ToLower()=="admin")
+				if(principal.IsSuper=="Y"&&principal.Id.Trim().ToLower()=="admin")
 					this.btnDelAll.Visible=true;
 				else
 					this.btnDelAll.Visible=false;

@@ -129,20 +129,20 @@ namespace Evmero.Syvitor.Web
 			{
 				e.Item.Cells[0].Text=Evmero.Syvitor.BusinessFacade.LineSystem.GetLineCode(e.Item.Cells[0].Text.Trim());
 
-				string accout1 = e.Item.Cells[3].Text.Trim();
-				double accout1Return;
-				if(accout1 == null || accout1 == "" || accout1 == "&nbsp;")
+				string priceText = e.Item.Cells[3].Text.Trim();
+				double price;
+				if(priceText == null || priceText == "" || priceText == "&nbsp;")
 				{
-					accout1Return = 0;
+					price = 0;
 				}
 				else
 				{
-					accout1Return = double.Parse(accout1.Trim());
+					price = double.Parse(priceText.Trim());
 				}
-				double monery = 0;
-				monery = accout1Return * int.Parse(e.Item.Cells[2].Text.Trim());
-				e.Item.Cells[4].Text = monery.ToString();
-                this.total+=monery;
+				double amount = 0;
+				amount = price * int.Parse(e.Item.Cells[2].Text.Trim());
+				e.Item.Cells[4].Text = amount.ToString();
+                this.total+=amount;
                 int num=int.Parse(e.Item.Cells[2].Text.Trim());
                 this.nums+=num;
                                 

@@ -29,7 +29,7 @@ namespace Evmero.Syvitor.Web
 				lblCompanyName.Text = Application["CompanyInfo"].ToString();
 				string from = "";
 				string end = "";
-				string no="";
+				string statName="";
 				string line="";
 				if(Request.QueryString["Id"]!=null && Request.QueryString["Id"]!="")
 				{
@@ -38,7 +38,7 @@ namespace Evmero.Syvitor.Web
 					valueStat.Retrieve();
 					from = valueStat.FromDate.ToShortDateString();
 					end = valueStat.EndDate.ToShortDateString();
-					no = valueStat.Name;
+					statName = valueStat.Name;
 					line = valueStat.LineId;
 				}
 				else
@@ -53,14 +53,14 @@ namespace Evmero.Syvitor.Web
 					}
 					if(Request.QueryString["name"]!=null)
 					{
-						no = Request.QueryString["name"];
+						statName = Request.QueryString["name"];
 					}
 					if(Request.QueryString["line"]!=null)
 					{
 						line = Request.QueryString["line"];
 					}
 				}
-				name.Text = Server.HtmlEncode(no) + " 产量明细表";
+				name.Text = Server.HtmlEncode(statName) + " 产量明细表";
 				lblTitle.Text += Server.HtmlEncode(from + " --- " + end);
 				ViewState["from"] = from;
 				ViewState["end"] = end;

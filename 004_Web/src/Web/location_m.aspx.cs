@@ -261,12 +261,12 @@ namespace Evmero.Syvitor.Web
 
 		private void btnDelete_Click(object sender, System.EventArgs e)
 		{
-			string l=this.txtId.Text.Trim(); 
-			if(l!="") 
+			string id=this.txtId.Text.Trim(); 
+			if(id!="") 
 			{ 
-				Location l1=new Location(); 
-				l1.Id=l; 
-				this.DeleteRecord(l1); 
+				Location l=new Location(); 
+				l.Id=id; 
+				this.DeleteRecord(l); 
 				this.InitAdd(); 
 				this.BindGrid(); 
 			} 
