@@ -287,22 +287,22 @@ namespace Evmero.Syvitor.Framework
 		/// <summary>
 		/// Date,得到前台输入的时间
 		/// </summary>
-		public static DateTime GetApplicationTime(DropDownList lc1, DropDownList lc2, DropDownList lc3)
+		public static DateTime GetApplicationTime(DropDownList yearList, DropDownList monthList, DropDownList dayList)
 		{
-			return new DateTime(int.Parse(lc1.SelectedItem.Value),int.Parse(lc2.SelectedItem.Value),int.Parse(lc3.SelectedItem.Value));
+			return new DateTime(int.Parse(yearList.SelectedItem.Value),int.Parse(monthList.SelectedItem.Value),int.Parse(dayList.SelectedItem.Value));
 		}
 
 
-		public static void BindDropDate(DropDownList lc1, DropDownList lc2, DropDownList lc3)
+		public static void BindDropDate(DropDownList yearList, DropDownList monthList, DropDownList dayList)
 		{
 			// 绑年
-			Common.BindYearTo(lc1,2003,36);
+			Common.BindYearTo(yearList,2003,36);
 
 			// 绑月
-			Common.BindMonthTo(lc2);
+			Common.BindMonthTo(monthList);
 
 			// 绑天
-			Common.BindDayTo(lc3, Convert.ToInt16(lc1.SelectedItem.Value), Convert.ToInt16(lc2.SelectedItem.Value));
+			Common.BindDayTo(dayList, Convert.ToInt16(yearList.SelectedItem.Value), Convert.ToInt16(monthList.SelectedItem.Value));
 		}
 
 	}
