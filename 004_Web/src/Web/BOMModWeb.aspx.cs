@@ -206,7 +206,7 @@ namespace Evmero.Syvitor.Web
 		private void InitializeComponent()
 		{
 			this.ddlMaterielCat.SelectedIndexChanged += new System.EventHandler(this.ddlMaterielCat_SelectedIndexChanged);
-			this.lstMateriel.SelectedIndexChanged += new System.EventHandler(this.ListBox1_SelectedIndexChanged);
+			this.lstMateriel.SelectedIndexChanged += new System.EventHandler(this.lstMateriel_SelectedIndexChanged);
 			this.Button1.Click += new System.EventHandler(this.Button1_Click);
 			this.Button2.Click += new System.EventHandler(this.Button2_Click);
 			this.Button3.Click += new System.EventHandler(this.Button3_Click);
@@ -388,7 +388,7 @@ namespace Evmero.Syvitor.Web
 			lblMessage.Visible=true;
 		}
 
-		private void ListBox1_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void lstMateriel_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			BindAttribute(lstMateriel.SelectedItem.Value);
 		}

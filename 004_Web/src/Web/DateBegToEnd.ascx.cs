@@ -66,19 +66,19 @@ namespace Evmero.Syvitor.Web
 			Common.BindDrop(drpEYear,drpEMonth,drpEDay,DateTime.Now);
 		}
 
-		private void BindDropDate(DropDownList lc1,DropDownList lc2,DropDownList lc3)
+		private void BindDropDate(DropDownList yearList,DropDownList monthList,DropDownList dayList)
 		{
-			Common.BindYearTo(lc1,2003,36);
-			Common.BindMonthTo(lc2);
+			Common.BindYearTo(yearList,2003,36);
+			Common.BindMonthTo(monthList);
 			//默认绑定当前月的最大天数
-			Common.BindDayTo(lc3,Convert.ToInt16(lc1.SelectedItem.Value),Convert.ToInt16(lc2.SelectedItem.Value));
+			Common.BindDayTo(dayList,Convert.ToInt16(yearList.SelectedItem.Value),Convert.ToInt16(monthList.SelectedItem.Value));
 		}
 		
-		private DateTime GetApplicationTime(DropDownList lc1,DropDownList lc2,DropDownList lc3)
+		private DateTime GetApplicationTime(DropDownList yearList,DropDownList monthList,DropDownList dayList)
 		{
-			return new DateTime(int.Parse(lc1.SelectedItem.Value),
-				int.Parse(lc2.SelectedItem.Value),
-				int.Parse(lc3.SelectedItem.Value));
+			return new DateTime(int.Parse(yearList.SelectedItem.Value),
+				int.Parse(monthList.SelectedItem.Value),
+				int.Parse(dayList.SelectedItem.Value));
 		}
 
 		/// <summary>

@@ -88,7 +88,7 @@ namespace Evmero.Syvitor.Web
 		/// </summary>
 		private void InitializeComponent()
 		{    
-            this.ddlOrderHead.SelectedIndexChanged += new System.EventHandler(this.ddlInstruction_SelectedIndexChanged);
+            this.ddlOrderHead.SelectedIndexChanged += new System.EventHandler(this.ddlOrderHead_SelectedIndexChanged);
             this.gridOrderLine.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.gridOrderLine_ItemDataBound);
 			this.gridOrderLine.SelectedIndexChanged += new System.EventHandler(this.gridOrderLine_SelectedIndexChanged);
 			this.Button2.Click += new System.EventHandler(this.Button2_Click);
@@ -100,7 +100,7 @@ namespace Evmero.Syvitor.Web
 		}
 		#endregion
 
-        private void ddlInstruction_SelectedIndexChanged(object sender, System.EventArgs e)
+        private void ddlOrderHead_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             BindMateriel();
         }

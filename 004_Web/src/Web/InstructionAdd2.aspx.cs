@@ -90,14 +90,14 @@ namespace Evmero.Syvitor.Web
 		/// <summary>
 		/// 绑定日期下拉控件
 		/// </summary>
-		/// <param name="lc1"></param>
-		/// <param name="lc2"></param>
-		/// <param name="lc3"></param>
-		private void BindDropDate(DropDownList lc1,DropDownList lc2,DropDownList lc3)
+		/// <param name="yearList"></param>
+		/// <param name="monthList"></param>
+		/// <param name="dayList"></param>
+		private void BindDropDate(DropDownList yearList,DropDownList monthList,DropDownList dayList)
 		{
-			Common.BindYearTo(lc1,2003,36);
-			Common.BindMonthTo(lc2);
-			Common.BindDayTo(lc3,Convert.ToInt16(lc1.SelectedItem.Value),Convert.ToInt16(lc2.SelectedItem.Value));
+			Common.BindYearTo(yearList,2003,36);
+			Common.BindMonthTo(monthList);
+			Common.BindDayTo(dayList,Convert.ToInt16(yearList.SelectedItem.Value),Convert.ToInt16(monthList.SelectedItem.Value));
 		}
 
 		#region Web 窗体设计器生成的代码
@@ -115,14 +115,14 @@ namespace Evmero.Syvitor.Web
 		/// </summary>
 		private void InitializeComponent()
 		{    
-			this.ddlOrder.SelectedIndexChanged += new System.EventHandler(this.ddlBOMCode_SelectedIndexChanged);
+			this.ddlOrder.SelectedIndexChanged += new System.EventHandler(this.ddlOrder_SelectedIndexChanged);
 			this.txtQuantity.TextChanged += new System.EventHandler(this.txtQuantity_TextChanged);
 			this.gridOrderLine.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.gridOrderLine_ItemDataBound);
 			this.gridOrderLine.SelectedIndexChanged += new System.EventHandler(this.gridOrderLine_SelectedIndexChanged);
 			this.Button2.Click += new System.EventHandler(this.Button2_Click);
 			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 			this.btnContinue.Click += new System.EventHandler(this.btnContinue_Click);
-			this.btnGoBack.Click += new System.EventHandler(this.Button3_Click);
+			this.btnGoBack.Click += new System.EventHandler(this.btnGoBack_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
@@ -135,7 +135,7 @@ namespace Evmero.Syvitor.Web
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void ddlBOMCode_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void ddlOrder_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			BindBOMLine();			
 		}
@@ -317,7 +317,7 @@ namespace Evmero.Syvitor.Web
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void Button3_Click(object sender, System.EventArgs e)
+		private void btnGoBack_Click(object sender, System.EventArgs e)
 		{
 			string iheadId=ViewState["IID"].ToString();
 			DataTable dt=InstructionSystem.AllInstructionLine(iheadId);

@@ -107,7 +107,7 @@ namespace Evmero.Syvitor.Web
 		{    
 			this.gridOrderLine.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.gridOrderLine_ItemDataBound);
 			this.Button2.Click += new System.EventHandler(this.Button2_Click);
-			this.btnGoBack.Click += new System.EventHandler(this.Button3_Click);
+			this.btnGoBack.Click += new System.EventHandler(this.btnGoBack_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
@@ -179,7 +179,7 @@ namespace Evmero.Syvitor.Web
 			}
 		}
 
-		private void Button3_Click(object sender, System.EventArgs e)
+		private void btnGoBack_Click(object sender, System.EventArgs e)
 		{
 			Response.Redirect("InstructionWeb.aspx");
 			Response.End();

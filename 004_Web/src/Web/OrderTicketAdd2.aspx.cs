@@ -81,11 +81,11 @@ using System.Data;
 			Common.BindDrop(this.drpEYear,this.drpEMonth,this.drpEDay,DateTime.Now) ;
 		}
 
-		private void BindDropDate(DropDownList lc1,DropDownList lc2,DropDownList lc3)
+		private void BindDropDate(DropDownList yearList,DropDownList monthList,DropDownList dayList)
 		{
-			Common.BindYearTo(lc1,2003,36) ;
-			Common.BindMonthTo(lc2) ;
-			Common.BindDayTo(lc3,Convert.ToInt16(lc1.SelectedItem.Value),Convert.ToInt16(lc2.SelectedItem.Value)) ;
+			Common.BindYearTo(yearList,2003,36) ;
+			Common.BindMonthTo(monthList) ;
+			Common.BindDayTo(dayList,Convert.ToInt16(yearList.SelectedItem.Value),Convert.ToInt16(monthList.SelectedItem.Value)) ;
 		}
 
 		#region Web 窗体设计器生成的代码
@@ -114,7 +114,7 @@ using System.Data;
 			this.gridOrderLine.SelectedIndexChanged += new System.EventHandler(this.gridOrderLine_SelectedIndexChanged);
 			this.Button2.Click += new System.EventHandler(this.Button2_Click);
 			this.btnContinue.Click += new System.EventHandler(this.btnContinue_Click);
-			this.btnGoBack.Click += new System.EventHandler(this.Button3_Click);
+			this.btnGoBack.Click += new System.EventHandler(this.btnGoBack_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
@@ -248,7 +248,7 @@ using System.Data;
 		
 		}
 
-		private void Button3_Click(object sender, System.EventArgs e)
+		private void btnGoBack_Click(object sender, System.EventArgs e)
 		{
 			string oHId=this.ViewState["OHID"].ToString() ;
 			DataTable dt=OrderTicketSystem.AllOrder(oHId) ;

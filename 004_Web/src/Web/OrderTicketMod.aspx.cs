@@ -155,11 +155,11 @@ namespace Evmero.Syvitor.Web
 			Evmero.Syvitor.Framework.Common.BindDrop(this.drpYear,this.drpMonth,this.drpDay,System.DateTime.Now);
 			Evmero.Syvitor.Framework.Common.BindDrop(this.drpEYear,this.drpEMonth,this.drpEDay,System.DateTime.Now);
 		}
-		private void BindDropDate(DropDownList lc1,DropDownList lc2,DropDownList lc3)
+		private void BindDropDate(DropDownList yearList,DropDownList monthList,DropDownList dayList)
 		{
-			Evmero.Syvitor.Framework.Common.BindYearTo(lc1,2003,36);
-			Evmero.Syvitor.Framework.Common.BindMonthTo(lc2);
-			Evmero.Syvitor.Framework.Common.BindDayTo(lc3,Convert.ToInt16(lc1.SelectedItem.Value),Convert.ToInt16(lc2.SelectedItem.Value));
+			Evmero.Syvitor.Framework.Common.BindYearTo(yearList,2003,36);
+			Evmero.Syvitor.Framework.Common.BindMonthTo(monthList);
+			Evmero.Syvitor.Framework.Common.BindDayTo(dayList,Convert.ToInt16(yearList.SelectedItem.Value),Convert.ToInt16(monthList.SelectedItem.Value));
 		}
 		private void BindGrid()
 		{

@@ -145,16 +145,16 @@ namespace Evmero.Syvitor.Web
 			}
 		}
 		//绑定生产交货时间
-		private void BindDropDate(DropDownList lc1,DropDownList lc2,DropDownList lc3)
+		private void BindDropDate(DropDownList yearList,DropDownList monthList,DropDownList dayList)
 		{
 			//年
-			Evmero.Syvitor.Framework.Common.BindYearTo(lc1,2003,36); 
+			Evmero.Syvitor.Framework.Common.BindYearTo(yearList,2003,36); 
 			//月
-			Evmero.Syvitor.Framework.Common.BindMonthTo(lc2); 
+			Evmero.Syvitor.Framework.Common.BindMonthTo(monthList); 
 			//日
-			Evmero.Syvitor.Framework.Common.BindDayTo(lc3,
-				System.Convert.ToInt16(lc1.SelectedItem.Value),
-				System.Convert.ToInt16(lc2.SelectedItem.Value));	
+			Evmero.Syvitor.Framework.Common.BindDayTo(dayList,
+				System.Convert.ToInt16(yearList.SelectedItem.Value),
+				System.Convert.ToInt16(monthList.SelectedItem.Value));	
 		}
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e)
@@ -182,7 +182,7 @@ namespace Evmero.Syvitor.Web
 			this.gridOrderLine.SelectedIndexChanged += new System.EventHandler(this.gridOrderLine_SelectedIndexChanged);
 			this.Button2.Click += new System.EventHandler(this.Button2_Click);
 			this.btnContinue.Click += new System.EventHandler(this.btnContinue_Click);
-			this.btnGoBack.Click += new System.EventHandler(this.Button3_Click);
+			this.btnGoBack.Click += new System.EventHandler(this.btnGoBack_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
@@ -343,7 +343,7 @@ namespace Evmero.Syvitor.Web
 		{
 		}
 		//返回
-		private void Button3_Click(object sender, System.EventArgs e)
+		private void btnGoBack_Click(object sender, System.EventArgs e)
 		{
 			Response.Redirect("OrderTicketMod1.aspx?id="+this.ViewState["OHID"].ToString());
 			Response.End();
